@@ -1,0 +1,11 @@
+using System;
+
+using ProtoBuf;
+
+namespace MetaFiz
+{
+	[Serializable, ProtoContract]
+	public class MetaFlavor : Meta
+	{
+	}
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace MetaFiz
+{
+    [AttributeUsage(AttributeTargets.All)]
+    public class BeginExpandedAttribute : Attribute
+    {
+    }
+}

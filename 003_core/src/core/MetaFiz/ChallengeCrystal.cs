@@ -1,0 +1,14 @@
+using System;
+using ProtoBuf;
+
+namespace MetaFiz
+{
+    [Serializable]
+    [ProtoContract]
+    public enum EChallengeCategory {
+        Story,
+        Progression,
+        Ultimate,
+    }
+
+}
