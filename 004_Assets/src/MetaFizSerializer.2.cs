@@ -107,14 +107,14 @@ public sealed partial class MetaFizSerializer : TypeModel {
             }
         }
         global::MetaFiz.EJudgingType judType = obj.judgingType;
-        if(judType != global::MetaFiz.EJudgingType.JudgeRandomly) {
+        if(judType != global::MetaFiz.EJudgingType.BestScore) {
                 ProtoWriter.WriteFieldHeader(20, WireType.Variant, dest);
             global::MetaFiz.EJudgingType x = judType;
             switch(x) {
-                case global::MetaFiz.EJudgingType.JudgeRandomly: ProtoWriter.WriteInt32(0, dest); break;
-                case global::MetaFiz.EJudgingType.BestStyle: ProtoWriter.WriteInt32(1, dest); break;
-                case global::MetaFiz.EJudgingType.BestScore: ProtoWriter.WriteInt32(2, dest); break;
-                case global::MetaFiz.EJudgingType.BestStyleThenOverridenIfScoreIsHighEnough: ProtoWriter.WriteInt32(3, dest); break;
+                case global::MetaFiz.EJudgingType.BestScore: ProtoWriter.WriteInt32(0, dest); break;
+                case global::MetaFiz.EJudgingType.AverageScore: ProtoWriter.WriteInt32(1, dest); break;
+                case global::MetaFiz.EJudgingType.RepeatingDigits: ProtoWriter.WriteInt32(2, dest); break;
+                case global::MetaFiz.EJudgingType.AllGrownUprum: ProtoWriter.WriteInt32(3, dest); break;
                 default: ProtoWriter.ThrowEnumException(dest ,judType); break;
             }
         }
@@ -405,10 +405,10 @@ public sealed partial class MetaFizSerializer : TypeModel {
                     if(obj == null) ProtoReader.NoteObject(obj = new global::MetaFiz.MetaEvent(), source);
                     int i = source.ReadInt32();
                     switch (i) {
-                        case 0: obj.judgingType = global::MetaFiz.EJudgingType.JudgeRandomly; break;
-                        case 1: obj.judgingType = global::MetaFiz.EJudgingType.BestStyle; break;
-                        case 2: obj.judgingType = global::MetaFiz.EJudgingType.BestScore; break;
-                        case 3: obj.judgingType = global::MetaFiz.EJudgingType.BestStyleThenOverridenIfScoreIsHighEnough; break;
+                        case 0: obj.judgingType = global::MetaFiz.EJudgingType.BestScore; break;
+                        case 1: obj.judgingType = global::MetaFiz.EJudgingType.AverageScore; break;
+                        case 2: obj.judgingType = global::MetaFiz.EJudgingType.RepeatingDigits; break;
+                        case 3: obj.judgingType = global::MetaFiz.EJudgingType.AllGrownUprum; break;
                         default: source.ThrowEnumException(typeof(global::MetaFiz.EJudgingType), i); break;
                     }
                     break;

@@ -170,77 +170,77 @@ public sealed partial class MetaFizSerializer : TypeModel {
   }
   private static void Write(global::MetaFiz.EChallengeCategory value, ProtoWriter writer) {
     ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-    if(value == global::MetaFiz.EChallengeCategory.none) { ProtoWriter.WriteInt32(0, writer); }
-    else if(value == global::MetaFiz.EChallengeCategory.DailyChallenge) { ProtoWriter.WriteInt32(1, writer); }
-    else if(value == global::MetaFiz.EChallengeCategory.StepBasedChallenge) { ProtoWriter.WriteInt32(2, writer); }
+    if(value == global::MetaFiz.EChallengeCategory.Story) { ProtoWriter.WriteInt32(0, writer); }
+    else if(value == global::MetaFiz.EChallengeCategory.Progression) { ProtoWriter.WriteInt32(1, writer); }
+    else if(value == global::MetaFiz.EChallengeCategory.Ultimate) { ProtoWriter.WriteInt32(2, writer); }
     else ProtoWriter.ThrowEnumException(writer, value);
   }
   private static global::MetaFiz.EChallengeCategory Read(global::MetaFiz.EChallengeCategory value, ProtoReader reader) {
     global::MetaFiz.EChallengeCategory result = default(global::MetaFiz.EChallengeCategory);
     int field = reader.ReadInt32();
-    if(field == 0) result = global::MetaFiz.EChallengeCategory.none;
-    else if(field == 1) result = global::MetaFiz.EChallengeCategory.DailyChallenge;
-    else if(field == 2) result = global::MetaFiz.EChallengeCategory.StepBasedChallenge;
+    if(field == 0) result = global::MetaFiz.EChallengeCategory.Story;
+    else if(field == 1) result = global::MetaFiz.EChallengeCategory.Progression;
+    else if(field == 2) result = global::MetaFiz.EChallengeCategory.Ultimate;
     else reader.ThrowEnumException(typeof(global::MetaFiz.EChallengeCategory), field);
     return result;
   }
   private static void Write(global::MetaFiz.ETutorialStep value, ProtoWriter writer) {
     ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-    if(value == global::MetaFiz.ETutorialStep.none) { ProtoWriter.WriteInt32(0, writer); }
-    else if(value == global::MetaFiz.ETutorialStep.Intro) { ProtoWriter.WriteInt32(1, writer); }
-    else if(value == global::MetaFiz.ETutorialStep.JIT) { ProtoWriter.WriteInt32(2, writer); }
-    else if(value == global::MetaFiz.ETutorialStep.EmployeesModeButton) { ProtoWriter.WriteInt32(3, writer); }
-    else if(value == global::MetaFiz.ETutorialStep.SafetyWarning) { ProtoWriter.WriteInt32(4, writer); }
-    else if(value == global::MetaFiz.ETutorialStep.QuickMode) { ProtoWriter.WriteInt32(5, writer); }
-    else if(value == global::MetaFiz.ETutorialStep.CraftButton) { ProtoWriter.WriteInt32(6, writer); }
-    else if(value == global::MetaFiz.ETutorialStep.Enqueue) { ProtoWriter.WriteInt32(7, writer); }
-    else if(value == global::MetaFiz.ETutorialStep.KitMode) { ProtoWriter.WriteInt32(8, writer); }
-    else if(value == global::MetaFiz.ETutorialStep.NextPage) { ProtoWriter.WriteInt32(9, writer); }
-    else if(value == global::MetaFiz.ETutorialStep.InspectModeButton) { ProtoWriter.WriteInt32(10, writer); }
-    else if(value == global::MetaFiz.ETutorialStep.InspectInfo) { ProtoWriter.WriteInt32(11, writer); }
-    else if(value == global::MetaFiz.ETutorialStep.Interrupt) { ProtoWriter.WriteInt32(12, writer); }
-    else if(value == global::MetaFiz.ETutorialStep.InterruptResume) { ProtoWriter.WriteInt32(13, writer); }
-    else if(value == global::MetaFiz.ETutorialStep.InterruptTable) { ProtoWriter.WriteInt32(14, writer); }
-    else if(value == global::MetaFiz.ETutorialStep.UpgradeModeButton) { ProtoWriter.WriteInt32(15, writer); }
-    else if(value == global::MetaFiz.ETutorialStep.UpgradeButton) { ProtoWriter.WriteInt32(16, writer); }
-    else if(value == global::MetaFiz.ETutorialStep.SelectUpgradePage) { ProtoWriter.WriteInt32(17, writer); }
-    else if(value == global::MetaFiz.ETutorialStep.SelectUpgradeChain) { ProtoWriter.WriteInt32(18, writer); }
-    else if(value == global::MetaFiz.ETutorialStep.SelectUpgradeNode) { ProtoWriter.WriteInt32(19, writer); }
-    else if(value == global::MetaFiz.ETutorialStep.UpgradePip) { ProtoWriter.WriteInt32(20, writer); }
-    else if(value == global::MetaFiz.ETutorialStep.UpgradeConfirm) { ProtoWriter.WriteInt32(21, writer); }
-    else if(value == global::MetaFiz.ETutorialStep.BackToWork) { ProtoWriter.WriteInt32(22, writer); }
-    else if(value == global::MetaFiz.ETutorialStep.UpgradeWorkstation) { ProtoWriter.WriteInt32(23, writer); }
-    else if(value == global::MetaFiz.ETutorialStep.Complete) { ProtoWriter.WriteInt32(24, writer); }
+    if(value == global::MetaFiz.ETutorialStep.NotBegun) { ProtoWriter.WriteInt32(0, writer); }
+    else if(value == global::MetaFiz.ETutorialStep.ClickMenu) { ProtoWriter.WriteInt32(1, writer); }
+    else if(value == global::MetaFiz.ETutorialStep.ClickBrewOption) { ProtoWriter.WriteInt32(2, writer); }
+    else if(value == global::MetaFiz.ETutorialStep.RecipeView) { ProtoWriter.WriteInt32(3, writer); }
+    else if(value == global::MetaFiz.ETutorialStep.RecipeFill) { ProtoWriter.WriteInt32(4, writer); }
+    else if(value == global::MetaFiz.ETutorialStep.ClickPurchaseIngredientsBuy) { ProtoWriter.WriteInt32(5, writer); }
+    else if(value == global::MetaFiz.ETutorialStep.ClickBrewMenuNext) { ProtoWriter.WriteInt32(6, writer); }
+    else if(value == global::MetaFiz.ETutorialStep.ReadAboutJobs) { ProtoWriter.WriteInt32(7, writer); }
+    else if(value == global::MetaFiz.ETutorialStep.ReadAboutAttributes) { ProtoWriter.WriteInt32(8, writer); }
+    else if(value == global::MetaFiz.ETutorialStep.AssignJob) { ProtoWriter.WriteInt32(9, writer); }
+    else if(value == global::MetaFiz.ETutorialStep.AssignAllJobs) { ProtoWriter.WriteInt32(10, writer); }
+    else if(value == global::MetaFiz.ETutorialStep.ClickBrewMenuNext2) { ProtoWriter.WriteInt32(11, writer); }
+    else if(value == global::MetaFiz.ETutorialStep.ReadAboutReview) { ProtoWriter.WriteInt32(12, writer); }
+    else if(value == global::MetaFiz.ETutorialStep.ReadAboutCraftPoints) { ProtoWriter.WriteInt32(13, writer); }
+    else if(value == global::MetaFiz.ETutorialStep.SpendCraftPoints) { ProtoWriter.WriteInt32(14, writer); }
+    else if(value == global::MetaFiz.ETutorialStep.ClickToStartBrewing) { ProtoWriter.WriteInt32(15, writer); }
+    else if(value == global::MetaFiz.ETutorialStep.WaitForBrewingToFinish) { ProtoWriter.WriteInt32(16, writer); }
+    else if(value == global::MetaFiz.ETutorialStep.SendToMarket) { ProtoWriter.WriteInt32(17, writer); }
+    else if(value == global::MetaFiz.ETutorialStep.ClickDoResearchFromMenu) { ProtoWriter.WriteInt32(18, writer); }
+    else if(value == global::MetaFiz.ETutorialStep.ClickInstantOption) { ProtoWriter.WriteInt32(19, writer); }
+    else if(value == global::MetaFiz.ETutorialStep.ClickDoResearchFromModal) { ProtoWriter.WriteInt32(20, writer); }
+    else if(value == global::MetaFiz.ETutorialStep.ClickSellBatch) { ProtoWriter.WriteInt32(21, writer); }
+    else if(value == global::MetaFiz.ETutorialStep.ClickBeginSale) { ProtoWriter.WriteInt32(22, writer); }
+    else if(value == global::MetaFiz.ETutorialStep.ClickBatchDetailX) { ProtoWriter.WriteInt32(23, writer); }
+    else if(value == global::MetaFiz.ETutorialStep.DoneNewUserTutorial) { ProtoWriter.WriteInt32(24, writer); }
     else ProtoWriter.ThrowEnumException(writer, value);
   }
   private static global::MetaFiz.ETutorialStep Read(global::MetaFiz.ETutorialStep value, ProtoReader reader) {
     global::MetaFiz.ETutorialStep result = default(global::MetaFiz.ETutorialStep);
     int field = reader.ReadInt32();
-    if(field == 0) result = global::MetaFiz.ETutorialStep.none;
-    else if(field == 1) result = global::MetaFiz.ETutorialStep.Intro;
-    else if(field == 2) result = global::MetaFiz.ETutorialStep.JIT;
-    else if(field == 3) result = global::MetaFiz.ETutorialStep.EmployeesModeButton;
-    else if(field == 4) result = global::MetaFiz.ETutorialStep.SafetyWarning;
-    else if(field == 5) result = global::MetaFiz.ETutorialStep.QuickMode;
-    else if(field == 6) result = global::MetaFiz.ETutorialStep.CraftButton;
-    else if(field == 7) result = global::MetaFiz.ETutorialStep.Enqueue;
-    else if(field == 8) result = global::MetaFiz.ETutorialStep.KitMode;
-    else if(field == 9) result = global::MetaFiz.ETutorialStep.NextPage;
-    else if(field == 10) result = global::MetaFiz.ETutorialStep.InspectModeButton;
-    else if(field == 11) result = global::MetaFiz.ETutorialStep.InspectInfo;
-    else if(field == 12) result = global::MetaFiz.ETutorialStep.Interrupt;
-    else if(field == 13) result = global::MetaFiz.ETutorialStep.InterruptResume;
-    else if(field == 14) result = global::MetaFiz.ETutorialStep.InterruptTable;
-    else if(field == 15) result = global::MetaFiz.ETutorialStep.UpgradeModeButton;
-    else if(field == 16) result = global::MetaFiz.ETutorialStep.UpgradeButton;
-    else if(field == 17) result = global::MetaFiz.ETutorialStep.SelectUpgradePage;
-    else if(field == 18) result = global::MetaFiz.ETutorialStep.SelectUpgradeChain;
-    else if(field == 19) result = global::MetaFiz.ETutorialStep.SelectUpgradeNode;
-    else if(field == 20) result = global::MetaFiz.ETutorialStep.UpgradePip;
-    else if(field == 21) result = global::MetaFiz.ETutorialStep.UpgradeConfirm;
-    else if(field == 22) result = global::MetaFiz.ETutorialStep.BackToWork;
-    else if(field == 23) result = global::MetaFiz.ETutorialStep.UpgradeWorkstation;
-    else if(field == 24) result = global::MetaFiz.ETutorialStep.Complete;
+    if(field == 0) result = global::MetaFiz.ETutorialStep.NotBegun;
+    else if(field == 1) result = global::MetaFiz.ETutorialStep.ClickMenu;
+    else if(field == 2) result = global::MetaFiz.ETutorialStep.ClickBrewOption;
+    else if(field == 3) result = global::MetaFiz.ETutorialStep.RecipeView;
+    else if(field == 4) result = global::MetaFiz.ETutorialStep.RecipeFill;
+    else if(field == 5) result = global::MetaFiz.ETutorialStep.ClickPurchaseIngredientsBuy;
+    else if(field == 6) result = global::MetaFiz.ETutorialStep.ClickBrewMenuNext;
+    else if(field == 7) result = global::MetaFiz.ETutorialStep.ReadAboutJobs;
+    else if(field == 8) result = global::MetaFiz.ETutorialStep.ReadAboutAttributes;
+    else if(field == 9) result = global::MetaFiz.ETutorialStep.AssignJob;
+    else if(field == 10) result = global::MetaFiz.ETutorialStep.AssignAllJobs;
+    else if(field == 11) result = global::MetaFiz.ETutorialStep.ClickBrewMenuNext2;
+    else if(field == 12) result = global::MetaFiz.ETutorialStep.ReadAboutReview;
+    else if(field == 13) result = global::MetaFiz.ETutorialStep.ReadAboutCraftPoints;
+    else if(field == 14) result = global::MetaFiz.ETutorialStep.SpendCraftPoints;
+    else if(field == 15) result = global::MetaFiz.ETutorialStep.ClickToStartBrewing;
+    else if(field == 16) result = global::MetaFiz.ETutorialStep.WaitForBrewingToFinish;
+    else if(field == 17) result = global::MetaFiz.ETutorialStep.SendToMarket;
+    else if(field == 18) result = global::MetaFiz.ETutorialStep.ClickDoResearchFromMenu;
+    else if(field == 19) result = global::MetaFiz.ETutorialStep.ClickInstantOption;
+    else if(field == 20) result = global::MetaFiz.ETutorialStep.ClickDoResearchFromModal;
+    else if(field == 21) result = global::MetaFiz.ETutorialStep.ClickSellBatch;
+    else if(field == 22) result = global::MetaFiz.ETutorialStep.ClickBeginSale;
+    else if(field == 23) result = global::MetaFiz.ETutorialStep.ClickBatchDetailX;
+    else if(field == 24) result = global::MetaFiz.ETutorialStep.DoneNewUserTutorial;
     else reader.ThrowEnumException(typeof(global::MetaFiz.ETutorialStep), field);
     return result;
   }
@@ -296,79 +296,79 @@ public sealed partial class MetaFizSerializer : TypeModel {
   }
   private static void Write(global::MetaFiz.EBatchState value, ProtoWriter writer) {
     ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-    if(value == global::MetaFiz.EBatchState.None) { ProtoWriter.WriteInt32(0, writer); }
-    else if(value == global::MetaFiz.EBatchState.Interrupt) { ProtoWriter.WriteInt32(1, writer); }
-    else if(value == global::MetaFiz.EBatchState.NotEnoughMaterial) { ProtoWriter.WriteInt32(2, writer); }
-    else if(value == global::MetaFiz.EBatchState.NotEnoughContainer) { ProtoWriter.WriteInt32(3, writer); }
-    else if(value == global::MetaFiz.EBatchState.NoResult) { ProtoWriter.WriteInt32(4, writer); }
-    else if(value == global::MetaFiz.EBatchState.NotEnoughEmployees) { ProtoWriter.WriteInt32(5, writer); }
-    else if(value == global::MetaFiz.EBatchState.Starting) { ProtoWriter.WriteInt32(6, writer); }
-    else if(value == global::MetaFiz.EBatchState.Testing) { ProtoWriter.WriteInt32(7, writer); }
-    else if(value == global::MetaFiz.EBatchState.Working) { ProtoWriter.WriteInt32(8, writer); }
-    else if(value == global::MetaFiz.EBatchState.Judging) { ProtoWriter.WriteInt32(9, writer); }
-    else if(value == global::MetaFiz.EBatchState.Cleanup) { ProtoWriter.WriteInt32(10, writer); }
-    else if(value == global::MetaFiz.EBatchState.Success) { ProtoWriter.WriteInt32(11, writer); }
-    else if(value == global::MetaFiz.EBatchState.Failure) { ProtoWriter.WriteInt32(12, writer); }
+    if(value == global::MetaFiz.EBatchState.Unknown) { ProtoWriter.WriteInt32(0, writer); }
+    else if(value == global::MetaFiz.EBatchState.AtMarket) { ProtoWriter.WriteInt32(1, writer); }
+    else if(value == global::MetaFiz.EBatchState.WaitingToBegin) { ProtoWriter.WriteInt32(2, writer); }
+    else if(value == global::MetaFiz.EBatchState.Cleaning) { ProtoWriter.WriteInt32(3, writer); }
+    else if(value == global::MetaFiz.EBatchState.MashingBoiling) { ProtoWriter.WriteInt32(4, writer); }
+    else if(value == global::MetaFiz.EBatchState.Fermenting) { ProtoWriter.WriteInt32(5, writer); }
+    else if(value == global::MetaFiz.EBatchState.Packaging) { ProtoWriter.WriteInt32(6, writer); }
+    else if(value == global::MetaFiz.EBatchState.PromptForAction) { ProtoWriter.WriteInt32(7, writer); }
+    else if(value == global::MetaFiz.EBatchState.InStorage) { ProtoWriter.WriteInt32(8, writer); }
+    else if(value == global::MetaFiz.EBatchState.SoldOut) { ProtoWriter.WriteInt32(9, writer); }
+    else if(value == global::MetaFiz.EBatchState.Expired) { ProtoWriter.WriteInt32(10, writer); }
+    else if(value == global::MetaFiz.EBatchState.RemovedByUser) { ProtoWriter.WriteInt32(11, writer); }
+    else if(value == global::MetaFiz.EBatchState.EnteredInEvent) { ProtoWriter.WriteInt32(12, writer); }
     else ProtoWriter.ThrowEnumException(writer, value);
   }
   private static global::MetaFiz.EBatchState Read(global::MetaFiz.EBatchState value, ProtoReader reader) {
     global::MetaFiz.EBatchState result = default(global::MetaFiz.EBatchState);
     int field = reader.ReadInt32();
-    if(field == 0) result = global::MetaFiz.EBatchState.None;
-    else if(field == 1) result = global::MetaFiz.EBatchState.Interrupt;
-    else if(field == 2) result = global::MetaFiz.EBatchState.NotEnoughMaterial;
-    else if(field == 3) result = global::MetaFiz.EBatchState.NotEnoughContainer;
-    else if(field == 4) result = global::MetaFiz.EBatchState.NoResult;
-    else if(field == 5) result = global::MetaFiz.EBatchState.NotEnoughEmployees;
-    else if(field == 6) result = global::MetaFiz.EBatchState.Starting;
-    else if(field == 7) result = global::MetaFiz.EBatchState.Testing;
-    else if(field == 8) result = global::MetaFiz.EBatchState.Working;
-    else if(field == 9) result = global::MetaFiz.EBatchState.Judging;
-    else if(field == 10) result = global::MetaFiz.EBatchState.Cleanup;
-    else if(field == 11) result = global::MetaFiz.EBatchState.Success;
-    else if(field == 12) result = global::MetaFiz.EBatchState.Failure;
+    if(field == 0) result = global::MetaFiz.EBatchState.Unknown;
+    else if(field == 1) result = global::MetaFiz.EBatchState.AtMarket;
+    else if(field == 2) result = global::MetaFiz.EBatchState.WaitingToBegin;
+    else if(field == 3) result = global::MetaFiz.EBatchState.Cleaning;
+    else if(field == 4) result = global::MetaFiz.EBatchState.MashingBoiling;
+    else if(field == 5) result = global::MetaFiz.EBatchState.Fermenting;
+    else if(field == 6) result = global::MetaFiz.EBatchState.Packaging;
+    else if(field == 7) result = global::MetaFiz.EBatchState.PromptForAction;
+    else if(field == 8) result = global::MetaFiz.EBatchState.InStorage;
+    else if(field == 9) result = global::MetaFiz.EBatchState.SoldOut;
+    else if(field == 10) result = global::MetaFiz.EBatchState.Expired;
+    else if(field == 11) result = global::MetaFiz.EBatchState.RemovedByUser;
+    else if(field == 12) result = global::MetaFiz.EBatchState.EnteredInEvent;
     else reader.ThrowEnumException(typeof(global::MetaFiz.EBatchState), field);
     return result;
   }
   private static void Write(global::MetaFiz.EWorkStation value, ProtoWriter writer) {
     ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-    if(value == global::MetaFiz.EWorkStation.Empty) { ProtoWriter.WriteInt32(0, writer); }
-    else if(value == global::MetaFiz.EWorkStation.Forge) { ProtoWriter.WriteInt32(1, writer); }
-    else if(value == global::MetaFiz.EWorkStation.Microscope) { ProtoWriter.WriteInt32(2, writer); }
-    else if(value == global::MetaFiz.EWorkStation.Safety) { ProtoWriter.WriteInt32(3, writer); }
-    else if(value == global::MetaFiz.EWorkStation.Inspection) { ProtoWriter.WriteInt32(4, writer); }
-    else if(value == global::MetaFiz.EWorkStation.ShippingDock) { ProtoWriter.WriteInt32(5, writer); }
-    else if(value == global::MetaFiz.EWorkStation.Managers) { ProtoWriter.WriteInt32(6, writer); }
+    if(value == global::MetaFiz.EWorkStation.Idle) { ProtoWriter.WriteInt32(0, writer); }
+    else if(value == global::MetaFiz.EWorkStation.Cleaning) { ProtoWriter.WriteInt32(1, writer); }
+    else if(value == global::MetaFiz.EWorkStation.Mashing) { ProtoWriter.WriteInt32(2, writer); }
+    else if(value == global::MetaFiz.EWorkStation.Boiling) { ProtoWriter.WriteInt32(3, writer); }
+    else if(value == global::MetaFiz.EWorkStation.Fermenting) { ProtoWriter.WriteInt32(4, writer); }
+    else if(value == global::MetaFiz.EWorkStation.Packaging) { ProtoWriter.WriteInt32(5, writer); }
+    else if(value == global::MetaFiz.EWorkStation.Tv) { ProtoWriter.WriteInt32(6, writer); }
     else ProtoWriter.ThrowEnumException(writer, value);
   }
   private static global::MetaFiz.EWorkStation Read(global::MetaFiz.EWorkStation value, ProtoReader reader) {
     global::MetaFiz.EWorkStation result = default(global::MetaFiz.EWorkStation);
     int field = reader.ReadInt32();
-    if(field == 0) result = global::MetaFiz.EWorkStation.Empty;
-    else if(field == 1) result = global::MetaFiz.EWorkStation.Forge;
-    else if(field == 2) result = global::MetaFiz.EWorkStation.Microscope;
-    else if(field == 3) result = global::MetaFiz.EWorkStation.Safety;
-    else if(field == 4) result = global::MetaFiz.EWorkStation.Inspection;
-    else if(field == 5) result = global::MetaFiz.EWorkStation.ShippingDock;
-    else if(field == 6) result = global::MetaFiz.EWorkStation.Managers;
+    if(field == 0) result = global::MetaFiz.EWorkStation.Idle;
+    else if(field == 1) result = global::MetaFiz.EWorkStation.Cleaning;
+    else if(field == 2) result = global::MetaFiz.EWorkStation.Mashing;
+    else if(field == 3) result = global::MetaFiz.EWorkStation.Boiling;
+    else if(field == 4) result = global::MetaFiz.EWorkStation.Fermenting;
+    else if(field == 5) result = global::MetaFiz.EWorkStation.Packaging;
+    else if(field == 6) result = global::MetaFiz.EWorkStation.Tv;
     else reader.ThrowEnumException(typeof(global::MetaFiz.EWorkStation), field);
     return result;
   }
   private static void Write(global::MetaFiz.EJudgingType value, ProtoWriter writer) {
     ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-    if(value == global::MetaFiz.EJudgingType.Good) { ProtoWriter.WriteInt32(0, writer); }
-    else if(value == global::MetaFiz.EJudgingType.Fix) { ProtoWriter.WriteInt32(1, writer); }
-    else if(value == global::MetaFiz.EJudgingType.Destroy) { ProtoWriter.WriteInt32(2, writer); }
-    else if(value == global::MetaFiz.EJudgingType.Inspect) { ProtoWriter.WriteInt32(3, writer); }
+    if(value == global::MetaFiz.EJudgingType.BestScore) { ProtoWriter.WriteInt32(0, writer); }
+    else if(value == global::MetaFiz.EJudgingType.AverageScore) { ProtoWriter.WriteInt32(1, writer); }
+    else if(value == global::MetaFiz.EJudgingType.RepeatingDigits) { ProtoWriter.WriteInt32(2, writer); }
+    else if(value == global::MetaFiz.EJudgingType.AllGrownUprum) { ProtoWriter.WriteInt32(3, writer); }
     else ProtoWriter.ThrowEnumException(writer, value);
   }
   private static global::MetaFiz.EJudgingType Read(global::MetaFiz.EJudgingType value, ProtoReader reader) {
     global::MetaFiz.EJudgingType result = default(global::MetaFiz.EJudgingType);
     int field = reader.ReadInt32();
-    if(field == 0) result = global::MetaFiz.EJudgingType.Good;
-    else if(field == 1) result = global::MetaFiz.EJudgingType.Fix;
-    else if(field == 2) result = global::MetaFiz.EJudgingType.Destroy;
-    else if(field == 3) result = global::MetaFiz.EJudgingType.Inspect;
+    if(field == 0) result = global::MetaFiz.EJudgingType.BestScore;
+    else if(field == 1) result = global::MetaFiz.EJudgingType.AverageScore;
+    else if(field == 2) result = global::MetaFiz.EJudgingType.RepeatingDigits;
+    else if(field == 3) result = global::MetaFiz.EJudgingType.AllGrownUprum;
     else reader.ThrowEnumException(typeof(global::MetaFiz.EJudgingType), field);
     return result;
   }

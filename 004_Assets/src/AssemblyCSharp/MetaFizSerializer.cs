@@ -327,27 +327,27 @@ public sealed partial class MetaFizSerializer : TypeModel
             ProtoWriter.WriteSingle(num9, dest);
         }
         EScene escene = obj.mainScene;
-        if (escene != EScene.None)
+        if (escene != EScene.Unknown)
         {
             ProtoWriter.WriteFieldHeader(10, WireType.Variant, dest);
             EScene escene2 = escene;
-            if (escene2 == EScene.None)
+            if (escene2 == EScene.Unknown)
             {
                 ProtoWriter.WriteInt32(0, dest);
             }
-            else if (escene2 == EScene.ShowFloorScene)
+            else if (escene2 == EScene.Garage)
             {
                 ProtoWriter.WriteInt32(1, dest);
             }
-            else if (escene2 == EScene.VendingMachineScene)
+            else if (escene2 == EScene.Downtown)
             {
                 ProtoWriter.WriteInt32(2, dest);
             }
-            else if (escene2 == EScene.LabelEditorScene)
+            else if (escene2 == EScene.Sleek)
             {
                 ProtoWriter.WriteInt32(3, dest);
             }
-            else if (escene2 == EScene.BottleEditorScene)
+            else if (escene2 == EScene.Intro)
             {
                 ProtoWriter.WriteInt32(4, dest);
             }
@@ -399,85 +399,85 @@ public sealed partial class MetaFizSerializer : TypeModel
             ProtoWriter.WriteSingle(num16, dest);
         }
         ETutorialStep etutorialStep = obj.tutorialStep;
-        if (etutorialStep != ETutorialStep.Welcome)
+        if (etutorialStep != ETutorialStep.NotBegun)
         {
             ProtoWriter.WriteFieldHeader(18, WireType.Variant, dest);
             ETutorialStep etutorialStep2 = etutorialStep;
             switch (etutorialStep2)
             {
-            case ETutorialStep.Welcome:
+            case ETutorialStep.NotBegun:
                 ProtoWriter.WriteInt32(0, dest);
                 break;
-            case ETutorialStep.BeforeCarrySystem:
+            case ETutorialStep.ClickMenu:
                 ProtoWriter.WriteInt32(1, dest);
                 break;
-            case ETutorialStep.CarrySystemFirstPass:
+            case ETutorialStep.ClickBrewOption:
                 ProtoWriter.WriteInt32(2, dest);
                 break;
-            case ETutorialStep.AfterCarSystemFirstPass:
+            case ETutorialStep.RecipeView:
                 ProtoWriter.WriteInt32(3, dest);
                 break;
-            case ETutorialStep.AfterRareCatch:
+            case ETutorialStep.RecipeFill:
                 ProtoWriter.WriteInt32(4, dest);
                 break;
-            case ETutorialStep.BeforeUnlockShovel:
+            case ETutorialStep.ClickPurchaseIngredientsBuy:
                 ProtoWriter.WriteInt32(5, dest);
                 break;
-            case ETutorialStep.AfterUnlockShovel:
+            case ETutorialStep.ClickBrewMenuNext:
                 ProtoWriter.WriteInt32(6, dest);
                 break;
-            case ETutorialStep.BeforeStart:
+            case ETutorialStep.ReadAboutJobs:
                 ProtoWriter.WriteInt32(7, dest);
                 break;
-            case ETutorialStep.BeginTypingRecipe:
+            case ETutorialStep.ReadAboutAttributes:
                 ProtoWriter.WriteInt32(8, dest);
                 break;
-            case ETutorialStep.BeforeLabels:
+            case ETutorialStep.AssignJob:
                 ProtoWriter.WriteInt32(9, dest);
                 break;
-            case ETutorialStep.FrontLabels:
+            case ETutorialStep.AssignAllJobs:
                 ProtoWriter.WriteInt32(10, dest);
                 break;
-            case ETutorialStep.BackLabels:
+            case ETutorialStep.ClickBrewMenuNext2:
                 ProtoWriter.WriteInt32(11, dest);
                 break;
-            case ETutorialStep.LabelOutro:
+            case ETutorialStep.ReadAboutReview:
                 ProtoWriter.WriteInt32(12, dest);
                 break;
-            case ETutorialStep.CarrySystemStillActivated:
+            case ETutorialStep.ReadAboutCraftPoints:
                 ProtoWriter.WriteInt32(13, dest);
                 break;
-            case ETutorialStep.BeforeGoToBrewMenu:
+            case ETutorialStep.SpendCraftPoints:
                 ProtoWriter.WriteInt32(14, dest);
                 break;
-            case ETutorialStep.WaitBeforeScratchOff:
+            case ETutorialStep.ClickToStartBrewing:
                 ProtoWriter.WriteInt32(15, dest);
                 break;
-            case ETutorialStep.BeforeScratchOff:
+            case ETutorialStep.WaitForBrewingToFinish:
                 ProtoWriter.WriteInt32(16, dest);
                 break;
-            case ETutorialStep.AfterScratchOff:
+            case ETutorialStep.SendToMarket:
                 ProtoWriter.WriteInt32(17, dest);
                 break;
-            case ETutorialStep.BeforeSellerSwitch:
+            case ETutorialStep.ClickDoResearchFromMenu:
                 ProtoWriter.WriteInt32(18, dest);
                 break;
-            case ETutorialStep.AfterSellerSwitch:
+            case ETutorialStep.ClickInstantOption:
                 ProtoWriter.WriteInt32(19, dest);
                 break;
-            case ETutorialStep.AfterBrewing:
+            case ETutorialStep.ClickDoResearchFromModal:
                 ProtoWriter.WriteInt32(20, dest);
                 break;
-            case ETutorialStep.AfterReview:
+            case ETutorialStep.ClickSellBatch:
                 ProtoWriter.WriteInt32(21, dest);
                 break;
-            case ETutorialStep.AfterStaff:
+            case ETutorialStep.ClickBeginSale:
                 ProtoWriter.WriteInt32(22, dest);
                 break;
-            case ETutorialStep.AfterStyle:
+            case ETutorialStep.ClickBatchDetailX:
                 ProtoWriter.WriteInt32(23, dest);
                 break;
-            case ETutorialStep.StartOfMinigolf:
+            case ETutorialStep.DoneNewUserTutorial:
                 ProtoWriter.WriteInt32(24, dest);
                 break;
             default:
@@ -594,15 +594,15 @@ public sealed partial class MetaFizSerializer : TypeModel
             ProtoWriter.WriteInt32(num23, dest);
         }
         EBrewMenuRecipeView ebrewMenuRecipeView = obj.brewMenuRecipeView;
-        if (ebrewMenuRecipeView != EBrewMenuRecipeView.StylesAndPrices)
+        if (ebrewMenuRecipeView != EBrewMenuRecipeView.Default)
         {
             ProtoWriter.WriteFieldHeader(35, WireType.Variant, dest);
             EBrewMenuRecipeView ebrewMenuRecipeView2 = ebrewMenuRecipeView;
-            if (ebrewMenuRecipeView2 == EBrewMenuRecipeView.StylesAndPrices)
+            if (ebrewMenuRecipeView2 == EBrewMenuRecipeView.Default)
             {
                 ProtoWriter.WriteInt32(0, dest);
             }
-            else if (ebrewMenuRecipeView2 == EBrewMenuRecipeView.RecipeText)
+            else if (ebrewMenuRecipeView2 == EBrewMenuRecipeView.Favorites)
             {
                 ProtoWriter.WriteInt32(1, dest);
             }

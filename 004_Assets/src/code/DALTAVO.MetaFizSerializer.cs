@@ -3,11 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using ProtoBuf;
 using ProtoBuf.Meta;
-using MetaCore;
 using MetaFiz;
 
-namespace ProtoBuf.Serializers
-{
     public sealed partial class MetaFizSerializer : TypeModel
     {
         private static MetaFiz.MetaMarketplace Read(MetaFiz.MetaMarketplace obj, ProtoReader reader)
@@ -462,4 +459,3 @@ namespace ProtoBuf.Serializers
             return obj;
         }
     }
-}

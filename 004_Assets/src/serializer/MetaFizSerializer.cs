@@ -137,19 +137,19 @@ public sealed partial class MetaFizSerializer : ProtoBuf.Meta.TypeModel
                         switch (value)
                         {
                             case 0:
-                                scene = global::MetaFiz.EScene.NONE;
+                                scene = global::MetaFiz.EScene.Unknown;
                                 break;
                             case 1:
-                                scene = global::MetaFiz.EScene.BREW;
+                                scene = global::MetaFiz.EScene.Garage;
                                 break;
                             case 2:
-                                scene = global::MetaFiz.EScene.EVENT;
+                                scene = global::MetaFiz.EScene.Downtown;
                                 break;
                             case 3:
-                                scene = global::MetaFiz.EScene.CONSTRUCT;
+                                scene = global::MetaFiz.EScene.Sleek;
                                 break;
                             case 4:
-                                scene = global::MetaFiz.EScene.STAFF;
+                                scene = global::MetaFiz.EScene.Intro;
                                 break;
                             default:
                                 reader.ThrowEnumException(typeof(global::MetaFiz.EScene), value);
@@ -258,79 +258,79 @@ public sealed partial class MetaFizSerializer : ProtoBuf.Meta.TypeModel
                         switch (value)
                         {
                             case 0:
-                                tutorialStep = global::MetaFiz.ETutorialStep.BEGIN;
+                                tutorialStep = global::MetaFiz.ETutorialStep.NotBegun;
                                 break;
                             case 1:
-                                tutorialStep = global::MetaFiz.ETutorialStep.LOADING;
+                                tutorialStep = global::MetaFiz.ETutorialStep.ClickMenu;
                                 break;
                             case 2:
-                                tutorialStep = global::MetaFiz.ETutorialStep.BREWER;
+                                tutorialStep = global::MetaFiz.ETutorialStep.ClickBrewOption;
                                 break;
                             case 3:
-                                tutorialStep = global::MetaFiz.ETutorialStep.BREWING;
+                                tutorialStep = global::MetaFiz.ETutorialStep.RecipeView;
                                 break;
                             case 4:
-                                tutorialStep = global::MetaFiz.ETutorialStep.CLOCK;
+                                tutorialStep = global::MetaFiz.ETutorialStep.RecipeFill;
                                 break;
                             case 5:
-                                tutorialStep = global::MetaFiz.ETutorialStep.MONEY;
+                                tutorialStep = global::MetaFiz.ETutorialStep.ClickPurchaseIngredientsBuy;
                                 break;
                             case 6:
-                                tutorialStep = global::MetaFiz.ETutorialStep.TIME;
+                                tutorialStep = global::MetaFiz.ETutorialStep.ClickBrewMenuNext;
                                 break;
                             case 7:
-                                tutorialStep = global::MetaFiz.ETutorialStep.PAUSE;
+                                tutorialStep = global::MetaFiz.ETutorialStep.ReadAboutJobs;
                                 break;
                             case 8:
-                                tutorialStep = global::MetaFiz.ETutorialStep.FIRST_BATCH;
+                                tutorialStep = global::MetaFiz.ETutorialStep.ReadAboutAttributes;
                                 break;
                             case 9:
-                                tutorialStep = global::MetaFiz.ETutorialStep.OPEN_MENU_EVERYTIME;
+                                tutorialStep = global::MetaFiz.ETutorialStep.AssignJob;
                                 break;
                             case 10:
-                                tutorialStep = global::MetaFiz.ETutorialStep.CLOSE_MENU;
+                                tutorialStep = global::MetaFiz.ETutorialStep.AssignAllJobs;
                                 break;
                             case 11:
-                                tutorialStep = global::MetaFiz.ETutorialStep.OPEN_MENU;
+                                tutorialStep = global::MetaFiz.ETutorialStep.ClickBrewMenuNext2;
                                 break;
                             case 12:
-                                tutorialStep = global::MetaFiz.ETutorialStep.MANAGEMENT;
+                                tutorialStep = global::MetaFiz.ETutorialStep.ReadAboutReview;
                                 break;
                             case 13:
-                                tutorialStep = global::MetaFiz.ETutorialStep.FAILURE;
+                                tutorialStep = global::MetaFiz.ETutorialStep.ReadAboutCraftPoints;
                                 break;
                             case 14:
-                                tutorialStep = global::MetaFiz.ETutorialStep.SECOND_BATCH;
+                                tutorialStep = global::MetaFiz.ETutorialStep.SpendCraftPoints;
                                 break;
                             case 15:
-                                tutorialStep = global::MetaFiz.ETutorialStep.SWIFT;
+                                tutorialStep = global::MetaFiz.ETutorialStep.ClickToStartBrewing;
                                 break;
                             case 16:
-                                tutorialStep = global::MetaFiz.ETutorialStep.KEG;
+                                tutorialStep = global::MetaFiz.ETutorialStep.WaitForBrewingToFinish;
                                 break;
                             case 17:
-                                tutorialStep = global::MetaFiz.ETutorialStep.GOALS;
+                                tutorialStep = global::MetaFiz.ETutorialStep.SendToMarket;
                                 break;
                             case 18:
-                                tutorialStep = global::MetaFiz.ETutorialStep.MARKET;
+                                tutorialStep = global::MetaFiz.ETutorialStep.ClickDoResearchFromMenu;
                                 break;
                             case 19:
-                                tutorialStep = global::MetaFiz.ETutorialStep.FORWARDS;
+                                tutorialStep = global::MetaFiz.ETutorialStep.ClickInstantOption;
                                 break;
                             case 20:
-                                tutorialStep = global::MetaFiz.ETutorialStep.EVENT;
+                                tutorialStep = global::MetaFiz.ETutorialStep.ClickDoResearchFromModal;
                                 break;
                             case 21:
-                                tutorialStep = global::MetaFiz.ETutorialStep.YIELD;
+                                tutorialStep = global::MetaFiz.ETutorialStep.ClickSellBatch;
                                 break;
                             case 22:
-                                tutorialStep = global::MetaFiz.ETutorialStep.AXLE;
+                                tutorialStep = global::MetaFiz.ETutorialStep.ClickBeginSale;
                                 break;
                             case 23:
-                                tutorialStep = global::MetaFiz.ETutorialStep.INSTABREW;
+                                tutorialStep = global::MetaFiz.ETutorialStep.ClickBatchDetailX;
                                 break;
                             case 24:
-                                tutorialStep = global::MetaFiz.ETutorialStep.STEADY;
+                                tutorialStep = global::MetaFiz.ETutorialStep.DoneNewUserTutorial;
                                 break;
                             default:
                                 reader.ThrowEnumException(typeof(global::MetaFiz.ETutorialStep), value);
@@ -606,10 +606,10 @@ public sealed partial class MetaFizSerializer : ProtoBuf.Meta.TypeModel
                         switch (value)
                         {
                             case 0:
-                                recipeView = global::MetaFiz.EBrewMenuRecipeView.NONE;
+                                recipeView = global::MetaFiz.EBrewMenuRecipeView.Default;
                                 break;
                             case 1:
-                                recipeView = global::MetaFiz.EBrewMenuRecipeView.STACW;
+                                recipeView = global::MetaFiz.EBrewMenuRecipeView.Favorites;
                                 break;
                             default:
                                 reader.ThrowEnumException(typeof(global::MetaFiz.EBrewMenuRecipeView), value);

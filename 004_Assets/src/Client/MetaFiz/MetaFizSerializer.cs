@@ -1,8 +1,7 @@
 using ProtoBuf;
 using ProtoBuf.Meta;
 
-namespace MetaFiz
-{
+using MetaFiz;
 	public sealed partial class MetaFizSerializer : TypeModel
 	{
 		private static DOMetaManager<MetaFlavor> Read(DOMetaManager<MetaFlavor> obj, ProtoReader source)
@@ -98,13 +97,13 @@ namespace MetaFiz
 			int nextUniqueId = obj.nextUniqueId;
 			if (nextUniqueId != 0)
 			{
-				ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 				ProtoWriter.WriteInt32(nextUniqueId, dest);
 			}
 			int versionNumber = obj.versionNumber;
 			if (versionNumber != 0)
 			{
-				ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 				ProtoWriter.WriteInt32(versionNumber, dest);
 			}
 			System.Collections.Generic.List<MetaGossip> array = obj.array;
@@ -215,13 +214,13 @@ namespace MetaFiz
 			int nextUniqueId = obj.nextUniqueId;
 			if (nextUniqueId != 0)
 			{
-				ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 				ProtoWriter.WriteInt32(nextUniqueId, dest);
 			}
 			int versionNumber = obj.versionNumber;
 			if (versionNumber != 0)
 			{
-				ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 				ProtoWriter.WriteInt32(versionNumber, dest);
 			}
 			System.Collections.Generic.List<MetaItem> array = obj.array;
@@ -332,13 +331,13 @@ namespace MetaFiz
 			int nextUniqueId = obj.nextUniqueId;
 			if (nextUniqueId != 0)
 			{
-				ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 				ProtoWriter.WriteInt32(nextUniqueId, dest);
 			}
 			int versionNumber = obj.versionNumber;
 			if (versionNumber != 0)
 			{
-				ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 				ProtoWriter.WriteInt32(versionNumber, dest);
 			}
 			System.Collections.Generic.List<MetaItemShopSet> array = obj.array;
@@ -449,13 +448,13 @@ namespace MetaFiz
 			int nextUniqueId = obj.nextUniqueId;
 			if (nextUniqueId != 0)
 			{
-				ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 				ProtoWriter.WriteInt32(nextUniqueId, dest);
 			}
 			int versionNumber = obj.versionNumber;
 			if (versionNumber != 0)
 			{
-				ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 				ProtoWriter.WriteInt32(versionNumber, dest);
 			}
 			System.Collections.Generic.List<MetaMarketplace> array = obj.array;
@@ -566,13 +565,13 @@ namespace MetaFiz
 			int nextUniqueId = obj.nextUniqueId;
 			if (nextUniqueId != 0)
 			{
-				ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 				ProtoWriter.WriteInt32(nextUniqueId, dest);
 			}
 			int versionNumber = obj.versionNumber;
 			if (versionNumber != 0)
 			{
-				ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 				ProtoWriter.WriteInt32(versionNumber, dest);
 			}
 			System.Collections.Generic.List<MetaOutfit> array = obj.array;
@@ -683,13 +682,13 @@ namespace MetaFiz
 			int nextUniqueId = obj.nextUniqueId;
 			if (nextUniqueId != 0)
 			{
-				ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 				ProtoWriter.WriteInt32(nextUniqueId, dest);
 			}
 			int versionNumber = obj.versionNumber;
 			if (versionNumber != 0)
 			{
-				ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 				ProtoWriter.WriteInt32(versionNumber, dest);
 			}
 			System.Collections.Generic.List<MetaPlayer> array = obj.array;
@@ -791,4 +790,3 @@ namespace MetaFiz
 			return obj;
 		}
 	}
-}

@@ -134,9 +134,9 @@ public sealed partial class MetaFizSerializer : TypeModel
 			EChallengeCategory category2 = category;
 			if (category2 != 0)
 			{
-				if (category2 != EChallengeCategory.RED)
+				if (category2 != EChallengeCategory.Progression)
 				{
-					if (category2 != EChallengeCategory.GOLD)
+					if (category2 != EChallengeCategory.Ultimate)
 					{
 						ProtoBuf.ProtoWriter.ThrowEnumException(writer, category2);
 					}
@@ -659,12 +659,12 @@ public sealed partial class MetaFizSerializer : TypeModel
 											}
 											else
 											{
-												category = EChallengeCategory.GOLD;
+												category = EChallengeCategory.Ultimate;
 											}
 										}
 										else
 										{
-											category = EChallengeCategory.RED;
+											category = EChallengeCategory.Progression;
 										}
 									}
 									else

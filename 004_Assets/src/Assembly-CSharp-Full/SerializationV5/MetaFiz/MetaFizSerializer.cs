@@ -178,82 +178,82 @@ public sealed partial class MetaFizSerializer : TypeModel {
             TypeModel.ThrowUnexpectedSubtype(typeof(MetaChallengeMisc), a.GetType());
         }
         ETutorialStep eTutorialStep = a.tutorialStepEqualTo;
-        if (eTutorialStep != ETutorialStep.UNKNOWN) {
+        if (eTutorialStep != ETutorialStep.NotBegun) {
             ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
             switch (eTutorialStep) {
-                case ETutorialStep.UNKNOWN:
+                case ETutorialStep.NotBegun:
                     ProtoWriter.WriteInt32(0, b);
                     break;
-                case ETutorialStep.WAREHOUSE_BEER_REQUEST:
+                case ETutorialStep.ClickMenu:
                     ProtoWriter.WriteInt32(1, b);
                     break;
-                case ETutorialStep.PINE_TOUCH_WAREHOUSE_BEER_REQUEST:
+                case ETutorialStep.ClickBrewOption:
                     ProtoWriter.WriteInt32(2, b);
                     break;
-                case ETutorialStep.BEER_BREWER_APP:
+                case ETutorialStep.RecipeView:
                     ProtoWriter.WriteInt32(3, b);
                     break;
-                case ETutorialStep.FLAVORED_BEER_BREWER_APP:
+                case ETutorialStep.RecipeFill:
                     ProtoWriter.WriteInt32(4, b);
                     break;
-                case ETutorialStep.SUPPLIES_STORE_APP:
+                case ETutorialStep.ClickPurchaseIngredientsBuy:
                     ProtoWriter.WriteInt32(5, b);
                     break;
-                case ETutorialStep.PLACE_NEW_BALANCING_TANKS:
+                case ETutorialStep.ClickBrewMenuNext:
                     ProtoWriter.WriteInt32(6, b);
                     break;
-                case ETutorialStep.DOWNLOAD_LIQUID_INGREDIENTS:
+                case ETutorialStep.ReadAboutJobs:
                     ProtoWriter.WriteInt32(7, b);
                     break;
-                case ETutorialStep.DOWNLOAD_HOPS_AND_ADJUNCT_SUPPLIES_FLAVOR:
+                case ETutorialStep.ReadAboutAttributes:
                     ProtoWriter.WriteInt32(8, b);
                     break;
-                case ETutorialStep.FLAVORED_BEER_BREWER_APP_IN_USE:
+                case ETutorialStep.AssignJob:
                     ProtoWriter.WriteInt32(9, b);
                     break;
-                case ETutorialStep.BEER_SETUP_REQUEST:
+                case ETutorialStep.AssignAllJobs:
                     ProtoWriter.WriteInt32(10, b);
                     break;
-                case ETutorialStep.SELECT_A_VERSION_AND_A_BATCH_SIZE:
+                case ETutorialStep.ClickBrewMenuNext2:
                     ProtoWriter.WriteInt32(11, b);
                     break;
-                case ETutorialStep.SELECT_ALCOHOL_LEVEL:
+                case ETutorialStep.ReadAboutReview:
                     ProtoWriter.WriteInt32(12, b);
                     break;
-                case ETutorialStep.SELECT_YEAST:
+                case ETutorialStep.ReadAboutCraftPoints:
                     ProtoWriter.WriteInt32(13, b);
                     break;
-                case ETutorialStep.SELECT_ADDITIVES:
+                case ETutorialStep.SpendCraftPoints:
                     ProtoWriter.WriteInt32(14, b);
                     break;
-                case ETutorialStep.PREVIEW_GRAPH:
+                case ETutorialStep.ClickToStartBrewing:
                     ProtoWriter.WriteInt32(15, b);
                     break;
-                case ETutorialStep.FINALIZE_BATCH:
+                case ETutorialStep.WaitForBrewingToFinish:
                     ProtoWriter.WriteInt32(16, b);
                     break;
-                case ETutorialStep.PLACE_TRUCK_LOADING_SLOT:
+                case ETutorialStep.SendToMarket:
                     ProtoWriter.WriteInt32(17, b);
                     break;
-                case ETutorialStep.PINE_TOUCH_LOADING_SLOT:
+                case ETutorialStep.ClickDoResearchFromMenu:
                     ProtoWriter.WriteInt32(18, b);
                     break;
-                case ETutorialStep.LOAD_TRUCK_APP:
+                case ETutorialStep.ClickInstantOption:
                     ProtoWriter.WriteInt32(19, b);
                     break;
-                case ETutorialStep.BEER_SHIPPING_REQUEST:
+                case ETutorialStep.ClickDoResearchFromModal:
                     ProtoWriter.WriteInt32(20, b);
                     break;
-                case ETutorialStep.PINE_TOUCH_LOADING_DOOR:
+                case ETutorialStep.ClickSellBatch:
                     ProtoWriter.WriteInt32(21, b);
                     break;
-                case ETutorialStep.PINE_TOUCH_CRATE:
+                case ETutorialStep.ClickBeginSale:
                     ProtoWriter.WriteInt32(22, b);
                     break;
-                case ETutorialStep.PINE_TOUCH_BEER_PALLET:
+                case ETutorialStep.ClickBatchDetailX:
                     ProtoWriter.WriteInt32(23, b);
                     break;
-                case ETutorialStep.PLAY_AGAIN:
+                case ETutorialStep.DoneNewUserTutorial:
                     ProtoWriter.WriteInt32(24, b);
                     break;
                 default:
@@ -284,7 +284,7 @@ public sealed partial class MetaFizSerializer : TypeModel {
     }
 
     private static MetaChallengeMisc Read(MetaChallengeMisc a, ProtoReader b) {
-        ETutorialStep eTutorialStep = ETutorialStep.UNKNOWN;
+        ETutorialStep eTutorialStep = ETutorialStep.NotBegun;
         int num;
         while ((num = b.ReadFieldHeader()) > 0) {
             int num2;
@@ -345,79 +345,79 @@ public sealed partial class MetaFizSerializer : TypeModel {
             num2 = b.ReadInt32();
             switch (num2) {
                 case 0:
-                    eTutorialStep = ETutorialStep.UNKNOWN;
+                    eTutorialStep = ETutorialStep.NotBegun;
                     break;
                 case 1:
-                    eTutorialStep = ETutorialStep.WAREHOUSE_BEER_REQUEST;
+                    eTutorialStep = ETutorialStep.ClickMenu;
                     break;
                 case 2:
-                    eTutorialStep = ETutorialStep.PINE_TOUCH_WAREHOUSE_BEER_REQUEST;
+                    eTutorialStep = ETutorialStep.ClickBrewOption;
                     break;
                 case 3:
-                    eTutorialStep = ETutorialStep.BEER_BREWER_APP;
+                    eTutorialStep = ETutorialStep.RecipeView;
                     break;
                 case 4:
-                    eTutorialStep = ETutorialStep.FLAVORED_BEER_BREWER_APP;
+                    eTutorialStep = ETutorialStep.RecipeFill;
                     break;
                 case 5:
-                    eTutorialStep = ETutorialStep.SUPPLIES_STORE_APP;
+                    eTutorialStep = ETutorialStep.ClickPurchaseIngredientsBuy;
                     break;
                 case 6:
-                    eTutorialStep = ETutorialStep.PLACE_NEW_BALANCING_TANKS;
+                    eTutorialStep = ETutorialStep.ClickBrewMenuNext;
                     break;
                 case 7:
-                    eTutorialStep = ETutorialStep.DOWNLOAD_LIQUID_INGREDIENTS;
+                    eTutorialStep = ETutorialStep.ReadAboutJobs;
                     break;
                 case 8:
-                    eTutorialStep = ETutorialStep.DOWNLOAD_HOPS_AND_ADJUNCT_SUPPLIES_FLAVOR;
+                    eTutorialStep = ETutorialStep.ReadAboutAttributes;
                     break;
                 case 9:
-                    eTutorialStep = ETutorialStep.FLAVORED_BEER_BREWER_APP_IN_USE;
+                    eTutorialStep = ETutorialStep.AssignJob;
                     break;
                 case 10:
-                    eTutorialStep = ETutorialStep.BEER_SETUP_REQUEST;
+                    eTutorialStep = ETutorialStep.AssignAllJobs;
                     break;
                 case 11:
-                    eTutorialStep = ETutorialStep.SELECT_A_VERSION_AND_A_BATCH_SIZE;
+                    eTutorialStep = ETutorialStep.ClickBrewMenuNext2;
                     break;
                 case 12:
-                    eTutorialStep = ETutorialStep.SELECT_ALCOHOL_LEVEL;
+                    eTutorialStep = ETutorialStep.ReadAboutReview;
                     break;
                 case 13:
-                    eTutorialStep = ETutorialStep.SELECT_YEAST;
+                    eTutorialStep = ETutorialStep.ReadAboutCraftPoints;
                     break;
                 case 14:
-                    eTutorialStep = ETutorialStep.SELECT_ADDITIVES;
+                    eTutorialStep = ETutorialStep.SpendCraftPoints;
                     break;
                 case 15:
-                    eTutorialStep = ETutorialStep.PREVIEW_GRAPH;
+                    eTutorialStep = ETutorialStep.ClickToStartBrewing;
                     break;
                 case 16:
-                    eTutorialStep = ETutorialStep.FINALIZE_BATCH;
+                    eTutorialStep = ETutorialStep.WaitForBrewingToFinish;
                     break;
                 case 17:
-                    eTutorialStep = ETutorialStep.PLACE_TRUCK_LOADING_SLOT;
+                    eTutorialStep = ETutorialStep.SendToMarket;
                     break;
                 case 18:
-                    eTutorialStep = ETutorialStep.PINE_TOUCH_LOADING_SLOT;
+                    eTutorialStep = ETutorialStep.ClickDoResearchFromMenu;
                     break;
                 case 19:
-                    eTutorialStep = ETutorialStep.LOAD_TRUCK_APP;
+                    eTutorialStep = ETutorialStep.ClickInstantOption;
                     break;
                 case 20:
-                    eTutorialStep = ETutorialStep.BEER_SHIPPING_REQUEST;
+                    eTutorialStep = ETutorialStep.ClickDoResearchFromModal;
                     break;
                 case 21:
-                    eTutorialStep = ETutorialStep.PINE_TOUCH_LOADING_DOOR;
+                    eTutorialStep = ETutorialStep.ClickSellBatch;
                     break;
                 case 22:
-                    eTutorialStep = ETutorialStep.PINE_TOUCH_CRATE;
+                    eTutorialStep = ETutorialStep.ClickBeginSale;
                     break;
                 case 23:
-                    eTutorialStep = ETutorialStep.PINE_TOUCH_BEER_PALLET;
+                    eTutorialStep = ETutorialStep.ClickBatchDetailX;
                     break;
                 case 24:
-                    eTutorialStep = ETutorialStep.PLAY_AGAIN;
+                    eTutorialStep = ETutorialStep.DoneNewUserTutorial;
                     break;
                 default:
                     b.ThrowEnumException(typeof(ETutorialStep), num2);

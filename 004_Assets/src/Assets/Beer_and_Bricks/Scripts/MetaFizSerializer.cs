@@ -83,43 +83,43 @@ public sealed partial class MetaFizSerializer : TypeModel
 								source.ThrowEnumException(typeof(global::MetaFiz.EBatchState), enumValue);
 								break;
 							case 0:
-								state = global::MetaFiz.EBatchState.PackagingInputs;
+								state = global::MetaFiz.EBatchState.Unknown;
 								break;
 							case 1:
-								state = global::MetaFiz.EBatchState.Brewing;
+								state = global::MetaFiz.EBatchState.AtMarket;
 								break;
 							case 2:
-								state = global::MetaFiz.EBatchState.Aging;
+								state = global::MetaFiz.EBatchState.WaitingToBegin;
 								break;
 							case 3:
-								state = global::MetaFiz.EBatchState.Packaging;
+								state = global::MetaFiz.EBatchState.Cleaning;
 								break;
 							case 4:
-								state = global::MetaFiz.EBatchState.Labeling;
+								state = global::MetaFiz.EBatchState.MashingBoiling;
 								break;
 							case 5:
-								state = global::MetaFiz.EBatchState.Putaway;
+								state = global::MetaFiz.EBatchState.Fermenting;
 								break;
 							case 6:
-								state = global::MetaFiz.EBatchState.Selling;
+								state = global::MetaFiz.EBatchState.Packaging;
 								break;
 							case 7:
-								state = global::MetaFiz.EBatchState.Stocking;
+								state = global::MetaFiz.EBatchState.PromptForAction;
 								break;
 							case 8:
-								state = global::MetaFiz.EBatchState.Drinking;
+								state = global::MetaFiz.EBatchState.InStorage;
 								break;
 							case 9:
-								state = global::MetaFiz.EBatchState.Finished;
+								state = global::MetaFiz.EBatchState.SoldOut;
 								break;
 							case 10:
-								state = global::MetaFiz.EBatchState.Queueing;
+								state = global::MetaFiz.EBatchState.Expired;
 								break;
 							case 11:
-								state = global::MetaFiz.EBatchState.BuyingShelf;
+								state = global::MetaFiz.EBatchState.RemovedByUser;
 								break;
 							case 12:
-								state = global::MetaFiz.EBatchState.Restocking;
+								state = global::MetaFiz.EBatchState.EnteredInEvent;
 								break;
 						}
 						;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using MetaCore;
 using MetaFiz;
 using ProtoBuf;
 using ProtoBuf.Meta;
@@ -35,46 +34,46 @@ public sealed partial class MetaFizSerializer : TypeModel {
             ProtoWriter.WriteSingle(unitsRemaining, writer);
         }
         EBatchState state = batch.state;
-        if (state != EBatchState.Undefined) {
+        if (state != EBatchState.Unknown) {
             ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
             switch (state) {
-                case EBatchState.Undefined:
+                case EBatchState.Unknown:
                     ProtoWriter.WriteInt32(0, writer);
                     break;
-                case EBatchState.Brewing:
+                case EBatchState.AtMarket:
                     ProtoWriter.WriteInt32(1, writer);
                     break;
-                case EBatchState.Canning:
+                case EBatchState.WaitingToBegin:
                     ProtoWriter.WriteInt32(2, writer);
                     break;
-                case EBatchState.Aging:
+                case EBatchState.Cleaning:
                     ProtoWriter.WriteInt32(3, writer);
                     break;
-                case EBatchState.Selling:
+                case EBatchState.MashingBoiling:
                     ProtoWriter.WriteInt32(4, writer);
                     break;
-                case EBatchState.Sold:
+                case EBatchState.Fermenting:
                     ProtoWriter.WriteInt32(5, writer);
                     break;
-                case EBatchState.PausedBrewing:
+                case EBatchState.Packaging:
                     ProtoWriter.WriteInt32(6, writer);
                     break;
-                case EBatchState.PausedCanning:
+                case EBatchState.PromptForAction:
                     ProtoWriter.WriteInt32(7, writer);
                     break;
-                case EBatchState.PausedAging:
+                case EBatchState.InStorage:
                     ProtoWriter.WriteInt32(8, writer);
                     break;
-                case EBatchState.PausedSelling:
+                case EBatchState.SoldOut:
                     ProtoWriter.WriteInt32(9, writer);
                     break;
-                case EBatchState.MarketPlaceSold:
+                case EBatchState.Expired:
                     ProtoWriter.WriteInt32(10, writer);
                     break;
-                case EBatchState.Recycled:
+                case EBatchState.RemovedByUser:
                     ProtoWriter.WriteInt32(11, writer);
                     break;
-                case EBatchState.MarketReward:
+                case EBatchState.EnteredInEvent:
                     ProtoWriter.WriteInt32(12, writer);
                     break;
                 default:

@@ -285,30 +285,30 @@ public sealed partial class MetaFizSerializer : TypeModel
 			ProtoWriter.WriteString(prefabName, writer);
 		}
 		EWorkStation type = obj.type;
-		if (type != EWorkStation.Tap)
+		if (type != EWorkStation.Idle)
 		{
 			ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
 			switch (type)
 			{
-			case EWorkStation.Tap:
+			case EWorkStation.Idle:
 				ProtoWriter.WriteInt32(0, writer);
 				break;
-			case EWorkStation.Fill:
+			case EWorkStation.Cleaning:
 				ProtoWriter.WriteInt32(1, writer);
 				break;
-			case EWorkStation.Bake:
+			case EWorkStation.Mashing:
 				ProtoWriter.WriteInt32(2, writer);
 				break;
-			case EWorkStation.Wrap:
+			case EWorkStation.Boiling:
 				ProtoWriter.WriteInt32(3, writer);
 				break;
-			case EWorkStation.TestForQuality:
+			case EWorkStation.Fermenting:
 				ProtoWriter.WriteInt32(4, writer);
 				break;
-			case EWorkStation.Overflow:
+			case EWorkStation.Packaging:
 				ProtoWriter.WriteInt32(5, writer);
 				break;
-			case EWorkStation.Auto:
+			case EWorkStation.Tv:
 				ProtoWriter.WriteInt32(6, writer);
 				break;
 			default:
@@ -357,7 +357,7 @@ public sealed partial class MetaFizSerializer : TypeModel
 
 	private static MetaEquipment Read(MetaEquipment obj, ProtoReader reader)
 	{
-		EWorkStation workStation = EWorkStation.Tap;
+		EWorkStation workStation = EWorkStation.Idle;
 		for (;;)
 		{
 			int expected = reader.ReadFieldHeader();
@@ -393,25 +393,25 @@ public sealed partial class MetaFizSerializer : TypeModel
 					switch (wireValue)
 					{
 					case 0:
-						workStation = EWorkStation.Tap;
+						workStation = EWorkStation.Idle;
 						break;
 					case 1:
-						workStation = EWorkStation.Fill;
+						workStation = EWorkStation.Cleaning;
 						break;
 					case 2:
-						workStation = EWorkStation.Bake;
+						workStation = EWorkStation.Mashing;
 						break;
 					case 3:
-						workStation = EWorkStation.Wrap;
+						workStation = EWorkStation.Boiling;
 						break;
 					case 4:
-						workStation = EWorkStation.TestForQuality;
+						workStation = EWorkStation.Fermenting;
 						break;
 					case 5:
-						workStation = EWorkStation.Overflow;
+						workStation = EWorkStation.Packaging;
 						break;
 					case 6:
-						workStation = EWorkStation.Auto;
+						workStation = EWorkStation.Tv;
 						break;
 					default:
 						reader.ThrowEnumException(typeof(EWorkStation), wireValue);
@@ -617,48 +617,48 @@ public sealed partial class MetaFizSerializer : TypeModel
 			ProtoWriter.WriteInt32(copiedFromId, writer);
 		}
 		EBatchState lastJob = obj.lastJob;
-		if (lastJob != EBatchState.Invalid)
+		if (lastJob != EBatchState.Unknown)
 		{
 			ProtoWriter.WriteFieldHeader(19, WireType.Variant, writer);
 			switch (lastJob)
 			{
-			case EBatchState.Invalid:
+			case EBatchState.Unknown:
 				ProtoWriter.WriteInt32(0, writer);
 				break;
-			case EBatchState.Preparing:
+			case EBatchState.AtMarket:
 				ProtoWriter.WriteInt32(1, writer);
 				break;
-			case EBatchState.ImbibingIngredients:
+			case EBatchState.WaitingToBegin:
 				ProtoWriter.WriteInt32(2, writer);
 				break;
-			case EBatchState.Active:
+			case EBatchState.Cleaning:
 				ProtoWriter.WriteInt32(3, writer);
 				break;
-			case EBatchState.Cleanup:
+			case EBatchState.MashingBoiling:
 				ProtoWriter.WriteInt32(4, writer);
 				break;
-			case EBatchState.Complete:
+			case EBatchState.Fermenting:
 				ProtoWriter.WriteInt32(5, writer);
 				break;
-			case EBatchState.PostSurvey:
+			case EBatchState.Packaging:
 				ProtoWriter.WriteInt32(6, writer);
 				break;
-			case EBatchState.Terminated:
+			case EBatchState.PromptForAction:
 				ProtoWriter.WriteInt32(7, writer);
 				break;
-			case EBatchState.TestForQuality:
+			case EBatchState.InStorage:
 				ProtoWriter.WriteInt32(8, writer);
 				break;
-			case EBatchState.PourIntoBrewBarrel:
+			case EBatchState.SoldOut:
 				ProtoWriter.WriteInt32(9, writer);
 				break;
-			case EBatchState.Distill:
+			case EBatchState.Expired:
 				ProtoWriter.WriteInt32(10, writer);
 				break;
-			case EBatchState.AgeInBarrel:
+			case EBatchState.RemovedByUser:
 				ProtoWriter.WriteInt32(11, writer);
 				break;
-			case EBatchState.SealInBrewBarrel:
+			case EBatchState.EnteredInEvent:
 				ProtoWriter.WriteInt32(12, writer);
 				break;
 			default:
@@ -667,30 +667,30 @@ public sealed partial class MetaFizSerializer : TypeModel
 			}
 		}
 		EWorkStation station = obj.station;
-		if (station != EWorkStation.Tap)
+		if (station != EWorkStation.Idle)
 		{
 			ProtoWriter.WriteFieldHeader(20, WireType.Variant, writer);
 			switch (station)
 			{
-			case EWorkStation.Tap:
+			case EWorkStation.Idle:
 				ProtoWriter.WriteInt32(0, writer);
 				break;
-			case EWorkStation.Fill:
+			case EWorkStation.Cleaning:
 				ProtoWriter.WriteInt32(1, writer);
 				break;
-			case EWorkStation.Bake:
+			case EWorkStation.Mashing:
 				ProtoWriter.WriteInt32(2, writer);
 				break;
-			case EWorkStation.Wrap:
+			case EWorkStation.Boiling:
 				ProtoWriter.WriteInt32(3, writer);
 				break;
-			case EWorkStation.TestForQuality:
+			case EWorkStation.Fermenting:
 				ProtoWriter.WriteInt32(4, writer);
 				break;
-			case EWorkStation.Overflow:
+			case EWorkStation.Packaging:
 				ProtoWriter.WriteInt32(5, writer);
 				break;
-			case EWorkStation.Auto:
+			case EWorkStation.Tv:
 				ProtoWriter.WriteInt32(6, writer);
 				break;
 			default:
