@@ -266,9 +266,10 @@ public class UIFont : Object
 
 public class UIAtlas : MonoBehaviour
 {
-	/// <summary>An atlas entry; the art is missing, so only its name is kept.</summary>
+	/// <summary>An atlas entry; the art is missing, so only its name and a blank 1x1 size are kept.</summary>
 	public class Sprite
 	{
 		public string name = "Unity Bug";
+		public Rect outer = new Rect(0f, 0f, 1f, 1f);
 	}
 }

@@ -30,27 +30,12 @@ namespace UnityEngine
 			get { return gameObject.collider; }
 		}
 
-		public Camera camera
-		{
-			get { return gameObject.camera; }
-		}
-
-		public AudioSource audio
-		{
-			get { return gameObject.audio; }
-		}
-
 		public T GetComponent<T>() where T : Component
 		{
 			return gameObject.GetComponent<T>();
 		}
 
 		public Component GetComponent(Type type)
-		{
-			return gameObject.GetComponent(type);
-		}
-
-		public Component GetComponent(string type)
 		{
 			return gameObject.GetComponent(type);
 		}
@@ -80,30 +65,6 @@ namespace UnityEngine
 			return gameObject.GetComponentsInChildren<T>(includeInactive);
 		}
 
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
-		{
-			return gameObject.GetComponentsInChildren(type, includeInactive);
-		}
-
-		public void SendMessage(string methodName)
-		{
-			gameObject.SendMessage(methodName);
-		}
-
-		public void SendMessage(string methodName, object value)
-		{
-			gameObject.SendMessage(methodName, value);
-		}
-
-		public void SendMessage(string methodName, object value, SendMessageOptions options)
-		{
-			gameObject.SendMessage(methodName, value, options);
-		}
-
-		public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			gameObject.BroadcastMessage(methodName, parameter, options);
-		}
 	}
 
 	public class Behaviour : Component
@@ -122,11 +83,6 @@ namespace UnityEngine
 				}
 			}
 		}
-
-		public bool isActiveAndEnabled
-		{
-			get { return _enabled && gameObject != null && gameObject.activeInHierarchy; }
-		}
 	}
 
 	/// <summary>A running coroutine (StartCoroutine's result); a nested IEnumerator runs on the same stack.</summary>
@@ -134,15 +90,13 @@ namespace UnityEngine
 	{
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal readonly MonoBehaviour owner;
-		internal readonly string methodName;
 		internal bool done;
 		internal object waitingOn;
 		internal int frame;
 
-		internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+		internal Coroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			this.owner = owner;
-			this.methodName = methodName;
 			stack.Push(routine);
 		}
 	}
@@ -166,44 +120,15 @@ namespace UnityEngine
 			invokes = null;
 		}
 
-		public bool useGUILayout
-		{
-			get { return true; }
-			set { }
-		}
-
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
-			return Engine.StartCoroutine(this, routine, null);
-		}
-
-		public Coroutine StartCoroutine(string methodName)
-		{
-			return StartCoroutine(methodName, null);
+			return Engine.StartCoroutine(this, routine);
 		}
 
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
 			object r = Engine.Invoke(this, methodName, value, true);
-			return r is IEnumerator e ? Engine.StartCoroutine(this, e, methodName) : null;
-		}
-
-		public void StopCoroutine(string methodName)
-		{
-			coroutines?.ForEach(c => c.done |= c.methodName == methodName);
-		}
-
-		public void StopCoroutine(Coroutine routine)
-		{
-			if (routine != null)
-			{
-				routine.done = true;
-			}
-		}
-
-		public void StopCoroutine(IEnumerator routine)
-		{
-			coroutines?.ForEach(c => c.done |= c.stack.Contains(routine));
+			return r is IEnumerator e ? Engine.StartCoroutine(this, e) : null;
 		}
 
 		public void StopAllCoroutines()
@@ -229,16 +154,6 @@ namespace UnityEngine
 		public void CancelInvoke(string methodName)
 		{
 			invokes?.ForEach(t => t.cancelled |= t.methodName == methodName);
-		}
-
-		public bool IsInvoking(string methodName)
-		{
-			return invokes != null && invokes.Exists(t => !t.cancelled && t.methodName == methodName);
-		}
-
-		public static void print(object message)
-		{
-			Debug.Log(message);
 		}
 	}
 }

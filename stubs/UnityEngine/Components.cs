@@ -1,42 +1,12 @@
-// Stand-in for the built-in components the game touches: Camera, Collider, BoxCollider, Animation (with AnimationState), AudioSource.
-using System.Collections;
+// Stand-in for the built-in components the game and NGUI touch: Camera, Collider, BoxCollider, Animation (with AnimationState), AudioSource.
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum WrapMode
-	{
-		Default = 0,
-		Once = 1,
-		Clamp = 1,
-		Loop = 2,
-		PingPong = 4,
-		ClampForever = 8
-	}
-
-	public enum PlayMode
-	{
-		StopSameLayer = 0,
-		StopAll = 4
-	}
-
 	public sealed class Camera : Behaviour
 	{
 		public float orthographicSize = 1f;
-		public bool orthographic = true;
-		public float nearClipPlane = -2f;
-		public float farClipPlane = 2f;
 		public int cullingMask = -1;
-		public float depth;
-
-		public static Camera main
-		{
-			get
-			{
-				GameObject go = GameObject.Find("Main Camera");
-				return go != null ? go.GetComponent<Camera>() : null;
-			}
-		}
 
 		public float aspect
 		{
@@ -48,12 +18,12 @@ namespace UnityEngine
 		{
 			float x = (p.x / Screen.width * 2f - 1f) * orthographicSize * aspect;
 			float y = (p.y / Screen.height * 2f - 1f) * orthographicSize;
-			return transform.TransformPoint(new Vector3(x, y, p.z));
+			return transform.position + transform.rotation * new Vector3(x, y, p.z);
 		}
 
 		public Vector3 WorldToScreenPoint(Vector3 p)
 		{
-			Vector3 l = transform.InverseTransformPoint(p);
+			Vector3 l = Quaternion.Inverse(transform.rotation) * (p - transform.position);
 			return new Vector3((l.x / (orthographicSize * aspect) + 1f) * 0.5f * Screen.width, (l.y / orthographicSize + 1f) * 0.5f * Screen.height, l.z);
 		}
 	}
@@ -83,29 +53,19 @@ namespace UnityEngine
 		public string name;
 		public float time;
 		public float speed = 1f;
-		public bool enabled;
-		public float weight;
-		public WrapMode wrapMode;
 
 		public float length
 		{
 			get { return clip != null ? clip.length : 0f; }
 		}
-
-		public float normalizedTime
-		{
-			get { return length > 0f ? time / length : 0f; }
-			set { time = value * length; }
-		}
 	}
 
-	/// <summary>Holds clips by name; playing jumps to the end (nothing is drawn), so isPlaying stays false.</summary>
-	public sealed class Animation : Behaviour, IEnumerable
+	/// <summary>Holds clips by name; playing one jumps to its end (nothing is drawn). On a placeholder, asking for a clip adds a blank one.</summary>
+	public sealed class Animation : Behaviour
 	{
 		readonly List<AnimationState> states = new List<AnimationState>();
+		/// <summary>The default clip (Play()).</summary>
 		public AnimationClip clip;
-		public bool playAutomatically = true;
-		public WrapMode wrapMode;
 
 		public AnimationState this[string name]
 		{
@@ -123,30 +83,23 @@ namespace UnityEngine
 			}
 		}
 
-		public bool isPlaying
-		{
-			get { return false; }
-		}
-
-		public bool IsPlaying(string name)
-		{
-			return false;
-		}
-
 		public void AddClip(AnimationClip clip, string newName)
 		{
 			states.RemoveAll(x => x.name == newName);
 			states.Add(new AnimationState { clip = clip, name = newName });
 		}
 
-		public int GetClipCount()
-		{
-			return states.Count;
-		}
-
 		public bool Play()
 		{
-			return clip != null || states.Count > 0 && Play(states[0].name);
+			if (clip == null)
+			{
+				return false;
+			}
+			if (!states.Exists(x => x.name == clip.name))
+			{
+				AddClip(clip, clip.name);
+			}
+			return Play(clip.name);
 		}
 
 		public bool Play(string animation)
@@ -159,73 +112,27 @@ namespace UnityEngine
 			s.time = s.speed < 0f ? 0f : s.length;
 			return true;
 		}
-
-		public bool Play(string animation, PlayMode mode)
-		{
-			return Play(animation);
-		}
-
-		public void Stop()
-		{
-			states.ForEach(s => s.enabled = false);
-		}
-
-		public void Stop(string name)
-		{
-			AnimationState s = this[name];
-			if (s != null)
-			{
-				s.enabled = false;
-			}
-		}
-
-		public void Sample()
-		{
-		}
-
-		public IEnumerator GetEnumerator()
-		{
-			return states.ToArray().GetEnumerator();
-		}
 	}
 
-	/// <summary>Keeps its settings; plays no sound.</summary>
+	/// <summary>Keeps its settings; plays no sound, but a clip counts as playing for its length (always, when looping).</summary>
 	public sealed class AudioSource : Behaviour
 	{
 		public AudioClip clip;
 		public float volume = 1f;
 		public float pitch = 1f;
 		public bool loop;
-		public bool mute;
-		public bool playOnAwake = true;
 		bool _playing;
+		float _end;
 
 		public bool isPlaying
 		{
-			get { return _playing && (loop || clip == null || clip.length > 0f); }
+			get { return _playing && (loop || Time.time < _end); }
 		}
 
 		public void Play()
 		{
 			_playing = clip != null;
-		}
-
-		public void Stop()
-		{
-			_playing = false;
-		}
-
-		public void Pause()
-		{
-			_playing = false;
-		}
-
-		public void PlayOneShot(AudioClip clip)
-		{
-		}
-
-		public void PlayOneShot(AudioClip clip, float volumeScale)
-		{
+			_end = Time.time + (clip != null ? clip.length / (pitch > 0f ? pitch : 1f) : 0f);
 		}
 	}
 }

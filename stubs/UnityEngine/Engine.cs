@@ -20,13 +20,9 @@ namespace UnityEngine
 		}
 	}
 
-	public sealed class WaitForEndOfFrame : YieldInstruction
-	{
-	}
-
 	/// <summary>
 	/// The frame loop the host calls. Per RunFrame: time advances by FrameStep; Start (first time), Update, coroutines,
-	/// Invoke timers, LateUpdate, end-of-frame coroutines, then pending Destroy calls; keys pressed for the frame are released.
+	/// Invoke timers, LateUpdate, then pending Destroy calls; keys pressed for the frame are released.
 	/// </summary>
 	public static class Engine
 	{
@@ -34,7 +30,6 @@ namespace UnityEngine
 		{
 			internal MonoBehaviour owner;
 			internal string methodName;
-			internal Action action;
 			internal float due;
 			internal float repeat;
 			internal bool cancelled;
@@ -51,7 +46,6 @@ namespace UnityEngine
 		static readonly List<Timer> timers = new List<Timer>();
 		static readonly List<Object> destroyQueue = new List<Object>();
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
-		static bool inEndOfFrame;
 
 		internal static IEnumerable<GameObject> Roots => roots.ToArray();
 
@@ -77,7 +71,7 @@ namespace UnityEngine
 					Call(mb, "Update", null);
 				}
 			}
-			StepCoroutines(false);
+			StepCoroutines();
 			RunTimers();
 			foreach (MonoBehaviour mb in behaviours.ToArray())
 			{
@@ -86,7 +80,6 @@ namespace UnityEngine
 					Call(mb, "LateUpdate", null);
 				}
 			}
-			StepCoroutines(true);
 			FlushDestroyed();
 			Input.EndFrame();
 		}
@@ -108,9 +101,13 @@ namespace UnityEngine
 			Broadcast("OnApplicationPause", paused);
 		}
 
+		/// <summary>True once Quit has run (the host stops its loop).</summary>
+		public static bool HasQuit { get; private set; }
+
 		/// <summary>Sends OnApplicationQuit to every live MonoBehaviour and saves PlayerPrefs.</summary>
 		public static void Quit()
 		{
+			HasQuit = true;
 			Broadcast("OnApplicationQuit", null);
 			PlayerPrefs.Save();
 		}
@@ -127,6 +124,7 @@ namespace UnityEngine
 			coroutines.Clear();
 			timers.Clear();
 			destroyQueue.Clear();
+			HasQuit = false;
 			Time.Reset();
 			Input.Reset();
 			PlayerPrefs.Reload();
@@ -326,9 +324,9 @@ namespace UnityEngine
 
 		#region Coroutines and Invoke
 
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			var co = new Coroutine(owner, routine, methodName);
+			var co = new Coroutine(owner, routine);
 			if (!owner.gameObject.activeInHierarchy)
 			{
 				Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
@@ -341,22 +339,20 @@ namespace UnityEngine
 			return co;
 		}
 
-		static void StepCoroutines(bool endOfFrame)
+		static void StepCoroutines()
 		{
-			inEndOfFrame = endOfFrame;
 			foreach (Coroutine co in coroutines.ToArray())
 			{
 				if (co.done || co.owner.destroyed)
 				{
 					co.done = true;
 				}
-				else if (co.waitingOn is WaitForEndOfFrame ? endOfFrame : !endOfFrame && co.frame != Time.frameCount && Ready(co.waitingOn))
+				else if (co.frame != Time.frameCount && Ready(co.waitingOn))
 				{
 					Step(co);
 				}
 			}
 			coroutines.RemoveAll(c => c.done && c.owner.coroutines.Remove(c) | true);
-			inEndOfFrame = false;
 		}
 
 		static bool Ready(object wait)
@@ -414,10 +410,6 @@ namespace UnityEngine
 					}
 					co.waitingOn = other;
 				}
-				else if (y is WaitForEndOfFrame wf)
-				{
-					co.waitingOn = inEndOfFrame ? null : wf;
-				}
 				return;
 			}
 			co.done = true;
@@ -437,12 +429,6 @@ namespace UnityEngine
 			timers.Add(t);
 		}
 
-		/// <summary>Runs an action after the given game seconds (used by Destroy(obj, t)).</summary>
-		internal static void After(float seconds, Action action)
-		{
-			timers.Add(new Timer { action = action, due = Time.time + seconds, repeat = -1f });
-		}
-
 		static void RunTimers()
 		{
 			foreach (Timer t in timers.ToArray())
@@ -451,12 +437,7 @@ namespace UnityEngine
 				{
 					continue;
 				}
-				if (t.owner == null)
-				{
-					t.action();
-					t.cancelled = true;
-				}
-				else if (t.owner.destroyed)
+				if (t.owner.destroyed)
 				{
 					t.cancelled = true;
 				}
@@ -473,7 +454,7 @@ namespace UnityEngine
 					t.due += t.repeat > 0f ? t.repeat : FrameStep;
 				}
 			}
-			timers.RemoveAll(t => t.cancelled && (t.owner == null || t.owner.invokes.Remove(t) | true));
+			timers.RemoveAll(t => t.cancelled && t.owner.invokes.Remove(t) | true);
 		}
 
 		#endregion
@@ -549,19 +530,6 @@ namespace UnityEngine
 			return found;
 		}
 
-		internal static Type FindType(string name)
-		{
-			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-			{
-				Type t = a.GetType(name) ?? a.GetType("UnityEngine." + name);
-				if (t != null)
-				{
-					return t;
-				}
-			}
-			return null;
-		}
-
 		#endregion
 	}
 
@@ -571,14 +539,12 @@ namespace UnityEngine
 		public static float time { get; private set; }
 		public static float timeSinceLevelLoad { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
-		public static float unscaledDeltaTime => deltaTime;
 		public static int frameCount { get; private set; }
-		public static float timeScale = 1f;
 
 		internal static void Advance(float step)
 		{
 			realtimeSinceStartup += step;
-			deltaTime = step * timeScale;
+			deltaTime = step;
 			time += deltaTime;
 			timeSinceLevelLoad += deltaTime;
 			frameCount++;
@@ -591,7 +557,6 @@ namespace UnityEngine
 			timeSinceLevelLoad = 0f;
 			realtimeSinceStartup = 0f;
 			frameCount = 0;
-			timeScale = 1f;
 		}
 	}
 }

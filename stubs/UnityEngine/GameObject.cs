@@ -30,14 +30,6 @@ namespace UnityEngine
 		{
 		}
 
-		public GameObject(string name, params Type[] components) : this(name, true)
-		{
-			foreach (Type t in components)
-			{
-				AddComponent(t);
-			}
-		}
-
 		internal GameObject(string name, bool inScene)
 		{
 			this.name = name;
@@ -97,16 +89,6 @@ namespace UnityEngine
 			get { return GetComponent<Collider>(); }
 		}
 
-		public Camera camera
-		{
-			get { return GetComponent<Camera>(); }
-		}
-
-		public AudioSource audio
-		{
-			get { return GetComponent<AudioSource>(); }
-		}
-
 		public void SetActive(bool value)
 		{
 			if (activeSelfField == value)
@@ -143,23 +125,11 @@ namespace UnityEngine
 			{
 				return transform;
 			}
-			foreach (RequireComponent r in componentType.GetCustomAttributes(typeof(RequireComponent), true))
-			{
-				if (!components.Exists(r.m_Type0.IsInstanceOfType))
-				{
-					AddComponent(r.m_Type0);
-				}
-			}
 			var c = (Component)Activator.CreateInstance(componentType, true);
 			c.gameObject = this;
 			components.Add(c);
 			Engine.ComponentAdded(c);
 			return c;
-		}
-
-		public Component AddComponent(string className)
-		{
-			return AddComponent(Engine.FindType(className));
 		}
 
 		public T GetComponent<T>() where T : Component
@@ -182,12 +152,6 @@ namespace UnityEngine
 				return concrete.IsAbstract ? null : AddComponent(concrete);
 			}
 			return null;
-		}
-
-		public Component GetComponent(string type)
-		{
-			Type t = Engine.FindType(type);
-			return t == null ? null : GetComponent(t);
 		}
 
 		public T[] GetComponents<T>() where T : Component
@@ -254,13 +218,6 @@ namespace UnityEngine
 			return list.ToArray();
 		}
 
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
-		{
-			var list = new List<Component>();
-			CollectInChildren(this, includeInactive, list);
-			return list.FindAll(type.IsInstanceOfType).ToArray();
-		}
-
 		static void CollectInChildren<T>(GameObject go, bool includeInactive, List<T> list) where T : Component
 		{
 			if (!includeInactive && !go.activeInHierarchy)
@@ -290,11 +247,6 @@ namespace UnityEngine
 			SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
 		}
 
-		public void SendMessage(string methodName, SendMessageOptions options)
-		{
-			SendMessage(methodName, null, options);
-		}
-
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			bool received = false;
@@ -308,18 +260,6 @@ namespace UnityEngine
 			if (!received && options == SendMessageOptions.RequireReceiver)
 			{
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-			}
-		}
-
-		public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			SendMessage(methodName, parameter, SendMessageOptions.DontRequireReceiver);
-			foreach (Transform t in transform.children.ToArray())
-			{
-				if (t.gameObject.activeInHierarchy)
-				{
-					t.gameObject.BroadcastMessage(methodName, parameter, options);
-				}
 			}
 		}
 

@@ -18,11 +18,6 @@ namespace UnityEngine
 			set { if (this is Component c && c.gameObject != null) c.gameObject.name = value; else _name = value; }
 		}
 
-		public int GetInstanceID()
-		{
-			return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
-		}
-
 		public override string ToString()
 		{
 			return name + " (" + GetType().Name + ")";
@@ -56,7 +51,7 @@ namespace UnityEngine
 
 		public override int GetHashCode()
 		{
-			return GetInstanceID();
+			return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
 		}
 
 		/// <summary>Destroys at the end of the current frame (Engine.RunFrame).</summary>
@@ -70,53 +65,8 @@ namespace UnityEngine
 			Engine.QueueDestroy(obj);
 		}
 
-		public static void Destroy(Object obj, float t)
-		{
-			if (t <= 0f)
-			{
-				Destroy(obj);
-			}
-			else
-			{
-				Engine.After(t, () => Destroy(obj));
-			}
-		}
-
-		public static void DestroyImmediate(Object obj)
-		{
-			if (obj != null)
-			{
-				Engine.DestroyNow(obj);
-			}
-		}
-
-		public static void DontDestroyOnLoad(Object obj)
-		{
-		}
-
+		/// <summary>Copies the whole tree with its components (fields that point into the tree are pointed at the copies) as a new scene root.</summary>
 		public static Object Instantiate(Object original)
-		{
-			return Instantiate(original, null);
-		}
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			Object o = Instantiate(original, null);
-			Transform t = o is GameObject g ? g.transform : (o as Component)?.transform;
-			if (t != null)
-			{
-				t.position = position;
-				t.rotation = rotation;
-			}
-			return o;
-		}
-
-		public static T Instantiate<T>(T original) where T : Object
-		{
-			return (T)Instantiate((Object)original, null);
-		}
-
-		internal static Object Instantiate(Object original, Transform parent)
 		{
 			if (original == null)
 			{
@@ -134,6 +84,8 @@ namespace UnityEngine
 			var map = new Dictionary<Object, Object>();
 			GameObject clone = CloneTree(srcGo, map);
 			clone.name = srcGo.name + "(Clone)";
+			clone.transform.localPositionField = srcGo.transform.position;
+			clone.transform.localRotationField = srcGo.transform.rotation;
 			foreach (KeyValuePair<Object, Object> kv in map)
 			{
 				if (kv.Value is Component c && !(c is Transform))
@@ -141,14 +93,7 @@ namespace UnityEngine
 					RemapFields(c, map);
 				}
 			}
-			if (parent != null)
-			{
-				clone.transform.parent = parent;
-			}
-			else
-			{
-				Engine.AddRoot(clone);
-			}
+			Engine.AddRoot(clone);
 			Engine.Activate(clone);
 			return original is Component ? map[original] : clone;
 		}
@@ -202,7 +147,7 @@ namespace UnityEngine
 			{
 				foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.DeclaringType == typeof(MonoBehaviour) || f.DeclaringType == typeof(Behaviour) || f.IsInitOnly && f.FieldType.IsValueType)
+					if (f.DeclaringType == typeof(MonoBehaviour) || f.DeclaringType == typeof(Behaviour))
 					{
 						continue;
 					}
@@ -222,7 +167,7 @@ namespace UnityEngine
 							f.SetValue(c, m);
 						}
 					}
-					else if (v is Array arr && typeof(Object).IsAssignableFrom(f.FieldType.GetElementType()))
+					else if (v is Array arr && arr.Rank == 1)
 					{
 						var copy = (Array)arr.Clone();
 						for (int i = 0; i < copy.Length; i++)
@@ -234,10 +179,9 @@ namespace UnityEngine
 						}
 						f.SetValue(c, copy);
 					}
-					else if (v is IList list && f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)
-						&& typeof(Object).IsAssignableFrom(f.FieldType.GetGenericArguments()[0]))
+					else if (v is IList list && v.GetType().IsGenericType && v.GetType().GetGenericTypeDefinition() == typeof(List<>))
 					{
-						var copy = (IList)Activator.CreateInstance(f.FieldType);
+						var copy = (IList)Activator.CreateInstance(v.GetType());
 						foreach (object e in list)
 						{
 							copy.Add(e is Object eo && map.TryGetValue(eo, out Object m) ? m : e);
@@ -254,32 +198,8 @@ namespace UnityEngine
 	{
 	}
 
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class SerializeField : Attribute
-	{
-	}
-
 	[AttributeUsage(AttributeTargets.Class)]
 	public sealed class ExecuteInEditMode : Attribute
 	{
-	}
-
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-	public sealed class RequireComponent : Attribute
-	{
-		public Type m_Type0;
-
-		public RequireComponent(Type requiredComponent)
-		{
-			m_Type0 = requiredComponent;
-		}
-	}
-
-	[AttributeUsage(AttributeTargets.Class)]
-	public sealed class AddComponentMenu : Attribute
-	{
-		public AddComponentMenu(string menuName)
-		{
-		}
 	}
 }

@@ -23,17 +23,6 @@ namespace UnityEngine
 		AutoRotation
 	}
 
-	public enum RuntimePlatform
-	{
-		OSXEditor = 0,
-		OSXPlayer = 1,
-		WindowsPlayer = 2,
-		WindowsEditor = 7,
-		IPhonePlayer = 8,
-		Android = 11,
-		LinuxPlayer = 13
-	}
-
 	public static class Debug
 	{
 		public static void Log(object message)
@@ -41,29 +30,14 @@ namespace UnityEngine
 			Console.Error.WriteLine(message);
 		}
 
-		public static void Log(object message, Object context)
-		{
-			Log(message);
-		}
-
 		public static void LogWarning(object message)
 		{
 			Console.Error.WriteLine("Warning: " + message);
 		}
 
-		public static void LogWarning(object message, Object context)
-		{
-			LogWarning(message);
-		}
-
 		public static void LogError(object message)
 		{
 			Console.Error.WriteLine("Error: " + message);
-		}
-
-		public static void LogError(object message, Object context)
-		{
-			LogError(message);
 		}
 
 		public static void LogException(Exception exception)
@@ -114,7 +88,7 @@ namespace UnityEngine
 							string[] p = line.Split('\t', 3);
 							if (p.Length == 3)
 							{
-								prefs[Unescape(p[0])] = p[1] == "i" ? int.Parse(p[2], CultureInfo.InvariantCulture) : p[1] == "f" ? float.Parse(p[2], CultureInfo.InvariantCulture) : (object)Unescape(p[2]);
+								prefs[Unescape(p[0])] = p[1] == "i" ? int.Parse(p[2], CultureInfo.InvariantCulture) : (object)Unescape(p[2]);
 							}
 						}
 					}
@@ -125,24 +99,10 @@ namespace UnityEngine
 
 		public static bool HasKey(string key) => Prefs.ContainsKey(key);
 		public static int GetInt(string key, int defaultValue = 0) => Prefs.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
-		public static float GetFloat(string key, float defaultValue = 0f) => Prefs.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
 		public static string GetString(string key, string defaultValue = "") => Prefs.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
 
 		public static void SetInt(string key, int value) => Set(key, value);
-		public static void SetFloat(string key, float value) => Set(key, value);
 		public static void SetString(string key, string value) => Set(key, value);
-
-		public static void DeleteKey(string key)
-		{
-			Prefs.Remove(key);
-			Save();
-		}
-
-		public static void DeleteAll()
-		{
-			Prefs.Clear();
-			Save();
-		}
 
 		static void Set(string key, object value)
 		{
@@ -159,7 +119,7 @@ namespace UnityEngine
 			var lines = new List<string>();
 			foreach (KeyValuePair<string, object> kv in prefs)
 			{
-				string type = kv.Value is int ? "i" : kv.Value is float ? "f" : "s";
+				string type = kv.Value is int ? "i" : "s";
 				lines.Add(Escape(kv.Key) + "\t" + type + "\t" + (kv.Value is string s ? Escape(s) : Convert.ToString(kv.Value, CultureInfo.InvariantCulture)));
 			}
 			File.WriteAllLines(FileName, lines);
@@ -199,11 +159,6 @@ namespace UnityEngine
 		/// <summary>The host may set this to simulate going offline.</summary>
 		public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 
-		public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
-		public static bool isEditor => false;
-		public static bool isPlaying => true;
-		public static string dataPath => AppContext.BaseDirectory;
-
 		/// <summary>./persistent under the working folder (created on first use).</summary>
 		public static string persistentDataPath
 		{
@@ -221,6 +176,7 @@ namespace UnityEngine
 			Console.Error.WriteLine("OpenURL: " + url);
 		}
 
+		/// <summary>Ends the game as the host's quit does (Engine.Quit; Engine.HasQuit turns true).</summary>
 		public static void Quit()
 		{
 			Engine.Quit();
@@ -238,8 +194,6 @@ namespace UnityEngine
 	{
 		public static string deviceModel => "PC";
 		public static int processorCount => Environment.ProcessorCount;
-		public static string operatingSystem => Environment.OSVersion.ToString();
-		public static string deviceUniqueIdentifier => Environment.MachineName;
 	}
 
 	/// <summary>Editor-only drawing: compiles, draws nothing.</summary>

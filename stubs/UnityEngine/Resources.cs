@@ -40,7 +40,6 @@ namespace UnityEngine
 	public class AnimationClip : Object
 	{
 		public float length;
-		public WrapMode wrapMode;
 	}
 
 	public class AudioClip : Object
@@ -123,10 +122,6 @@ namespace UnityEngine
 		internal static void ClearCache()
 		{
 			placeholders.Clear();
-		}
-
-		public static void UnloadUnusedAssets()
-		{
 		}
 	}
 }

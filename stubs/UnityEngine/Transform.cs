@@ -69,58 +69,19 @@ namespace UnityEngine
 			get { return parentField == null ? localScaleField : Vector3.Scale(parentField.lossyScale, localScaleField); }
 		}
 
-		public Vector3 right
-		{
-			get { return rotation * Vector3.right; }
-		}
-
-		public Vector3 up
-		{
-			get { return rotation * Vector3.up; }
-		}
-
-		public Vector3 forward
-		{
-			get { return rotation * Vector3.forward; }
-		}
-
 		public Matrix4x4 localToWorldMatrix
 		{
 			get { return Matrix4x4.TRS(position, rotation, lossyScale); }
 		}
 
-		public Matrix4x4 worldToLocalMatrix
-		{
-			get { return localToWorldMatrix.inverse; }
-		}
-
 		public Transform parent
 		{
 			get { return parentField; }
-			set { SetParent(value, true); }
+			set { SetParent(value); }
 		}
 
-		public Transform root
-		{
-			get { return parentField == null ? this : parentField.root; }
-		}
-
-		public int childCount
-		{
-			get { return children.Count; }
-		}
-
-		public Transform GetChild(int index)
-		{
-			return children[index];
-		}
-
-		public void SetParent(Transform newParent)
-		{
-			SetParent(newParent, true);
-		}
-
-		public void SetParent(Transform newParent, bool worldPositionStays)
+		/// <summary>Reparents, keeping the world position, rotation and scale (as Unity's parent setter does).</summary>
+		void SetParent(Transform newParent)
 		{
 			if (newParent == parentField)
 			{
@@ -130,13 +91,10 @@ namespace UnityEngine
 			Quaternion rot = rotation;
 			Vector3 scale = lossyScale;
 			SetParentRaw(newParent);
-			if (worldPositionStays)
-			{
-				position = pos;
-				rotation = rot;
-				Vector3 ps = newParent == null ? Vector3.one : newParent.lossyScale;
-				localScaleField = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
-			}
+			position = pos;
+			rotation = rot;
+			Vector3 ps = newParent == null ? Vector3.one : newParent.lossyScale;
+			localScaleField = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
 			Engine.ParentChanged(gameObject);
 		}
 
@@ -244,16 +202,6 @@ namespace UnityEngine
 			return new Vector3(Div(v.x, s.x), Div(v.y, s.y), Div(v.z, s.z));
 		}
 
-		public Vector3 TransformDirection(Vector3 d)
-		{
-			return rotation * d;
-		}
-
-		public Vector3 InverseTransformDirection(Vector3 d)
-		{
-			return Quaternion.Inverse(rotation) * d;
-		}
-
 		public void Translate(Vector3 translation)
 		{
 			Translate(translation, Space.Self);
@@ -272,11 +220,6 @@ namespace UnityEngine
 		public void Translate(float x, float y, float z, Space relativeTo)
 		{
 			Translate(new Vector3(x, y, z), relativeTo);
-		}
-
-		public void Rotate(Vector3 eulerAngles)
-		{
-			localRotationField = localRotationField * Quaternion.Euler(eulerAngles);
 		}
 
 		public IEnumerator GetEnumerator()

@@ -83,7 +83,7 @@ public class Spotlight
 		_left.transform.SetLocalPositionZ(0f);
 	}
 
-	public void Highlight(GameObject target, bool blockInput, bool track)
+	public void Highlight(GameObject target, bool blockInput, bool track = true)
 	{
 		_spotlightAlphaPulse.enabled = true;
 

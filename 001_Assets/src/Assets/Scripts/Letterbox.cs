@@ -1,4 +1,5 @@
 using UnityEngine;
+using Talbedex;
 
 public class Letterbox
 {

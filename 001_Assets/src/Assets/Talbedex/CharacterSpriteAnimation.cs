@@ -32,7 +32,7 @@ public class CharacterSpriteAnimation : MonoBehaviour {
 		this._sprite.cachedTransform.SetLocalPositionY(Mathf.Round(origHeight * -8));
 	}
 
-	public void PopulateSimpleAnimationOnly(MetaOutfit outfit, EAnimationState state, UISprite sprite, float scale) {
+	public void PopulateSimpleAnimationOnly(MetaOutfit outfit, EAnimationState state, UISprite sprite, float scale = 1) {
 		this._outfit = outfit;
 		this._sprite = sprite;
 		this.SetScale(scale);

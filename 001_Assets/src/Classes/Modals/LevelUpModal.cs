@@ -203,13 +203,13 @@ namespace Talbedex {
 
 
 
-		public override void Show(ModalBase.EAnimationStyle style = ModalBase.EAnimationStyle.ModeDefault) {
+		public override void Show(EAnimationStyle style = EAnimationStyle.ModeDefault) {
 			base.Show(style);
 		}
 
 
 
-		public override void Hide(ModalBase.EAnimationStyle style = ModalBase.EAnimationStyle.ModeDefault) {
+		public override void Hide(EAnimationStyle style = EAnimationStyle.ModeDefault) {
 			if (BatchCompleteModal.Instance.PrefabGo.active) {
 				BatchCompleteModal.Instance.UpdateEmployees();
 			}

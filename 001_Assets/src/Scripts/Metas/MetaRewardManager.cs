@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Talbedex;
 
 namespace MetaFiz
 {
@@ -24,12 +25,12 @@ namespace MetaFiz
             }
         }
 
-        public void GetReward(int id, Action onSuccess, Action onFailure)
+        public void GetReward(int id, Action onSuccess = null, Action onFailure = null)
         {
             GetReward(MetaRewardManager.Instance.Get(id), onSuccess, onFailure);
         }
 
-		public void GetReward(MetaReward reward, Action onSuccess, Action onFailure)
+		public void GetReward(MetaReward reward, Action onSuccess = null, Action onFailure = null)
 		{
             bool skipLowFunds = skipLowFundsOnNextGetReward;
             skipLowFundsOnNextGetReward = false;

@@ -4,7 +4,7 @@ namespace MetaFiz
 {
 	public static class BatchWorkerHelper
 	{
-		public static void InitWorker(BatchWorker bw, int employeeId)
+		public static void InitWorker(this BatchWorker bw, int employeeId)
 		{
 			bw.metaEmployeeId = employeeId;
 			MetaEmployee me = null;

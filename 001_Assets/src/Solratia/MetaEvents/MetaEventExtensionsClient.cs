@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Talbedex;
-using Talbedex.MetaData;
 
 namespace MetaFiz
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Talbedex;
-using Talbedex.MetaData;
 
 namespace MetaFiz
 {

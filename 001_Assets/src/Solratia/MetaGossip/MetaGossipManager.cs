@@ -1,5 +1,4 @@
 using Talbedex;
-using Talbedex.MetaData;
 
 namespace MetaFiz
 {

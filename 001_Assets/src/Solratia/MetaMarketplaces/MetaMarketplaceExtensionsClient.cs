@@ -3,14 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Talbedex;
-using Talbedex.MetaData;
 
 namespace MetaFiz
 {
 	public static class MetaMarketplaceExtensionsClient
 	{
-		private static List<MetaBeerBatch> _expiredBatches = new List<MetaBeerBatch>();
-		private static List<MetaBeerBatch> _soldOutBatches = new List<MetaBeerBatch>();
+		internal static List<MetaBeerBatch> _expiredBatches = new List<MetaBeerBatch>();
+		internal static List<MetaBeerBatch> _soldOutBatches = new List<MetaBeerBatch>();
 		public static MetaCustomer tempCustomer = new MetaCustomer();
 
 		public static bool ShouldBeOpen(this MetaMarketplace m, float currentYearMonths)

@@ -14,6 +14,8 @@ namespace MetaFiz
 		EnableReducedYield,
 		DisableReducedYield,
 		EnableQuickModeOption,
-		SetMonthsIsGreaterThanForBlauMovingUp
+		SetMonthsIsGreaterThanForBlauMovingUp,
+		UnlimitedRegenJobs = SameJobsButton, DynamicEventsEnabled = EnableDynamicEvents, SissyFussEnabled = EnableSissyFussEvent,
+		EnableQuickMode = EnableQuickModeOption, ResetCuddlesCurseTimer = SetMonthsIsGreaterThanForBlauMovingUp,
 	}
 }

@@ -9,6 +9,7 @@ namespace MetaFiz
         Story,
         Progression,
         Ultimate,
+        Recipe = Progression, Achievement = Ultimate, Misc = Ultimate,
     }
 
 }

@@ -7,6 +7,7 @@ namespace MetaFiz
     [ProtoContract]
     public enum EBrewMenuRecipeView {
         Default,
-        Favorites
+        Favorites,
+        All = Default,
     }
 }

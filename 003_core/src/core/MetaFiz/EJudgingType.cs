@@ -10,6 +10,7 @@ namespace MetaFiz
         BestScore,
         AverageScore,
         RepeatingDigits,
-        AllGrownUprum
+        AllGrownUprum,
+        FirstJudgeQualified = BestScore, Averaged = AverageScore, ComponentDetails = RepeatingDigits, GreatWhiteAle = AllGrownUprum,
     }
 }

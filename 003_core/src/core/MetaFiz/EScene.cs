@@ -11,6 +11,7 @@ namespace MetaFiz
         Garage,
         Downtown,
         Sleek,
-        Intro
+        Intro,
+        None = Unknown, Slick = Sleek,
     }
 }

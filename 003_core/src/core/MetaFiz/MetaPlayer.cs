@@ -6,7 +6,7 @@ namespace MetaFiz
 {
     [Serializable]
     [ProtoContract]
-    public class MetaPlayer : Meta
+    public partial class MetaPlayer : Meta
     {
         [ProtoMemberAttribute(1)]
         public int versionMajor { get; set; }
@@ -136,6 +136,12 @@ namespace MetaFiz
         public int miceCaught { get; set; }
 
         public const float kMonthInSecondsDefault = 40.0f;
+
+        // Z's item shop comes back every 12 to 16 months; the Cursed Cuddles timer (challenge 77) reruns 6 to 12 months on
+        public const float ItemShopLoopTimeMonthsMin = 12.0f;
+        public const float ItemShopLoopTimeMonthsMax = 16.0f;
+        public const float CursedCuddlesTimeMonthsMin = 6.0f;
+        public const float CursedCuddlesTimeMonthsMax = 12.0f;
 
         public MetaPlayer()
         {

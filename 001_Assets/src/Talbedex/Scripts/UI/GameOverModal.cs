@@ -42,12 +42,12 @@ public class GameOverModal : ModalBase
 		FizMain.Instance.GameClockEnabledLocked = true;
 
 		_statAmountLabel.text = string.Format("{0}\n{1}\n{2}\n{3}\n{4}\n{5}",
-			Talbedex.StatsMenu.Instance.GetPlayedTime(),
+			StatsMenu.Instance.GetPlayedTime(),
 			Utils.GetPrettyDateString(FizMain.User.GetMonths()),
-			Talbedex.StatsMenu.Instance.GetTotalProfit(),
-			Talbedex.StatsMenu.Instance.GetNumUnitsSold(),
-			Talbedex.StatsMenu.Instance.GetHighestQuality(),
-			Talbedex.StatsMenu.Instance.GetNumBatchesBrewed());
+			StatsMenu.Instance.GetTotalProfit(),
+			StatsMenu.Instance.GetNumUnitsSold(),
+			StatsMenu.Instance.GetHighestQuality(),
+			StatsMenu.Instance.GetNumBatchesBrewed());
 
 
 		Utils.CallLater(delegate()
@@ -67,7 +67,7 @@ public class GameOverModal : ModalBase
 			Audio.Instance.PlaySfx("notification_2", 1.5f);
 		}, .6f);
 
-		Talbedex.ScrollingBackgroundMenu.Instance.SetScrollComponentSpeed(0.0f, 64f);
+		ScrollingBackgroundMenu.Instance.SetScrollComponentSpeed(0.0f, 64f);
 	}
 
 	public override void Hide(EAnimationStyle style = EAnimationStyle.Default)
@@ -102,8 +102,8 @@ public class GameOverModal : ModalBase
 				Hide();
 			}, 0.25f);
 
-			Talbedex.CreditsMenu.Instance.Begin();
-			Talbedex.CreditsMenu.Instance.Scroller.onFinish += delegate()
+			CreditsMenu.Instance.Begin();
+			CreditsMenu.Instance.Scroller.onFinish += delegate()
 			{
 				Talbedex.SaveManager.Instance.SaveEnabled = true;
 				MetaPlayerManager.Instance.Dirty = true;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Talbedex;
-using MetaCore;
 using MetaFiz;
 using System.Linq;
 using System.Text;

@@ -36,7 +36,7 @@ public class CharacterSprite
 		_anim.PopulateSimpleAnimationOnly(outfit, EAnimationState.Celebrate, _sprite);
 		this.Visible = true;
 	}
-	public void ScaleAbsolute(float val, bool adjustForPointFiltering, float maximumHeightPercentage)
+	public void ScaleAbsolute(float val, bool adjustForPointFiltering, float maximumHeightPercentage = -1)
 	{
 		_anim.SetScale(val, adjustForPointFiltering, maximumHeightPercentage);
 	}

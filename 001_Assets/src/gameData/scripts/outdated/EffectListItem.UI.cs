@@ -1,8 +1,6 @@
 using UnityEngine;
 using Talbedex;
 using MetaFiz;
-using MetaFizSerializer;
-using MetaCore;
 
 public class EffectListItem : ExpandableListItem, IPoolable
 {

@@ -3,8 +3,6 @@ using Talbedex;
 using MetaFiz;
 using System.Linq;
 using System.Text;
-using MetaFizSerializer;
-using MetaCore;
 
 public class EventListItem : ExpandableListItem, IPoolable
 {

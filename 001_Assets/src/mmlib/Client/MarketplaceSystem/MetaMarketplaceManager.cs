@@ -1,7 +1,7 @@
 using Talbedex;
 using System;
 
-namespace LanmeTor
+namespace MetaFiz
 {
     public class MetaMarketplaceManager : MetaManager<MetaMarketplace>
     {

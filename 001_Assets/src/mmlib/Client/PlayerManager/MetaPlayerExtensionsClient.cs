@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
-namespace LanmeTor
+namespace MetaFiz
 {
     public static class MetaPlayerExtensionsClient
     {

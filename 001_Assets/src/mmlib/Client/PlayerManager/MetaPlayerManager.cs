@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace LanmeTor
+namespace MetaFiz
 {
     public class MetaPlayerManager : MetaManager<MetaPlayer>
     {

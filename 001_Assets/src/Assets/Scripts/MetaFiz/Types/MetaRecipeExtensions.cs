@@ -158,10 +158,6 @@ namespace MetaFiz
 
         #endregion
     }
-
-    public class BeginExpandedAttribute : System.Attribute
-    {
-    }
 }
 
 // overrides so i dont need to include the main assemblies from unity

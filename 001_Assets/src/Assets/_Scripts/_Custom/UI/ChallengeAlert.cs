@@ -66,7 +66,7 @@ public class ChallengeAlert {
 		}
 	}
 
-	public void Show (MetaChallenge challenge, Action onFinish) {
+	public void Show (MetaChallenge challenge, Action onFinish = null) {
 		NGUITools.SetActive(PrefabGo, true);
 		if (Visible || !Enabled) {
 			_queue.Add(() => Show(challenge, onFinish));

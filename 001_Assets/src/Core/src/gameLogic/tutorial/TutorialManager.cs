@@ -3,10 +3,7 @@
 using System;
 using System.Linq;
 using Talbedex;
-using TalbedexCommunication;
 using MetaFiz;
-using Assets.Scripts.SceneManagers.ModalManagers;
-using Assets.Scripts.SceneManagers.MenuManagers;
 using UnityEngine;
 
 #endregion
@@ -526,7 +523,7 @@ public class TutorialManager
         ShowText(title, description, UIAnchor.Side.Center, 0, 0);
     }
 
-    public void ShowText(string title, string description, UIAnchor.Side side, float offsetX, float offsetY)
+    public void ShowText(string title, string description, UIAnchor.Side side, float offsetX = 0, float offsetY = 0)
     {
         ShowText(title, description, side, offsetX, offsetY, string.Empty, null);
     }

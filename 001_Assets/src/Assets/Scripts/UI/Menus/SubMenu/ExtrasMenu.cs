@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using ProtoBuf.Meta;
+using MetaFiz;
 
 public class ExtrasMenu : SubMenuBase<ExtrasMenu, SubMenuOptionButton>
 {

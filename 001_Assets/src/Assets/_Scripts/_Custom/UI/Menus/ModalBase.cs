@@ -49,11 +49,11 @@ namespace Talbedex
 			SetText(title, message, false);
 		}
 		
-		public void SetText (string title, string message, bool resizeHeightForText)
+		public void SetText (string title, string message, bool resizable)
 		{
 			_title.text = title;
 			_message.text = message;
-			if (resizeHeightForText) {
+			if (resizable) {
 				var scale = _message.transform.localScale;
 				scale.y += 3; // Pad the line height so the text is not clipped.
 				var size = _message.font.CalculatePrintedSize(_message.text, _message.supportEncoding, _message.symbolStyle);

@@ -26,6 +26,10 @@ namespace MetaFiz
 				case EBatchState.WaitingOnMarketSpot:				{ return "Waiting to Begin"; }
 				case EBatchState.WaitingForFree:				{ return "Removed"; }
 				case EBatchState.UsedForEvent:				{ return "Used for Event"; }
+				case EBatchState.Cleaning:				{ return "Cleaning"; }
+				case EBatchState.Fermenting:				{ return "Fermenting"; }
+				case EBatchState.Packaging:				{ return "Packaging"; }
+				case EBatchState.Expired:				{ return "Expired"; }
 				default: { return b.state.ToString(); }
 			}
 		}

@@ -52,7 +52,7 @@ namespace MetaFiz
 		
 		private string StaticDataKey {
 			get {
-				return string.Format("static_{0}", MetaBeerBatchManager.GetProtoFileName(Talbedex.SaveManager.Instance.LoadedPid));
+				return string.Format("static_{0}", GetProtoFileName(Talbedex.SaveManager.Instance.LoadedPid));
 			}
 		}
 		
@@ -73,7 +73,7 @@ namespace MetaFiz
 		
 		public override void Backup() {
 			if( !LoadsFromFileOnly() ) {
-				string dataFile = Path.Combine(SerializationUtils.GetInternalStoragePath(), MetaBeerBatchManager.GetProtoFileName(Talbedex.SaveManager.Instance.LoadedPid));
+				string dataFile = Path.Combine(SerializationUtils.GetInternalStoragePath(), GetProtoFileName(Talbedex.SaveManager.Instance.LoadedPid));
 				FileInfo info = new FileInfo(dataFile);
 				if( !info.Exists || info.Length <= 0 ) {
 					return;
@@ -109,7 +109,7 @@ namespace MetaFiz
 					data = aes.EncryptBytes(data);
 				}
 				
-				File.WriteAllBytes(Path.Combine(SerializationUtils.GetInternalStoragePath(), MetaBeerBatchManager.GetProtoFileName(Talbedex.SaveManager.Instance.LoadedPid)), data);
+				File.WriteAllBytes(Path.Combine(SerializationUtils.GetInternalStoragePath(), GetProtoFileName(Talbedex.SaveManager.Instance.LoadedPid)), data);
 			}
 			
 			if( _staticDataNeedsSaving ) {

@@ -1,0 +1,25 @@
+using UnityEngine;
+using Talbedex;
+
+/// <summary>
+/// The scene's pause button (FizMain.pauseButton); its child "Label" tells whether tapping pauses or resumes the game clock.
+/// </summary>
+public class PauseButton : MonoBehaviour
+{
+	private UILabel _label;
+
+	void Awake()
+	{
+		_label = transform.Find("Label").GetComponent<UILabel>();
+	}
+
+	public bool Visible
+	{
+		set { NGUITools.SetActive(gameObject, value); }
+	}
+
+	public void UpdateLabel()
+	{
+		_label.text = FizMain.Instance.GameClockEnabled ? "Pause" : "Play";
+	}
+}

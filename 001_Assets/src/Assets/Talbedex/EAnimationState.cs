@@ -1,0 +1,11 @@
+/// <summary>
+/// The animations of a character's outfit (CharacterSpriteAnimation).
+/// </summary>
+public enum EAnimationState
+{
+	Unknown,
+	Idle,
+	Walking,
+	Working,
+	Celebrate
+}

@@ -1,0 +1,6 @@
+using Talbedex;
+
+public partial class RecipeMenu
+{
+	public override string PrefabPath { get { return "RecipeMenu"; } }
+}

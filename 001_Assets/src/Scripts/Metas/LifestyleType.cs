@@ -1,0 +1,11 @@
+namespace MetaFiz
+{
+	/// <summary>
+	/// The player's lifestyle equipment in use (EWorkStation.Lifestyle, shown at the scene's TV spot).
+	/// </summary>
+	public enum LifestyleType
+	{
+		None,
+		Tv,
+	}
+}

@@ -1,0 +1,65 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Runtime.Loader;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Fiz.Tests
+{
+	/// <summary>
+	/// Starts the game the way `dotnet run --project host` does, through the host's scene builder and command loop,
+	/// in a fresh working folder. Each Play is a new start of the program: the game's assemblies are loaded anew
+	/// (their static singletons are fresh), while the folder and its saves persist between plays.
+	/// </summary>
+	public sealed class GameSession : IDisposable
+	{
+		public readonly string Folder = Path.Combine(Path.GetTempPath(), "fiz-test-" + Guid.NewGuid().ToString("N"));
+
+		public GameSession()
+		{
+			Directory.CreateDirectory(Folder);
+		}
+
+		public string Play(params string[] commands)
+		{
+			string previous = Directory.GetCurrentDirectory();
+			Directory.SetCurrentDirectory(Folder);
+			try
+			{
+				Assembly host = new GameContext().LoadFromAssemblyName(new AssemblyName("Host"));
+				StringWriter output = new StringWriter();
+				host.GetType("FizHost.Program").GetMethod("Run").Invoke(null, new object[] { new StringReader(string.Join("\n", commands)), output });
+				return output.ToString();
+			}
+			finally
+			{
+				Directory.SetCurrentDirectory(previous);
+			}
+		}
+
+		public void Dispose()
+		{
+			try
+			{
+				Directory.Delete(Folder, true);
+			}
+			catch (IOException)
+			{
+			}
+		}
+
+		sealed class GameContext : AssemblyLoadContext
+		{
+			protected override Assembly Load(AssemblyName name)
+			{
+				if (name.Name == "Host" || name.Name == "Fiz" || name.Name == "Stubs")
+				{
+					return LoadFromAssemblyPath(Path.Combine(AppContext.BaseDirectory, name.Name + ".dll"));
+				}
+				return null;
+			}
+		}
+	}
+}
