@@ -1,7 +1,10 @@
 // Stand-in for UnityEngine.Resources and the asset types it hands out (TextAsset, AnimationClip, AudioClip): files under Resources/, else blank placeholders.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Text;
 
 namespace UnityEngine
@@ -87,6 +90,7 @@ namespace UnityEngine
 				{
 					var go = new GameObject(name, false);
 					go.isPlaceholder = true;
+					LoadLayout(go, path);
 					asset = go;
 				}
 				else
@@ -103,11 +107,73 @@ namespace UnityEngine
 			return asset;
 		}
 
-		static string FindFile(string path)
+		/// <summary>
+		/// The layout that a prefab's code reads through components (e.g. a scene's path nodes), from Resources/&lt;path&gt;.prefab:
+		/// one line a component, `child/path | Type | field=value; field=child/path,child/path; position=x,y`; `.` is the root.
+		/// </summary>
+		static void LoadLayout(GameObject go, string path)
+		{
+			string file = FindFile(path, ".prefab");
+			if (file == null)
+			{
+				return;
+			}
+			var assemblies = System.Runtime.Loader.AssemblyLoadContext.GetLoadContext(typeof(Resources).Assembly).Assemblies;
+			var lines = new List<string[]>();
+			foreach (string line in File.ReadAllLines(file))
+			{
+				string[] parts = line.Split('|');
+				if (parts.Length >= 2 && !line.TrimStart().StartsWith("#"))
+				{
+					lines.Add(parts);
+					Transform t = Child(go, parts[0].Trim());
+					foreach (Assembly assembly in assemblies)
+					{
+						Type type = assembly.GetType(parts[1].Trim());
+						if (type != null)
+						{
+							t.gameObject.AddComponent(type);
+							break;
+						}
+					}
+				}
+			}
+			foreach (string[] parts in lines)
+			{
+				Transform t = Child(go, parts[0].Trim());
+				Component component = t.GetComponents<Component>().Last(c => c.GetType().Name == parts[1].Trim());
+				foreach (string setting in parts.Length > 2 ? parts[2].Split(';', StringSplitOptions.RemoveEmptyEntries) : new string[0])
+				{
+					string[] kv = setting.Split('=', 2);
+					string[] values = kv[1].Split(',');
+					if (kv[0].Trim() == "position")
+					{
+						t.localPosition = new Vector3(float.Parse(values[0], CultureInfo.InvariantCulture), float.Parse(values[1], CultureInfo.InvariantCulture), 0f);
+						continue;
+					}
+					FieldInfo field = component.GetType().GetField(kv[0].Trim(), BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+					Type element = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType;
+					Array items = Array.CreateInstance(element, values.Length);
+					for (int i = 0; i < values.Length; i++)
+					{
+						string v = values[i].Trim();
+						items.SetValue(typeof(Component).IsAssignableFrom(element) ? Child(go, v).GetComponent(element) : Convert.ChangeType(v, element, CultureInfo.InvariantCulture), i);
+					}
+					field.SetValue(component, field.FieldType.IsArray ? items : items.GetValue(0));
+				}
+			}
+		}
+
+		static Transform Child(GameObject go, string path)
+		{
+			return path == "." ? go.transform : go.transform.Find(path);
+		}
+
+		static string FindFile(string path, params string[] extensions)
 		{
 			foreach (string dir in new[] { AppContext.BaseDirectory, Directory.GetCurrentDirectory() })
 			{
-				foreach (string ext in new[] { ".bytes", ".txt" })
+				foreach (string ext in extensions.Length > 0 ? extensions : new[] { ".bytes", ".txt" })
 				{
 					string file = Path.Combine(dir, "Resources", path + ext);
 					if (File.Exists(file))

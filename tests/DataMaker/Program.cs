@@ -83,7 +83,7 @@ static class Program
 		Write("metaRewards",
 			new MetaReward { id = 0, Name = "Free" },
 			new MetaReward { id = 26, Name = "New Brewery", softCash = 1000, storageAdded = 1, recipesUnlocked = new[] { 1, 25 }, equipmentsUnlocked = new[] { 1 }, metaItemIds = new[] { 4 }, metaItemQuantities = new[] { 4 } },
-			new MetaReward { id = 74, Name = "Tutorial Complete", showNotification = true, employeesUnlocked = new[] { 3 }, itemShopSetsVisible = new[] { 0 } },
+			new MetaReward { id = 74, Name = "Tutorial Complete", showNotification = true, employeesUnlocked = new[] { 3 }, itemShopSetsVisible = new[] { 0 }, eventsVisible = new[] { 1 } },
 			new MetaReward { id = 101, Name = "Pale Malt", softPrice = 10, metaItemIds = new[] { 1 }, metaItemQuantities = new[] { 1 } },
 			new MetaReward { id = 102, Name = "Cascade Hops", softPrice = 15, metaItemIds = new[] { 2 }, metaItemQuantities = new[] { 1 } },
 			new MetaReward { id = 103, Name = "Ale Yeast", softPrice = 12, metaItemIds = new[] { 3 }, metaItemQuantities = new[] { 1 } },
@@ -179,7 +179,7 @@ static class Program
 				availableMessages = new[] { "The neighborhood [key]Garage Brew-Off[-] is open!  Enter 10 units of any beer from Menu > Events." },
 				successMessages = new[] { "The judges loved it!  You win the Garage Brew-Off." },
 				failureMessages = new[] { "The judges were not impressed.  Better luck next time." },
-				Visible = true, Locked = false,
+				Visible = false, Locked = false,
 			},
 			new MetaEvent
 			{
