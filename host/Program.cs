@@ -51,7 +51,7 @@ namespace FizHost
 			switch (words[0])
 			{
 				case "click":
-					With(arg, output, go => UICamera.Click(go));
+					With(line.Substring(5).Trim(), output, go => UICamera.Click(go));
 					break;
 				case "type":
 					With(arg, output, go => UICamera.Type(go, words.Length > 2 ? words[2] : string.Empty));
@@ -115,7 +115,10 @@ namespace FizHost
 			}
 		}
 
-		/// <summary>The first active object along the '/'-separated names from a root.</summary>
+		/// <summary>
+		/// The first active object along the '/'-separated names from a root; `Name#N` takes the N-th active one of
+		/// that name among its siblings (list items and menu entries share their prefab's name).
+		/// </summary>
 		public static GameObject Find(string path)
 		{
 			if (string.IsNullOrEmpty(path))
@@ -123,30 +126,16 @@ namespace FizHost
 				return null;
 			}
 			string[] names = path.Split('/');
-			foreach (GameObject root in Engine.RootObjects)
-			{
-				GameObject found = Find(root.transform, names, 0);
-				if (found != null)
-				{
-					return found;
-				}
-			}
-			return null;
+			return Find(Engine.RootObjects.Select(x => x.transform), names, 0);
 		}
 
-		static GameObject Find(Transform t, string[] names, int index)
+		static GameObject Find(IEnumerable<Transform> candidates, string[] names, int index)
 		{
-			if (!t.gameObject.activeInHierarchy || t.name != names[index])
+			string[] nameAndNumber = names[index].Split('#');
+			int number = nameAndNumber.Length > 1 ? int.Parse(nameAndNumber[1]) : 0;
+			foreach (Transform t in candidates.Where(x => x.gameObject.activeInHierarchy && x.name == nameAndNumber[0]).Skip(Math.Max(number - 1, 0)).Take(number > 0 ? 1 : int.MaxValue))
 			{
-				return null;
-			}
-			if (index == names.Length - 1)
-			{
-				return t.gameObject;
-			}
-			foreach (Transform child in t)
-			{
-				GameObject found = Find(child, names, index + 1);
+				GameObject found = index == names.Length - 1 ? t.gameObject : Find(t.Cast<Transform>(), names, index + 1);
 				if (found != null)
 				{
 					return found;
@@ -199,9 +188,11 @@ namespace FizHost
 			{
 				output.WriteLine(path + ": " + slider.sliderValue.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture));
 			}
-			foreach (Transform child in t)
+			List<Transform> children = t.Cast<Transform>().Where(x => x.gameObject.activeInHierarchy).ToList();
+			foreach (Transform child in children)
 			{
-				Screen(child, path + "/" + child.name, output);
+				List<Transform> namesakes = children.FindAll(x => x.name == child.name);
+				Screen(child, path + "/" + child.name + (namesakes.Count > 1 ? "#" + (namesakes.IndexOf(child) + 1) : ""), output);
 			}
 		}
 	}

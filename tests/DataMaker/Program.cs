@@ -83,7 +83,7 @@ static class Program
 		Write("metaRewards",
 			new MetaReward { id = 0, Name = "Free" },
 			new MetaReward { id = 26, Name = "New Brewery", softCash = 1000, storageAdded = 1, recipesUnlocked = new[] { 1, 25 }, equipmentsUnlocked = new[] { 1 }, metaItemIds = new[] { 4 }, metaItemQuantities = new[] { 4 } },
-			new MetaReward { id = 74, Name = "Tutorial Complete", showNotification = true, employeesUnlocked = new[] { 3 }, itemShopSetsVisible = new[] { 0 }, eventsVisible = new[] { 1 } },
+			new MetaReward { id = 74, Name = "Tutorial Complete", showNotification = true, special = ESpecialRewardType.SameJobsButton, employeesUnlocked = new[] { 3 }, itemShopSetsVisible = new[] { 0 }, eventsVisible = new[] { 1 } },
 			new MetaReward { id = 101, Name = "Pale Malt", softPrice = 10, metaItemIds = new[] { 1 }, metaItemQuantities = new[] { 1 } },
 			new MetaReward { id = 102, Name = "Cascade Hops", softPrice = 15, metaItemIds = new[] { 2 }, metaItemQuantities = new[] { 1 } },
 			new MetaReward { id = 103, Name = "Ale Yeast", softPrice = 12, metaItemIds = new[] { 3 }, metaItemQuantities = new[] { 1 } },
@@ -212,6 +212,17 @@ static class Program
 				weightedCustomerTasteProfiles = new[] { ProfilePair(5, 2), ProfilePair(4, 1) },
 				stockFee = 60, commission = 0.15f, stockSizeAvailable = 300, stockSizeMax = 300, notifyOnOpen = true,
 				rewardId = 204, Visible = true, Locked = true,
+			},
+			// Seasonal: open from month 2 to month 4 of each year.
+			new MetaMarketplace
+			{
+				id = 40, Name = "Spring Beer Garden", description = "An open-air garden that serves the spring crowds.",
+				sortOrderZeroIsFirst = 2, openMonth = 2, closeMonth = 4, customersPerMonth = 25, customerBudgetMin = 8, customerBudgetMax = 16, customerThirstMin = 5, customerThirstMax = 20,
+				numCompetingBeersMin = 1, numCompetingBeersMax = 2, competitionScoreMin = 60, competitionScoreMax = 180, competitionMarkupMin = 1.2f, competitionMarkupMax = 1.7f,
+				weightedPossibleCompetitionBatches = new[] { StylePair(1, 1), StylePair(3, 1) },
+				weightedCustomerTasteProfiles = new[] { ProfilePair(4, 1), ProfilePair(5, 1) },
+				stockFee = 30, commission = 0.1f, stockSizeAvailable = 150, stockSizeMax = 150, notifyOnOpen = true,
+				rewardId = 0, Visible = true, Locked = false,
 			},
 			// Counted by the Stats menu and the marketplace challenges; not in play.
 			new MetaMarketplace

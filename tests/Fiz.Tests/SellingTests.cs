@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Linq;
 using MetaFiz;
 using Talbedex;
 using UnityEngine;
@@ -11,21 +13,26 @@ namespace Fiz.Tests
 	{
 		#region rules
 
-		// The game's classes in this process: FizMain (its formulae), a player, a recipe of style 1 and a marketplace.
+		// The game's classes in this process: the host's scene (FizMain and its formulae), a player, a recipe of style 1 and a marketplace.
 		static MetaMarketplace Market(int id)
 		{
 			if (FizMain.Instance == null)
 			{
-				new GameObject("FizMain").AddComponent<FizMain>();
+				string previous = Directory.GetCurrentDirectory();
+				Directory.SetCurrentDirectory(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "fiz-selling-" + Guid.NewGuid().ToString("N"))).FullName);
+				FizHost.MainScene.Build();
+				Directory.SetCurrentDirectory(previous);
 			}
 			FizMain.Instance.batchSaleFormulae = new DOBatchSaleFormulae();
 			if (FizMain.User == null)
 			{
-				MetaPlayerManager.Instance.Add(new MetaPlayer { id = SaveManager.Instance.LoadedPid });
-			}
-			if (MetaRecipeManager.Instance.Get(9001) == null)
-			{
+				MetaPlayerManager.Instance.Add(new MetaPlayer { id = SaveManager.Instance.LoadedPid, softCash = 1000 });
+				MetaRecipeManager.Instance.Add(new MetaRecipe { id = 1, Name = "Cheapest" });
 				MetaRecipeManager.Instance.Add(new MetaRecipe { id = 9001, Name = "Test Lager", styleId = 1 });
+				MetaTasteProfileManager.Instance.Add(new MetaTasteProfile { id = 9002, styleId = 1, desiredFlavors = new[] { 1 }, addedBudget = 2 });
+				MetaFactory.Instance.Add(MetaTasteProfileManager.Instance);
+				MetaStyleManager.Instance.Add(new MetaStyle { id = 9003, Name = "Test Style" });
+				MetaFactory.Instance.Add(MetaStyleManager.Instance);
 			}
 			MetaMarketplace m = new MetaMarketplace
 			{
@@ -116,6 +123,136 @@ namespace Fiz.Tests
 			Assert.Equal(1, batch.numTimesLostToCompetitor);
 			Assert.Equal(98, batch.unitsRemaining);
 			MarketplaceManager.Instance.RemoveBatchForSale(m.id, batch);
+		}
+
+		[Fact]
+		public void StockingPaysTheFeeAndSplitsOffTheUnitsKept()
+		{
+			MetaMarketplace m = Market(9108);
+			m.stockFee = 20;
+			m.isOpen = true;
+			MetaBeerBatch batch = MetaBeerBatchManager.Instance.AddNewPlayerItem();
+			batch.CopyFrom(Batch(m, 80, 0));
+			batch.Name = "901-A";
+			batch.PlayerCreated = true;
+			batch.state = EBatchState.InStorage;
+			batch.metaMarketplaceId = batch.originalMetaMarketplaceId = -1;
+			float coins = FizMain.User.softCash;
+
+			Assert.True(m.StockBatch(batch, 3, 60, FizMain.User.id, true, true, null));
+			Assert.Equal(coins - 20, FizMain.User.softCash);
+			Assert.Equal(EBatchState.ForSale, batch.state);
+			Assert.Equal(60, batch.unitsRemaining);
+			Assert.Equal(3, batch.salePrice);
+			Assert.Equal(20, batch.stockFeeCost);
+			Assert.Equal(40, m.stockSizeAvailable);
+			Assert.Contains(batch, m.GetBatchesForSale());
+			MetaBeerBatch kept = MetaBeerBatchManager.Instance.Data.Single(x => x.Name == "901-B");
+			Assert.Equal(40, kept.unitsRemaining);
+			Assert.Equal(EBatchState.InStorage, kept.state);
+			m.Close();
+		}
+
+		[Fact]
+		public void MarketplaceMonthServesCustomersAndTakesOffSoldOutAndExpiredBatches()
+		{
+			MetaMarketplace m = Market(9109);
+			m.isOpen = true;
+			m.nextCompetitorRestockMonths = float.MaxValue;
+			m.customersPerMonth = 20;
+			m.customerBudgetMin = m.customerBudgetMax = 10;
+			m.customerThirstMin = m.customerThirstMax = 10;
+			m.weightedCustomerTasteProfiles = new[] { new MetaTasteProfileQuantityPair { Id = 9002, quantity = 1 } };
+			float now = FizMain.User.GetMonths();
+			MetaBeerBatch selling = Batch(m, 100, 2), expired = Batch(m, 50, 2), soldOut = Batch(m, 100, 2);
+			selling.shelfLifeMonths = expired.shelfLifeMonths = soldOut.shelfLifeMonths = 2;
+			selling.monthsAtSaleStart = soldOut.monthsAtSaleStart = now;
+			expired.monthsAtSaleStart = now - 3;
+			soldOut.unitsRemaining = 0;
+			foreach (MetaBeerBatch b in new[] { selling, expired, soldOut })
+			{
+				MarketplaceManager.Instance.AddBatchForSale(m.id, b);
+			}
+
+			// A tenth of a month holds two customers (one every 1/20 month); each drinks two units.
+			m.accumulatedTime = 0.101f;
+			m.UpdateClient();
+			Assert.Equal(2, selling.numTimesChosenByCustomer);
+			Assert.Equal(96, selling.unitsRemaining);
+			Assert.Equal(0.001f, m.accumulatedTime, 4);
+			Assert.Equal(EBatchState.Expired, expired.state);
+			Assert.Equal(65f, expired.recyclingRevenue, 3);
+			Assert.Equal(EBatchState.SoldOut, soldOut.state);
+			Assert.Equal(new[] { selling }, m.GetBatchesForSale());
+
+			// Closing discards what is left.
+			m.Close();
+			Assert.False(m.isOpen);
+			Assert.Equal(EBatchState.Expired, selling.state);
+			Assert.Empty(m.GetBatchesForSale());
+		}
+
+		[Fact]
+		public void ResearchCompletesInItsMonthWithinTheMarketsRanges()
+		{
+			MetaMarketplace m = Market(9110);
+			m.isOpen = true;
+			m.nextCompetitorRestockMonths = float.MaxValue;
+			m.customerBudgetMin = 6;
+			m.customerBudgetMax = 14;
+			m.customerThirstMin = 5;
+			m.customerThirstMax = 20;
+			m.weightedCustomerTasteProfiles = new[] { new MetaTasteProfileQuantityPair { Id = 9002, quantity = 1 } };
+			m.competitiveBatches = new[] { new MarketplaceCompetitorBatch { styleId = 1, qualityRangeMin = 70, qualityRangeMax = 90 } };
+			m.pendingResearchLevel = 3;
+			m.pendingResearchCustomerNumber = 12;
+			m.pendingResearchCompletionMonths = FizMain.User.GetMonths() + 0.5f;
+
+			m.UpdateClient();
+			Assert.Equal(3, m.pendingResearchLevel);
+			Assert.Equal(0, m.researchData.numCustomersPolled);
+
+			m.pendingResearchCompletionMonths = FizMain.User.GetMonths();
+			m.UpdateClient();
+			Assert.Equal(0, m.pendingResearchLevel);
+			Assert.Equal(12, m.researchData.numCustomersPolled);
+			Assert.InRange(m.researchData.budgetMin, 6, m.researchData.budgetAvg);
+			Assert.InRange(m.researchData.budgetMax, m.researchData.budgetAvg, 14);
+			Assert.InRange(m.researchData.thirstMin, 5f, m.researchData.thirstMax);
+			Assert.InRange(m.researchData.thirstMax, m.researchData.thirstMin, 20f);
+			Assert.Equal(12, m.researchData.tasteProfiles.Single(x => x.Id == 9002).quantity);
+			MarketplaceCompetitorBatch competitor = m.competitiveBatches[0];
+			Assert.InRange(competitor.researchMinQuality, 70f, competitor.researchAvgQuality);
+			Assert.InRange(competitor.researchMaxQuality, competitor.researchAvgQuality, 90f);
+		}
+
+		[Fact]
+		public void CompetitorsRestockInTheirMonth()
+		{
+			MetaMarketplace m = Market(9111);
+			m.isOpen = true;
+			m.numCompetingBeersMin = 2;
+			m.numCompetingBeersMax = 3;
+			m.competitionMarkupMin = 1.2f;
+			m.competitionMarkupMax = 1.6f;
+			m.weightedPossibleCompetitionBatches = new[] { new MetaStyleQuantityPair { Id = 9003, quantity = 1 } };
+			float now = FizMain.User.GetMonths();
+			m.nextCompetitorRestockMonths = now + 0.5f;
+
+			m.UpdateClient();
+			Assert.Empty(m.competitiveBatches);
+
+			m.nextCompetitorRestockMonths = now;
+			m.UpdateClient();
+			Assert.InRange(m.competitiveBatches.Length, 2, 3);
+			foreach (MarketplaceCompetitorBatch c in m.competitiveBatches)
+			{
+				Assert.Equal(9003, c.styleId);
+				Assert.InRange(c.markup, 1.2f, 1.6f);
+				Assert.InRange(c.qualityRangeMin, 50f, 100f);
+				Assert.InRange(c.qualityRangeMax, 100f, 150f);
+			}
+			Assert.Equal(now + FizMain.User.marketplaceRestockIntervalMonths, m.nextCompetitorRestockMonths);
 		}
 
 		[Fact]

@@ -281,6 +281,15 @@ public class FizMain : MonoBehaviour
 		ChallengeAlert.Instance.ClearQueue ();
 		ChallengeAlert.Instance.Enabled = true;
 
+		// the loaded game's scene and staff
+		ChangeScene (User.mainScene);
+		staff.ForEach (x => Destroy (x.go));
+		staff.Clear ();
+		foreach (int id in User.staffIds)
+		{
+			User.AddStaffMemberAsCharacter (MetaEmployeeManager.Instance.Get (id));
+		}
+
 		MetaBeerBatch batch = MetaBeerBatchManager.Instance.Data.FirstOrDefault(x => x.IsBrewing());
 		if (batch != null)
 		{

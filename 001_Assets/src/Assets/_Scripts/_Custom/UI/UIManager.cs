@@ -94,6 +94,8 @@ public class UIManager
 		_history.Clear();
 		TitleScreenMenu.Instance.Populate();
 		ShowMenu(TitleScreenMenu.Instance, EAnimationStyle.None, EAnimationStyle.None);
+		// back from a game: straight to the game slots (the titles were slid away when they were first shown)
+		TitleScreenMenu.Instance.ShowButtons(null);
 	}
 
 	private void ShowMenu(MenuBase menu, EAnimationStyle hideStyle, EAnimationStyle showStyle)
