@@ -39,6 +39,13 @@ namespace Fiz.Tests
 			}
 		}
 
+		/// <summary>A saved file of the game's, decrypted and read through the game's own serializer.</summary>
+		public T Saved<T>(string file) where T : class
+		{
+			byte[] bytes = new SimpleAES().DecryptBytes(File.ReadAllBytes(Path.Combine(Folder, "Nothing here", file)));
+			return new MetaFizSerializer().Deserialize(new MemoryStream(bytes), null, typeof(T)) as T;
+		}
+
 		public void Dispose()
 		{
 			try
