@@ -144,7 +144,7 @@ namespace FizHost
 			return null;
 		}
 
-		/// <summary>The stand-in for drawing the screen: every active label, sprite name, checkbox and slider, and the buttons with no label.</summary>
+		/// <summary>The stand-in for drawing the screen: every active, enabled label, sprite name, checkbox and slider, and the buttons with no label.</summary>
 		static void Screen(TextWriter output)
 		{
 			foreach (GameObject root in Engine.RootObjects)
@@ -165,7 +165,7 @@ namespace FizHost
 				return;
 			}
 			UILabel label = First(t.GetComponents<UILabel>());
-			if (label != null && !string.IsNullOrEmpty(label.text))
+			if (label != null && label.enabled && !string.IsNullOrEmpty(label.text))
 			{
 				output.WriteLine(path + ": " + label.text.Replace("\n", "\\n"));
 			}
@@ -174,17 +174,17 @@ namespace FizHost
 				output.WriteLine(path + ": (button)");
 			}
 			UISprite sprite = First(t.GetComponents<UISprite>());
-			if (sprite != null && !string.IsNullOrEmpty(sprite.spriteName))
+			if (sprite != null && sprite.enabled && !string.IsNullOrEmpty(sprite.spriteName))
 			{
 				output.WriteLine(path + ": [" + sprite.spriteName + "]");
 			}
 			UICheckbox checkbox = First(t.GetComponents<UICheckbox>());
-			if (checkbox != null)
+			if (checkbox != null && checkbox.enabled)
 			{
 				output.WriteLine(path + ": " + (checkbox.isChecked ? "[x]" : "[ ]"));
 			}
 			UISlider slider = First(t.GetComponents<UISlider>());
-			if (slider != null)
+			if (slider != null && slider.enabled)
 			{
 				output.WriteLine(path + ": " + slider.sliderValue.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture));
 			}

@@ -23,6 +23,15 @@ public class UICamera : MonoBehaviour
 		currentCamera = GetComponent<Camera>();
 	}
 
+	/// <summary>The arrow keys go to the selected object as OnKey.</summary>
+	void Update()
+	{
+		foreach (KeyCode key in new[] { KeyCode.UpArrow, KeyCode.DownArrow, KeyCode.RightArrow, KeyCode.LeftArrow })
+		{
+			if (Input.GetKeyDown(key)) Notify(mSel, "OnKey", key);
+		}
+	}
+
 	/// <summary>The object with the keyboard focus; changing it sends OnSelect(false) to the old one and OnSelect(true) to the new one.</summary>
 	public static GameObject selectedObject
 	{

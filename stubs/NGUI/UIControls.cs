@@ -101,6 +101,13 @@ public class UISlider : MonoBehaviour
 			if (onChange != null) onChange(this);
 		}
 	}
+
+	/// <summary>The arrow keys move a selected slider by an eighth.</summary>
+	void OnKey(KeyCode key)
+	{
+		if (key == KeyCode.LeftArrow) sliderValue = mValue - 0.125f;
+		else if (key == KeyCode.RightArrow) sliderValue = mValue + 0.125f;
+	}
 }
 
 public class UIInput : MonoBehaviour

@@ -83,7 +83,7 @@ static class Program
 		Write("metaRewards",
 			new MetaReward { id = 0, Name = "Free" },
 			new MetaReward { id = 26, Name = "New Brewery", softCash = 1000, storageAdded = 1, recipesUnlocked = new[] { 1, 25 }, equipmentsUnlocked = new[] { 1 }, metaItemIds = new[] { 4 }, metaItemQuantities = new[] { 4 } },
-			new MetaReward { id = 74, Name = "Tutorial Complete", showNotification = true, special = ESpecialRewardType.SameJobsButton, employeesUnlocked = new[] { 3 }, itemShopSetsVisible = new[] { 0 }, eventsVisible = new[] { 1 } },
+			new MetaReward { id = 74, Name = "Tutorial Complete", overrideDescription = "A new hire, the Garage Brew-Off and a visit from Z.", showNotification = true, special = ESpecialRewardType.SameJobsButton, employeesUnlocked = new[] { 3 }, itemShopSetsVisible = new[] { 0 }, eventsVisible = new[] { 1 } },
 			new MetaReward { id = 101, Name = "Pale Malt", softPrice = 10, metaItemIds = new[] { 1 }, metaItemQuantities = new[] { 1 } },
 			new MetaReward { id = 102, Name = "Cascade Hops", softPrice = 15, metaItemIds = new[] { 2 }, metaItemQuantities = new[] { 1 } },
 			new MetaReward { id = 103, Name = "Ale Yeast", softPrice = 12, metaItemIds = new[] { 3 }, metaItemQuantities = new[] { 1 } },
@@ -94,12 +94,14 @@ static class Program
 			new MetaReward { id = 180, Name = "Mousetrap Maibock", showNotification = true, recipesUnlocked = new[] { 81 } },
 			new MetaReward { id = 201, Name = "Midnight Stout Recipe", softPrice = 400, showNotification = true, recipesUnlocked = new[] { 2 } },
 			new MetaReward { id = 202, Name = "Hire Bea", softPrice = 300 },
-			new MetaReward { id = 203, Name = "Hire Hank", softPrice = 600 },
+			new MetaReward { id = 203, Name = "Hire Hank", softPrice = 2000 },
 			new MetaReward { id = 204, Name = "Jacqueline's Taproom Rights", softPrice = 800, marketplacesUnlocked = new[] { 32 } },
 			new MetaReward { id = 205, Name = "Copper Kettle", softPrice = 1200, equipmentsUnlocked = new[] { 2 } },
-			new MetaReward { id = 206, Name = "Brew-Off Prize", showNotification = true, softCash = 500 },
-			new MetaReward { id = 207, Name = "Great White Ale Prize", softCash = 2000 },
-			new MetaReward { id = 208, Name = "Quality Control", showNotification = true, softCash = 300, eventsVisible = new[] { 15 } },
+			new MetaReward { id = 206, Name = "Brew-Off Prize", overrideDescription = "500 coins.", showNotification = true, softCash = 500 },
+			new MetaReward { id = 207, Name = "Great White Ale Prize", overrideDescription = "2000 coins and a place in brewing history.", softCash = 2000 },
+			new MetaReward { id = 208, Name = "Quality Control", overrideDescription = "300 coins and an invitation to the Great White Ale.", showNotification = true, softCash = 300, eventsVisible = new[] { 15 } },
+			// The promo code FIZLAUNCH (stubs/FizServer/server.txt) points here.
+			new MetaReward { id = 329, Name = "Launch Bonus", overrideDescription = "500 coins to celebrate the launch.", showNotification = true, softCash = 500 },
 			// Looked up by every Misc challenge (its equipment is left out of the equipment count).
 			new MetaReward { id = 328, Name = "Edmund's Life" });
 
@@ -153,7 +155,8 @@ static class Program
 		Write("metaTips",
 			new MetaTip { id = 1, Name = "Batches", key = "batchesMenu", description = "Every batch you brew is listed here.  Tap one for its details, sales and customer feedback.", Visible = true, Locked = false },
 			new MetaTip { id = 2, Name = "Storage", key = "storage", description = "Move finished batches out of the Holding Area so you can brew the next one.", Visible = true, Locked = false },
-			new MetaTip { id = 3, Name = "Quality Cap", key = "qualityCap", description = "Your equipment limits the Quality of your beer.  Better equipment raises the cap.", Visible = true, Locked = false });
+			new MetaTip { id = 3, Name = "Quality Cap", key = "qualityCap", description = "Your equipment limits the Quality of your beer.  Better equipment raises the cap.", Visible = true, Locked = false },
+			new MetaTip { id = 4, Name = "Challenges", key = "challenges", description = "Challenges complete by themselves as you play.  The [em]Recommended[-] one is a good next goal.", Visible = true, Locked = false });
 
 		Write<MetaChallenge>("metaChallenges",
 			new MetaChallengeMisc
@@ -164,9 +167,16 @@ static class Program
 			},
 			new MetaChallengeBeerBatch
 			{
-				id = 2, Name = "Quality Control", description = "Brew a batch with a Quality of 150 or more.", category = EChallengeCategory.Progression,
-				batchQualityGreaterThanOrEqualTo = 150, rewardId = 208, prevChallengeId = 1, sortOrderZeroIsFirst = 1,
-				successMessages = new[] { "Word of your beer reaches Cyrus Uprum.  He invites you to brew for the [key]Great White Ale[-]." },
+				id = 2, Name = "Quality Control", description = "Brew a batch with a Quality of 250 or more.", category = EChallengeCategory.Progression,
+				batchQualityGreaterThanOrEqualTo = 250, rewardId = 208, prevChallengeId = 1, sortOrderZeroIsFirst = 1,
+				successMessages = new[] { "A Quality of 250!  Word of your beer travels fast.", "It reaches [em]Cyrus Uprum[-], the brewing legend.  He invites you to brew for the [key]Great White Ale[-]." },
+				showAlertAfterMessages = true, nextChallengeId = 3, Visible = true, Locked = true,
+			},
+			// Kept through New Game + (resetOnNewGamePlus false): completed once the Great White Ale is won.
+			new MetaChallengeCompletion
+			{
+				id = 3, Name = "Brewing Legend", description = "Win the Great White Ale.", category = EChallengeCategory.Progression,
+				eventsCompleted = new[] { 15 }, prevChallengeId = 2, sortOrderZeroIsFirst = 2, resetOnNewGamePlus = false,
 				Visible = true, Locked = true,
 			});
 

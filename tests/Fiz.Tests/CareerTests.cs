@@ -1,6 +1,6 @@
 using System;
-using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using MetaFiz;
 using Talbedex;
 using Xunit;
@@ -11,22 +11,239 @@ namespace Fiz.Tests
 	// then the rules they rest on through the game's own classes.
 	public class CareerTests
 	{
+		#region jobs
+
+		const string Done = "click MessageModal/Wrapper/ButtonContainer/Button";
+		const string TutorialButton = "click UI Root/TutorialContainer/TutorialText/Button";
+		const string EventItem = "EventsMenu/Scrollview/Table/ExpandableListItem";
+
+		static string[] Menu(int item)
+		{
+			return new[] { "click TopBarMenu/RightAnchor/MainButton", "wait 1", "click TopBarMenu/RightAnchor/Dropdown/TopBarDropdownItem#" + item, "wait 1" };
+		}
+
+		// Thrifty Lager: fill it (buying what's missing), each job onto the employee below it, every craft point on yield or quality, brew.
+		// In the tutorial its texts are tapped through; otherwise the review page is looked at before brewing.
+		static string[] Brew(string craft, bool tutorial)
+		{
+			string[] tutorialTexts = tutorial ? new[] { TutorialButton, "wait 1", TutorialButton, "wait 1" } : new string[0];
+			return With(Menu(1), "click BrewMenu/RecipesScrollview/UITable/RecipeListItem000/button", "wait 1", "click BrewMenu/RecipesScrollview/UITable/RecipeListItem000/button", "wait 1",
+				"click PurchaseIngredientsModal/ButtonContainer/Button#1", "wait 1", "click BrewMenu/NextItemButton", "wait 1", tutorialTexts,
+				Enumerable.Range(1, 4).Select(i => string.Format("drag BrewMenu/JobAssignment/Jobs/Grid/JobEmployeeItem#{0}/square BrewMenu/JobAssignment/Employees/Grid/JobEmployeeItem#{0}/square", i)).ToArray(),
+				"click BrewMenu/NextItemButton", "wait 1", tutorialTexts, Enumerable.Repeat("click BrewMenu/Review/Craft" + craft + "/PlusButton", 11).ToArray(),
+				tutorial ? "wait 0" : "screen", "click BrewMenu/Review/BrewButton", "wait 1");
+		}
+
+		// A new game through the tutorial (brew, sell at Eddy's Bodega with instant research, analytics allowed): the tutorial's challenge completes.
+		static readonly string[] PastTutorial = StartTests.NewGame.Concat(Brew("ItemYield", true)).Concat(new[]
+		{
+			TutorialButton, "wait 100", "click TipModal/ButtonContainer/Button", "wait 1", "click BatchCompleteModal/MarketButton", "wait 1", "click MarketplaceMenu/ResearchButton", "wait 1",
+			"click MarketResearchModal/MarketResearchModalContents/OptionGroup3/1", "wait 1", "click MarketResearchModal/MarketResearchModalContents/ResearchButton", "wait 1",
+			"click MarketplaceMenu/LeftSide/ScrollViewLeftSmall/UITable/ExpandableListItem#1/button", "wait 1", "click TermsOfSaleMenu/Wrapper/BeginButton", "wait 1",
+			"click BatchDetailModal/X", "wait 1", TutorialButton, "wait 1",
+			"click AnalyticsPermissionModal/ButtonContainer/Button#1", "wait 1", "click AnalyticsGrantedModal/ButtonContainer/Button", "wait 1",
+		}).ToArray();
+
+		// After the tutorial: a second brew (quality), its batch left in the Holding Area.
+		static readonly string[] Brewed = PastTutorial.Concat(new[] { "wait 3", Done, "wait 1" }).Concat(Brew("ItemQuality", false))
+			.Concat(new[] { "wait 100", "screen", "click TipModal/ButtonContainer/Button", "wait 1", "click BatchCompleteModal/X", "wait 1" }).ToArray();
+
+		static readonly string[] OpenEquipment = Menu(2).Concat(new[] { "click ManageMenu/Grid/SubMenuOption#4", "wait 1", "screen" }).ToArray();
+		static readonly string[] BuyCopperKettle = OpenEquipment.Concat(new[] { "click EquipmentMenu/Scrollview/Table/ExpandableListItem#2/button", "wait 3", "screen" }).ToArray();
+
+		// Into the first event of the events menu with the first batch offered.
+		static readonly string[] EnterFirstEvent = Menu(5).Concat(new[]
+		{
+			"click " + EventItem, "wait 1", "screen", "click " + EventItem + "/button", "wait 1", "screen", "click BatchesMenu/Wrapper/Scrollview/Grid/0000", "wait 1", "screen",
+		}).ToArray();
+
+		static readonly string[] StoreHeldBatch = Menu(2).Concat(new[]
+		{
+			"click ManageMenu/Grid/SubMenuOption#5", "wait 1", "click TipModal/ButtonContainer/Button", "wait 1",
+			"click StorageMenu/Grid/StorageTile1", "wait 1", "click TransferBatchModal/ButtonContainer/Button#1", "wait 1",
+		}).ToArray();
+
+		// The Brew-Off won, the Copper Kettle bought, the rest of the batch stored: a brew of Quality 400 meets the Quality Control challenge.
+		static readonly string[] QualityControl = With(Brewed, EnterFirstEvent, "wait 3", Done, "wait 2", BuyCopperKettle, StoreHeldBatch, Brew("ItemQuality", false), "wait 100", "screen");
+
+		static string[] With(string[] first, params object[] then)
+		{
+			return first.Concat(then.SelectMany(x => x as string[] ?? new[] { (string)x })).ToArray();
+		}
+
+		// Asserts that the lines appear in the output in this order; returns the output after the last.
+		static string InOrder(string output, params string[] lines)
+		{
+			foreach (string line in lines)
+			{
+				int at = output.IndexOf(line, StringComparison.Ordinal);
+				Assert.True(at >= 0, "Missing in order: " + line);
+				output = output.Substring(at + line.Length);
+			}
+			return output;
+		}
+
+		// The screen (from its top bar's status on) that shows the text.
+		static string ScreenWith(string output, string text)
+		{
+			int at = output.IndexOf(text, StringComparison.Ordinal);
+			int start = output.LastIndexOf("TopBarMenu/RightAnchor/Status", at, StringComparison.Ordinal);
+			int end = output.IndexOf("TopBarMenu/RightAnchor/Status", at, StringComparison.Ordinal);
+			return output.Substring(start, (end < 0 ? output.Length : end) - start);
+		}
+
+		static int Coins(string screen)
+		{
+			return int.Parse(Regex.Match(screen, "TopBarMenu/RightAnchor/Status: .*`(\\d+)").Groups[1].Value);
+		}
+
+		[Fact]
+		public void EnteringAnEventPaysTheFeeAndTheJudgesAwardThePrize()
+		{
+			using (var session = new GameSession())
+			{
+				string output = session.Play(With(Brewed, EnterFirstEvent, "wait 3", "screen", Done, "wait 2", "screen", Menu(5), "click " + EventItem, "wait 1", "screen"));
+				output = InOrder(output, "BatchCompleteModal/QualityLabel: Quality: 200", "BatchCompleteModal/YieldLabel: Yield: 66 Units",
+					EventItem + "/nameLabel: Garage Brew-Off", EventItem + "/priceLabel: Entry Fee: [ffffff]`[-]25", "Results:[-]\\nNot yet attempted.",
+					"TopBarMenu/LeftAnchor/Name: Select Batch for Garage Brew-Off", "BatchesMenu/Wrapper/Scrollview/Grid/0000/ID: 002-A");
+				int before = Coins(output);
+
+				// 10 of the 66 units go to the judges, the rest stays behind; the judges' verdict, then the prize of 500 coins.
+				output = InOrder(output, "Held:[-] 002-B", "MessageModal/Wrapper/Title: Garage Brew-Off",
+					"MessageModal/Wrapper/Message: The judges loved it!  You win the Garage Brew-Off.", "MessageModal/Wrapper/ButtonContainer/Button/Label: Done", "UI Root/");
+				// (the tutorial's batch still sells at Eddy's Bodega meanwhile)
+				Assert.InRange(Coins(output), before - 25 + 500, before - 25 + 500 + 20);
+				InOrder(output, EventItem + "/priceLabel: Completed", "Results:[-]\\n[22ff22]Success[-]: 002-A Thrifty Lager Quality 200");
+			}
+		}
+
+		[Fact]
+		public void TheTutorialsChallengeCompletesByItselfGivesItsRewardAndRecommendsTheNext()
+		{
+			using (var session = new GameSession())
+			{
+				string output = session.Play(With(PastTutorial, "screen", "wait 3", Done, "wait 1", "screen",
+					Menu(4), "screen", "click TipModal/ButtonContainer/Button", "wait 1", "click TopBarMenu/LeftAnchor/BackButton", "wait 1", Menu(4), "screen"));
+
+				// The alert, then the reward's Garage Brew-Off opening with its message, and the next challenge recommended.
+				output = InOrder(output, "ChallengeAlert/Wrapper/NameLabel: Open for Business", "ChallengeAlert/Wrapper/DescriptionLabel: [e79e00]Completed:[-] Finish the tutorial.",
+					"MessageModal/Wrapper/Title: Garage Brew-Off", "ChallengeAlert/Wrapper/NameLabel: Challenge: Quality Control",
+					"ChallengeAlert/Wrapper/DescriptionLabel: [e79e00]Recommended:[-] Brew a batch with a Quality of 250 or more.");
+				output = InOrder(output, "TopBarMenu/LeftAnchor/Name: Challenges", "TipModal/Title: Challenges", "ChallengeListItem000/nameLabel: Quality Control", "ChallengeListItem000/statusLabel: Recommended Progression Challenge",
+					"Reward:[-][262626] 300 coins and an invitation to the Great White Ale.", "ChallengeListItem001/nameLabel: Open for Business",
+					"ChallengeListItem001/statusLabel: Completed Story Challenge", "ChallengeListItem002/nameLabel: Brewing Legend");
+
+				// The tip shows once.
+				output = InOrder(output, "TopBarMenu/LeftAnchor/Name: Challenges");
+				Assert.DoesNotContain("TipModal", output);
+			}
+		}
+
+		[Fact]
+		public void StoryMessagesTypeOutOneAfterAnother()
+		{
+			using (var session = new GameSession())
+			{
+				string output = session.Play(With(QualityControl, Done, "wait 0.2", "screen", "click MessageModal/Wrapper/Background", "wait 0.1", "screen",
+					Done, "wait 1", "screen", "wait 3", "screen", Done, "wait 1", "screen"));
+				output = InOrder(output, "MessageModal/Wrapper/ButtonContainer/Button/Label: Next", "MessageModal/Wrapper/Title: Quality Control",
+					"MessageModal/Wrapper/Message: A Quality of 250!  Word of your beer travels fast.\n", "BatchCompleteModal/QualityLabel: Quality: 400");
+
+				// Next: the second message types out; a tap on the background shows it whole, with the button.
+				string typing = ScreenWith(output, "MessageModal/Wrapper/Message: It reaches");
+				Assert.DoesNotContain("MessageModal/Wrapper/ButtonContainer/Button", typing);
+				Assert.Matches("MessageModal/Wrapper/Message: It reaches \\[175aad\\][A-Za-z ]{1,12}\n", typing);
+				output = InOrder(output, typing, "MessageModal/Wrapper/ButtonContainer/Button/Label: Done",
+					"MessageModal/Wrapper/Message: It reaches [175aad]Cyrus Uprum[-], the brewing legend.  He invites you to brew for the [e79e00]Great White Ale[-].");
+
+				// Then the Great White Ale it revealed opens with its own message; the challenge's alert waits for the messages.
+				Assert.DoesNotContain("ChallengeAlert/Wrapper/NameLabel: Quality Control", output.Substring(0, output.IndexOf("Cyrus Uprum awaits")));
+				InOrder(output, "MessageModal/Wrapper/Title: Great White Ale", "MessageModal/Wrapper/Message: Cyrus Uprum awaits your best beer for the [e79e00]Great White Ale[-].",
+					"ChallengeAlert/Wrapper/NameLabel: Quality Control", "ChallengeAlert/Wrapper/DescriptionLabel: [e79e00]Completed:[-] Brew a batch with a Quality of 250 or more.");
+			}
+		}
+
+		[Fact]
+		public void EquipmentBoughtReplacesItsStationsPieceAndJoinsTheNextBrew()
+		{
+			using (var session = new GameSession())
+			{
+				string output = session.Play(With(PastTutorial, "wait 3", Done, "wait 1", BuyCopperKettle, Brew("ItemQuality", false), "wait 100", "screen"));
+				int before = Coins(ScreenWith(output, "ExpandableListItem#2/button/Label: BUY"));
+				output = InOrder(output, "EquipmentMenu/Scrollview/Table/ExpandableListItem#1/nameLabel: Garage Brew Kit", "ExpandableListItem#1/priceLabel: IN USE",
+					"ExpandableListItem#2/nameLabel: Copper Kettle", "ExpandableListItem#2/priceLabel: [ffffff]`[-]1200", "ExpandableListItem#2/button/Label: BUY");
+				output = InOrder(output, "ExpandableListItem#1/button/Label: USE", "ExpandableListItem#2/priceLabel: IN USE", "UI Root/");
+				// (give or take the tutorial's batch selling and the top bar's coins catching up)
+				Assert.InRange(Coins(output), before - 1200 - 30, before - 1200 + 30);
+				output = InOrder(output, "TopBarMenu/LeftAnchor/Name: Brew Thrifty Lager    3 / 3", "EffectListItem000/nameLabel: Quality cap 400.  Brewers gain 250 XP per batch.");
+				Assert.DoesNotContain("Quality cap 200", output);
+				InOrder(output, "BatchCompleteModal/QualityLabel: Quality: 400");
+			}
+		}
+
+		[Fact]
+		public void WinningTheGreatWhiteAleEndsTheCareerAndOpensNewGamePlus()
+		{
+			using (var session = new GameSession())
+			{
+				string output = session.Play(With(QualityControl, Done, "wait 3", Done, "wait 3", Done, "wait 1", EnterFirstEvent, "wait 4", "screen",
+					Done, "wait 1", "screen", "click GameOverModal/Button", "wait 1", "screen", "click GameOverModal/Button", "wait 5", "screen", "wait 25", "screen",
+					"click TitleScreen/Panel/Buttons/Game2", "wait 1", "click CreateNewGamePlusPromptModal/ButtonContainer/Button#1", "wait 1", "screen",
+					"click NewGamePlusModal/ButtonContainer/Button#1", "wait 1", "type EnterTextModal/EnterTextModalContents Fizzco Plus", "wait 10", "screen",
+					TutorialButton, "wait 1", Menu(4), "screen", OpenEquipment));
+
+				// Over the top score (not twice over: the credits roll without the special ending): the verdict, the stats, the credits, the title.
+				int okay = output.IndexOf("GameOverModal/Button/Label: Okay");
+				string rolling = output.Substring(okay, output.IndexOf("TitleScreen/Panel/Buttons/Game1", okay) - okay);
+				Assert.Contains("CreditsMenu/Wrapper/Thanks: Thanks for playing!", rolling);
+				Assert.DoesNotContain("SpecialEnding", rolling);
+				output = InOrder(output, "TopBarMenu/LeftAnchor/Name: Select Batch for Great White Ale", "Grid/0000/ID: 003-A", "Grid/0000/Quality: 400",
+					"MessageModal/Wrapper/ButtonContainer/Button/Label: Done", "MessageModal/Wrapper/Title: Great White Ale",
+					"MessageModal/Wrapper/Message: \"Magnificent!\" says Cyrus.  Your brewery is the talk of the town.  Congratulations, you've completed your career!",
+					"ChallengeAlert/Wrapper/NameLabel: Brewing Legend", "CreditsMenu/Wrapper/Thanks: Thanks for playing!", "GameOverModal/Part1/Title: Career Complete!",
+					"GameOverModal/Part1/amountsLabel:", "\\nY1 M8\\n", "GameOverModal/Button/Label: Next", "GameOverModal/Part2/Message:", "GameOverModal/Button/Label: Okay",
+					"CreditsMenu/Wrapper/Thanks: Thanks for playing!", "TitleScreen/Panel/Buttons/Game1/Label: Fizzco");
+
+				// New Game +: from the finished career, past the intro and the tutorial, with its staff, its equipment and the challenge it kept.
+				output = InOrder(output, "NewGamePlusModal/ButtonContainer/Button#1/Label: Fizzco", "NewGamePlusModal/ButtonContainer/Button#2/Label: Cancel",
+					"UI Root/CharacterContainer/Dana Maltby", "UI Root/TutorialContainer/TutorialText/titleLabel: Welcome to New Game +", "TopBarMenu/LeftAnchor/Name: Fizzco Plus",
+					"ChallengeListItem000/nameLabel: Quality Control", "ChallengeListItem000/statusLabel: Recommended Progression Challenge",
+					"ChallengeListItem002/nameLabel: Brewing Legend", "ChallengeListItem002/statusLabel: Completed Progression Challenge",
+					"ExpandableListItem#2/nameLabel: Copper Kettle", "ExpandableListItem#2/priceLabel: IN USE");
+
+				output = session.Play("wait 3", "click TitleScreen/Panel/Titles/TapToBeginLabel", "wait 1", "screen");
+				InOrder(output, "TitleScreen/Panel/Buttons/Game1/Label: Fizzco", "TitleScreen/Panel/Buttons/Game2/Label: Fizzco Plus");
+			}
+		}
+
+		[Fact]
+		public void ZAppearsAYearOrSoAfterTheTutorialWithHerShop()
+		{
+			const string Honey = "ItemShopModal/ItemShopModalContents/IngredientsScrollview/UITable/ItemShopListItem0006";
+			using (var session = new GameSession())
+			{
+				string output = session.Play(With(PastTutorial, "wait 3", Done, "wait 400", "screen", "wait 320", "screen", Done, "wait 1", "screen",
+					"click " + Honey, "wait 1", "click " + Honey + "/button", "wait 2", "screen"));
+
+				// Ten months on (Y2 M1), no sign of Z; by month 20 (the tutorial ends in month 3) she has come, with her message, then her shop.
+				Assert.DoesNotContain("Z Appears!", ScreenWith(output, "Y2 M1 `"));
+				output = InOrder(output, "MessageModal/Wrapper/ButtonContainer/Button/Label: Done", "MessageModal/Wrapper/Title: Z Appears!",
+					"MessageModal/Wrapper/Message: [175aad]Your mysterious brewer friend Z has arrived");
+				InOrder(output, "ItemShopModal/Title: Z's Item Shop", Honey + "/nameLabel: Wildflower Honey", Honey + "/priceLabel: [ffffff]`[-]60",
+					Honey + "/statusLabel: Available: 2", Honey + "/statusLabel: Available: 1");
+				int paid = Coins(ScreenWith(output, Honey + "/statusLabel: Available: 2")) - Coins(ScreenWith(output, Honey + "/statusLabel: Available: 1"));
+				Assert.InRange(paid, 60 - 30, 60 + 30);
+			}
+		}
+
+		#endregion
+
 		#region rules
 
 		// The host's scene in this process, a player, a recipe of style 1, two judges (the second wants a flavor no batch has) and a prize of 50 coins.
 		static MetaPlayer Game()
 		{
-			if (FizMain.Instance == null)
-			{
-				string previous = Directory.GetCurrentDirectory();
-				Directory.SetCurrentDirectory(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "fiz-career-" + Guid.NewGuid().ToString("N"))).FullName);
-				FizHost.MainScene.Build();
-				Directory.SetCurrentDirectory(previous);
-			}
-			if (FizMain.User == null)
-			{
-				MetaPlayerManager.Instance.Add(new MetaPlayer { id = SaveManager.Instance.LoadedPid });
-			}
+			GameSession.InProcessPlayer();
 			if (MetaRecipeManager.Instance.Get(9201) == null)
 			{
 				MetaRecipeManager.Instance.Add(new MetaRecipe { id = 9201, Name = "Judged Lager", styleId = 1 });

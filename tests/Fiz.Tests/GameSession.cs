@@ -39,11 +39,36 @@ namespace Fiz.Tests
 			}
 		}
 
+		/// <summary>For tests of the game's rules: the host's scene built in this process (once, in a temporary folder) and a player.</summary>
+		public static MetaFiz.MetaPlayer InProcessPlayer()
+		{
+			if (FizMain.Instance == null)
+			{
+				string previous = Directory.GetCurrentDirectory();
+				Directory.SetCurrentDirectory(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "fiz-rules-" + Guid.NewGuid().ToString("N"))).FullName);
+				FizHost.MainScene.Build();
+				Directory.SetCurrentDirectory(previous);
+			}
+			if (FizMain.User == null)
+			{
+				MetaFiz.MetaPlayerManager.Instance.Add(new MetaFiz.MetaPlayer { id = Talbedex.SaveManager.Instance.LoadedPid });
+			}
+			return FizMain.User;
+		}
+
 		/// <summary>A saved file of the game's, decrypted and read through the game's own serializer.</summary>
 		public T Saved<T>(string file) where T : class
 		{
 			byte[] bytes = new SimpleAES().DecryptBytes(File.ReadAllBytes(Path.Combine(Folder, "Nothing here", file)));
 			return new MetaFizSerializer().Deserialize(new MemoryStream(bytes), null, typeof(T)) as T;
+		}
+
+		/// <summary>Writes a saved file of the game's as the game does (its serializer, then encrypted).</summary>
+		public void Save(string file, object value)
+		{
+			var stream = new MemoryStream();
+			new MetaFizSerializer().Serialize(stream, value);
+			File.WriteAllBytes(Path.Combine(Folder, "Nothing here", file), new SimpleAES().EncryptBytes(stream.ToArray()));
 		}
 
 		public void Dispose()

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using MetaFiz;
 using Talbedex;
@@ -11,23 +10,297 @@ namespace Fiz.Tests
 	// Selling: the player's jobs through the host, then the rules they rest on through the game's own classes.
 	public class SellingTests
 	{
+		#region jobs
+
+		// The tutorial's first brew: Thrifty Lager, each job to one brewer, every craft point on quality; it ends in the holding area.
+		static readonly string[] Brewed = StartTests.NewGame.Concat(new[]
+		{
+			"click TopBarMenu/RightAnchor/MainButton", "wait 1", "click TopBarMenu/RightAnchor/Dropdown/TopBarDropdownItem#1", "wait 2",
+			"click BrewMenu/RecipesScrollview/UITable/RecipeListItem000/button", "wait 1", "click BrewMenu/RecipesScrollview/UITable/RecipeListItem000/button", "wait 1",
+			"click PurchaseIngredientsModal/ButtonContainer/Button", "wait 1", "click BrewMenu/NextItemButton", "wait 1",
+			"click UI Root/TutorialContainer/TutorialText/Button", "wait 1", "click UI Root/TutorialContainer/TutorialText/Button", "wait 1",
+		}).Concat(Enumerable.Range(1, 4).SelectMany(i => new[] { string.Format("drag BrewMenu/JobAssignment/Jobs/Grid/JobEmployeeItem#{0}/square BrewMenu/JobAssignment/Employees/Grid/JobEmployeeItem#{0}/square", i), "wait 1" }))
+		.Concat(new[] { "click BrewMenu/NextItemButton", "wait 1", "click UI Root/TutorialContainer/TutorialText/Button", "wait 1", "click UI Root/TutorialContainer/TutorialText/Button", "wait 1" })
+		.Concat(Enumerable.Repeat("click BrewMenu/Review/CraftItemQuality/PlusButton", 11))
+		.Concat(new[] { "click BrewMenu/Review/BrewButton", "wait 120", "click TipModal/ButtonContainer/Button", "wait 1", "click MessageModal/Wrapper/ButtonContainer/Button", "wait 1" }).ToArray();
+
+		// The tutorial goes on from the batch-complete modal to the marketplaces, an instant research of Eddy's Bodega and the terms of sale.
+		static readonly string[] TermsOfSale = Brewed.Concat(new[]
+		{
+			"click BatchCompleteModal/MarketButton", "wait 2", "click MessageModal/Wrapper/ButtonContainer/Button", "wait 1",
+			"click MarketplaceMenu/ResearchButton", "wait 1", "click MarketResearchModal/MarketResearchModalContents/OptionGroup3/1", "wait 1",
+			"click MarketResearchModal/MarketResearchModalContents/ResearchButton", "wait 2",
+			"click MarketplaceMenu/LeftSide/ScrollViewLeftSmall/UITable/ExpandableListItem#1/button", "wait 1",
+		}).ToArray();
+
+		// What pops up once the tutorial ends: its last word, analytics, event and tip messages.
+		static readonly string[] Dismiss = Enumerable.Repeat(new[]
+		{
+			"click UI Root/TutorialContainer/TutorialText/Button", "click AnalyticsPermissionModal/ButtonContainer/Button#1", "wait 1",
+			"click AnalyticsGrantedModal/ButtonContainer/Button", "click MessageModal/Wrapper/ButtonContainer/Button", "click TipModal/ButtonContainer/Button", "wait 1",
+		}, 3).SelectMany(x => x).ToArray();
+
+		// 40 of the 66 units at 4 coins; the tutorial's sale ends on the batch details.
+		static readonly string[] Sold = TermsOfSale.Concat(new[]
+		{
+			"type TermsOfSaleMenu/Wrapper/AmountInput 40", "type TermsOfSaleMenu/Wrapper/PriceInput 4", "click TermsOfSaleMenu/Wrapper/BeginButton", "wait 1",
+			"click BatchDetailModal/X", "wait 1",
+		}).Concat(Dismiss).ToArray();
+
+		static readonly string[] Batches = { "click TopBarMenu/RightAnchor/MainButton", "wait 1", "click TopBarMenu/RightAnchor/Dropdown/TopBarDropdownItem#3", "wait 1" };
+
+		static readonly string[] Marketplaces = { "click TopBarMenu/RightAnchor/MainButton", "wait 1", "click TopBarMenu/RightAnchor/Dropdown/TopBarDropdownItem#2", "wait 1",
+			"click ManageMenu/Grid/SubMenuOption#3", "wait 2" };
+
+		static string[] With(string[] first, params object[] then)
+		{
+			return first.Concat(then.SelectMany(x => x as string[] ?? new[] { (string)x })).ToArray();
+		}
+
+		static string Label(string screen, string path)
+		{
+			return screen.Split('\n').Last(x => x.StartsWith(path + ": ")).Substring(path.Length + 2);
+		}
+
+		static int Coins(string screen)
+		{
+			string status = Label(screen, "TopBarMenu/RightAnchor/Status");
+			return int.Parse(status.Substring(status.IndexOf('`') + 1));
+		}
+
+		// Each `screen` of a play, from the top bar's pause button on (every game screen shows it).
+		static string[] Screens(string output)
+		{
+			return output.Split("TopBarMenu/RightAnchor/PauseButton: (button)").Skip(1).ToArray();
+		}
+
+		// The batches list's rows: ID and status, top to bottom.
+		static string[] Rows(string screen)
+		{
+			return screen.Split('\n').Where(x => x.StartsWith("BatchesMenu/Wrapper/Scrollview/Grid/") && x.Contains("/ID: ")).OrderBy(x => x, StringComparer.Ordinal)
+				.Select(x => x.Substring(x.IndexOf("/ID: ") + 5) + " " + Label(screen, x.Substring(0, x.IndexOf("/ID: ")) + "/Status")).ToArray();
+		}
+
+		[Fact]
+		public void SellABatchAndCustomersBuyIt()
+		{
+			using (var session = new GameSession())
+			{
+				string[] screens = Screens(session.Play(With(TermsOfSale, "screen",
+					"type TermsOfSaleMenu/Wrapper/AmountInput 500", "type TermsOfSaleMenu/Wrapper/PriceInput -4", "screen", "type TermsOfSaleMenu/Wrapper/AmountInput 40", "screen",
+					"click TermsOfSaleMenu/Wrapper/BeginButton", "wait 1", "screen", "click BatchDetailModal/X", "wait 1", Dismiss, "screen", "wait 20", Dismiss, "wait 10", Batches, "screen",
+					"click BatchesMenu/Wrapper/IdLabel", "wait 1", "click BatchesMenu/Wrapper/Scrollview/Grid/0001", "wait 1", "click BatchDetailModal/BatchDetailModalContents/RightTab", "wait 1", "screen")));
+				// The suggested price breaks even: the cost per unit (stock fee included) over what the commission leaves.
+				Assert.Contains("TermsOfSaleMenu/Wrapper/AmountInput: 66", screens[0]);
+				string info = Label(screens[0], "TermsOfSaleMenu/Wrapper/PriceInfoLabel");
+				float cost = float.Parse(info.Substring(info.IndexOf("[3287dd]") + 8).Split('[')[0], System.Globalization.CultureInfo.InvariantCulture);
+				Assert.Equal(Math.Ceiling(cost / 0.9f), int.Parse(Label(screens[0], "TermsOfSaleMenu/Wrapper/PriceInput")));
+				Assert.Contains("TermsOfSaleMenu/Wrapper/AmountInput: 66", screens[1]);
+				Assert.Contains("TermsOfSaleMenu/Wrapper/PriceInput: 4", screens[1]);
+				Assert.Contains("Extra units will be kept in storage as batch ID 001-B.", screens[2]);
+				Assert.Contains("BatchDetailModal/BatchDetailModalContents/TitleLabel: 001-A    Thrifty Lager  (Lager)", screens[3]);
+				Assert.Contains("DetailsContentsLabel: 200\\n40\\nAt Market\\n", screens[3]);
+				Assert.Contains("\\nEddy's Bodega\\n[ffffff]`[-]4\\n", screens[3]);
+				Assert.Contains("BatchDetailModal/BatchDetailModalContents/SaleInfo/StockLine/AmountLabel: - 20", screens[3]);
+				Assert.True(Coins(screens[5]) > Coins(screens[4]));
+				Assert.Contains("001-B In Storage", Rows(screens[5]));
+
+				// Customers came and bought: units sold, customers, sales and commission fill in.
+				string[] sales = Label(screens[6], "BatchDetailModal/BatchDetailModalContents/DetailsContentsLabel").Split("\\n");
+				Assert.Equal("Eddy's Bodega", sales[5]);
+				Assert.True(int.Parse(sales[8].Split(' ')[0]) > 0);
+				Assert.True(int.Parse(sales[10]) > 0);
+				int revenue = int.Parse(Label(screens[6], "BatchDetailModal/BatchDetailModalContents/SaleInfo/SalesLine/AmountLabel").Substring(2));
+				Assert.Equal(int.Parse(sales[8].Split(' ')[0]) * 4, revenue);
+				Assert.Equal(Math.Round(revenue * 0.1), int.Parse(Label(screens[6], "BatchDetailModal/BatchDetailModalContents/SaleInfo/ComissionLine/AmountLabel").Substring(2)));
+			}
+		}
+
+		[Fact]
+		public void SellFromTheMarketplaceListPickingTheBatch()
+		{
+			using (var session = new GameSession())
+			{
+				string[] screens = Screens(session.Play(With(Sold, Marketplaces, "click MarketplaceMenu/LeftSide/ScrollViewLeft/UITable/ExpandableListItem#1/button", "wait 1", "screen",
+					"click BatchesMenu/Wrapper/Scrollview/Grid/0000", "wait 1", "click TermsOfSaleMenu/Wrapper/BeginButton", "wait 1", "screen",
+					"click StockBatchMultiBatchWarningModal/ButtonContainer/Button#1", "wait 1", "screen")));
+				Assert.Equal("Select Batch to sell at Eddy's Bodega", Label(screens[0], "TopBarMenu/LeftAnchor/Name"));
+				Assert.Equal(new[] { "001-B In Storage" }, Rows(screens[0]));
+				Assert.Equal("26", Label(screens[1], "TermsOfSaleMenu/Wrapper/AmountInput"));
+				Assert.Equal("Multiple Batches for Sale", Label(screens[1], "StockBatchMultiBatchWarningModal/Title"));
+				Assert.Contains("BatchDetailModal/BatchDetailModalContents/TitleLabel: 001-B    Thrifty Lager  (Lager)", screens[2]);
+				Assert.Contains("DetailsContentsLabel: 200\\n26\\nAt Market\\n", screens[2]);
+			}
+		}
+
+		[Fact]
+		public void SortPageAndOpenBatchDetails()
+		{
+			string[] split = { "click TopBarMenu/RightAnchor/MainButton", "wait 1", "click TopBarMenu/RightAnchor/Dropdown/TopBarDropdownItem#2", "wait 1",
+				"click ManageMenu/Grid/SubMenuOption#5", "wait 1", "click TipModal/ButtonContainer/Button", "click StorageMenu/Grid/HoldingTile", "wait 1",
+				"click BatchDetailModal/BatchDetailModalContents/MarketButton", "wait 1", "click MarketplaceMenu/LeftSide/ScrollViewLeftSmall/UITable/ExpandableListItem#1/button", "wait 1",
+				"type TermsOfSaleMenu/Wrapper/AmountInput 1", "click TermsOfSaleMenu/Wrapper/BeginButton", "wait 1", "click StockBatchMultiBatchWarningModal/ButtonContainer/Button#1", "wait 1",
+				"click BatchDetailModal/X", "wait 1" };
+			using (var session = new GameSession())
+			{
+				// One unit at a time from the holding area, 31 batches at Eddy's and the rest in the holding area, the clock paused.
+				string[] screens = Screens(session.Play(With(TermsOfSale, "type TermsOfSaleMenu/Wrapper/AmountInput 1", "click TermsOfSaleMenu/Wrapper/BeginButton", "wait 1",
+					"click BatchDetailModal/X", "wait 1", Dismiss, "click TopBarMenu/RightAnchor/PauseButton", "wait 1", Enumerable.Repeat(split, 30).SelectMany(x => x).ToArray(),
+					Batches, "screen", "click BatchesMenu/Pagination/ForwardButton", "wait 1", "screen", "click BatchesMenu/Pagination/BackButton", "wait 1",
+					"click BatchesMenu/Wrapper/StatusLabel", "wait 1", "screen", "click BatchesMenu/Wrapper/IdLabel", "wait 1", "screen", "click BatchesMenu/Wrapper/IdLabel", "wait 1", "screen",
+					"click BatchesMenu/Wrapper/Scrollview/Grid/0000", "wait 1", "screen", "click BatchDetailModal/BatchDetailModalContents/RightTab", "wait 1", "screen",
+					"click BatchDetailModal/BatchDetailModalContents/FeedbackTab", "wait 1", "screen")));
+				Assert.Equal("1-30", Label(screens[0], "BatchesMenu/Pagination/PageLabel"));
+				Assert.Equal("out of 32", Label(screens[0], "BatchesMenu/Pagination/TotalLabel"));
+				Assert.Equal(30, Rows(screens[0]).Length);
+				Assert.Equal("31-32", Label(screens[1], "BatchesMenu/Pagination/PageLabel"));
+				Assert.Equal(2, Rows(screens[1]).Length);
+				Assert.Contains("BatchesMenu/Pagination/BackButton: (button)", screens[1]);
+
+				// By status: at market first, then the holding area; a second click turns the order round.
+				string[] ascending = Rows(screens[0]).Concat(Rows(screens[1])).ToArray(), descending = Rows(screens[2]);
+				Assert.EndsWith("At Market", ascending[0]);
+				Assert.True(Array.FindIndex(ascending, x => x.EndsWith("In Storage")) > Array.FindLastIndex(ascending, x => x.EndsWith("At Market")));
+				Assert.True(Array.FindIndex(descending, x => x.EndsWith("In Storage")) < Array.FindIndex(descending, x => x.EndsWith("At Market")));
+
+				// By ID: descending first, then ascending.
+				Assert.True(Array.FindIndex(Rows(screens[3]), x => x.StartsWith("001-C ")) < Array.FindIndex(Rows(screens[3]), x => x.StartsWith("001-B ")));
+				Assert.True(Array.FindIndex(Rows(screens[4]), x => x.StartsWith("001-B ")) < Array.FindIndex(Rows(screens[4]), x => x.StartsWith("001-C ")));
+
+				// The first batch's brew, sales and feedback tabs.
+				Assert.Contains("DetailsLabel: Quality:\\nUnits:\\nStatus:\\nProfit:\\nXP:\\nBrew Yield:\\nBrew Time:\\nShelf Life:", screens[5]);
+				Assert.Contains("BatchDetailModal/BatchDetailModalContents/BrewInfo/CraftQualityLabel: [C24704]11[-] Quality", screens[5]);
+				Assert.Contains("DetailsLabel: Quality:\\nUnits:\\nStatus:\\nProfit:\\nXP:\\nSold By:", screens[6]);
+				Assert.Contains("BatchDetailModal/BatchDetailModalContents/SaleInfo/StockLine/AmountLabel: - 20", screens[6]);
+				Assert.DoesNotContain("BatchDetailModal/BatchDetailModalContents/DetailsLabel", screens[7]);
+				Assert.DoesNotContain("BatchDetailModal/BatchDetailModalContents/SaleInfo", screens[7]);
+			}
+		}
+
+		[Fact]
+		public void PullABatchFromTheMarketAndRecycleOneInStorage()
+		{
+			using (var session = new GameSession())
+			{
+				string[] screens = Screens(session.Play(With(Sold, "click TopBarMenu/RightAnchor/PauseButton", "wait 1", Batches,
+					"click BatchesMenu/Wrapper/Scrollview/Grid/0000", "wait 1", "click BatchDetailModal/BatchDetailModalContents/MarketButton", "wait 1", "screen",
+					"click RecycleBatchModal/ButtonContainer/Button#1", "wait 1", "screen", "click BatchDetailModal/X", "wait 1",
+					"click BatchesMenu/Wrapper/Scrollview/Grid/0001", "wait 1", "click BatchDetailModal/BatchDetailModalContents/RecycleButton", "wait 1", "screen",
+					"click RecycleBatchModal/ButtonContainer/Button#1", "wait 2", "screen", "click BatchDetailModal/X", "wait 1", "screen")));
+				Assert.Equal("Pull Remaining Stock?", Label(screens[0], "RecycleBatchModal/Title"));
+				Assert.Contains("DetailsContentsLabel: 200\\n40\\nRemoved\\n", screens[1]);
+				Assert.Equal("Recycle This Batch?", Label(screens[2], "RecycleBatchModal/Title"));
+				string message = Label(screens[2], "RecycleBatchModal/Message");
+				int refund = int.Parse(message.Substring(message.IndexOf("[00610c]") + 8).Split('[')[0]);
+				Assert.InRange(Coins(screens[3]) - Coins(screens[2]) - refund, -1, 1);
+				Assert.Contains("DetailsContentsLabel: 200\\n26\\nRemoved\\n", screens[3]);
+				Assert.Contains("001-B Removed", Rows(screens[4]));
+				Assert.Contains("001-A Removed", Rows(screens[4]));
+			}
+		}
+
+		[Fact]
+		public void BuyTheRightsToALockedMarketplace()
+		{
+			using (var session = new GameSession())
+			{
+				string[] screens = Screens(session.Play(With(StartTests.NewGame, Marketplaces, "screen",
+					"click MarketplaceMenu/LeftSide/ScrollViewLeft/UITable/ExpandableListItem#3", "wait 1", "click MarketplaceMenu/LeftSide/ScrollViewLeft/UITable/ExpandableListItem#3/button", "wait 2", "screen")));
+				Assert.Equal("Jacqueline's Taproom", Label(screens[0], "MarketplaceMenu/LeftSide/ScrollViewLeft/UITable/ExpandableListItem#3/nameLabel"));
+				Assert.Equal("To Purchase", Label(screens[0], "MarketplaceMenu/LeftSide/ScrollViewLeft/UITable/ExpandableListItem#3/statusLabel"));
+				Assert.Equal("SELL", Label(screens[1], "MarketplaceMenu/LeftSide/ScrollViewLeft/UITable/ExpandableListItem#3/button/Label"));
+				Assert.Equal(Coins(screens[0]) - 800, Coins(screens[1]));
+
+				// Saved: after a restart it is listed as owned, after the ones owned before.
+				screens = Screens(session.Play(With(new[] { "wait 3", "click TitleScreen/Panel/Titles/TapToBeginLabel", "wait 1", "click TitleScreen/Panel/Buttons/Game1", "wait 5" }, Marketplaces, "screen")));
+				Assert.Equal("Jacqueline's Taproom", Label(screens[0], "MarketplaceMenu/LeftSide/ScrollViewLeft/UITable/ExpandableListItem#3/nameLabel"));
+				Assert.DoesNotContain("ExpandableListItem#3/statusLabel", screens[0]);
+				Assert.Equal(Coins(screens[0]), 200);
+			}
+		}
+
+		[Fact]
+		public void ResearchAMarketplaceOverItsMonth()
+		{
+			using (var session = new GameSession())
+			{
+				string[] screens = Screens(session.Play(With(Sold, "click TopBarMenu/RightAnchor/PauseButton", Marketplaces, "click MarketplaceMenu/ResearchButton", "wait 1",
+					"click MarketResearchModal/MarketResearchModalContents/OptionGroup1/2", "click MarketResearchModal/MarketResearchModalContents/OptionGroup2/3",
+					"click MarketResearchModal/MarketResearchModalContents/OptionGroup3/3", "wait 1", "screen", "click MarketResearchModal/MarketResearchModalContents/ResearchButton", "wait 2", "screen",
+					"click TopBarMenu/RightAnchor/PauseButton", "wait 45", Dismiss, "wait 10", Dismiss, "click MarketplaceMenu/MiddleTab", "wait 1", "screen", "click MarketplaceMenu/RightTab", "wait 1", "screen")));
+				Assert.Equal("Over 4 weeks, sample 12 customers and competitors' beers to learn everything there is to know.", Label(screens[0], "MarketResearchModal/MarketResearchModalContents/SummaryLabel"));
+				Assert.Equal("Research `500", Label(screens[0], "MarketResearchModal/MarketResearchModalContents/ResearchButton/Label"));
+				Assert.Equal(Coins(screens[0]) - 500, Coins(screens[1]));
+				Assert.StartsWith("Researching Until M", Label(screens[1], "MarketplaceMenu/ResearchButton/Label"));
+
+				Assert.Equal("Do Research", Label(screens[2], "MarketplaceMenu/ResearchButton/Label"));
+				Assert.InRange(int.Parse(Label(screens[2], "MarketplaceMenu/CustomersTabContainer/Scrollview/budgetLowLabel")), 6, 14);
+				Assert.InRange(int.Parse(Label(screens[2], "MarketplaceMenu/CustomersTabContainer/Scrollview/budgetHighLabel")), 6, 14);
+				Assert.Equal(12, screens[2].Split('\n').Where(x => x.StartsWith("MarketplaceMenu/CustomersTabContainer/Scrollview/ProfilesTable/") && x.Contains("/QuantityLabel: "))
+					.Sum(x => int.Parse(x.Substring(x.IndexOf(": ") + 2))));
+				Assert.Matches("^[12] Competitors? Total$", Label(screens[3], "MarketplaceMenu/CompetitionTabContainer/Scrollview/NumCompetitorsLabel"));
+				Assert.StartsWith("New competitors will be stocked in ", Label(screens[3], "MarketplaceMenu/CompetitionTabContainer/Scrollview/RestockLabel"));
+			}
+		}
+
+		[Fact]
+		public void PastSalesOfAMarketplace()
+		{
+			using (var session = new GameSession())
+			{
+				string[] screens = Screens(session.Play(With(Sold, Marketplaces, "screen", "click MarketplaceMenu/PastSalesButton", "wait 1", "screen")));
+				Assert.Equal("Previous Sales at Eddy's Bodega", Label(screens[1], "TopBarMenu/LeftAnchor/Name"));
+				Assert.Single(Rows(screens[1]));
+				Assert.StartsWith("001-A ", Rows(screens[1])[0]);
+			}
+		}
+
+		[Fact]
+		public void MarketplacesOpenAndCloseWithTheirMonthsAndCompetitorsRestock()
+		{
+			string[] month = With(new[] { "wait 34" }, Dismiss);
+			using (var session = new GameSession())
+			{
+				string[] screens = Screens(session.Play(With(Sold, Marketplaces, "click MarketplaceMenu/RightTab", "wait 1", "screen",
+					"click MarketplaceMenu/LeftSide/ScrollViewLeft/UITable/ExpandableListItem#2", "wait 1", "click MarketplaceMenu/LeftTab", "wait 1", "screen",
+					month, month, "screen", Enumerable.Repeat(month, 10).SelectMany(x => x).ToArray(), "screen",
+					"click MarketplaceMenu/LeftSide/ScrollViewLeft/UITable/ExpandableListItem#1", "wait 1", "click MarketplaceMenu/RightTab", "wait 1", "screen")));
+				Assert.Contains("Y1 M3 ", Label(screens[0], "TopBarMenu/RightAnchor/Status"));
+				Assert.InRange(RestockMonths(screens[0]), 0f, 9f);
+				Assert.Equal("Spring Beer Garden", Label(screens[1], "MarketplaceMenu/LeftSide/ScrollViewLeft/UITable/ExpandableListItem#2/nameLabel"));
+				Assert.StartsWith("This marketplace will close in ", Label(screens[1], "MarketplaceMenu/MainTabContainer/OpenLabel"));
+				Assert.Equal("Spring Beer Garden: (Closed)", Label(screens[2], "MarketplaceMenu/LeftSide/ScrollViewLeft/UITable/ExpandableListItem#2/nameLabel"));
+				Assert.StartsWith("This marketplace will open in ", Label(screens[2], "MarketplaceMenu/MainTabContainer/OpenLabel"));
+				Assert.Matches("Y2 M[234] ", Label(screens[3], "TopBarMenu/RightAnchor/Status"));
+				Assert.Equal("Spring Beer Garden", Label(screens[3], "MarketplaceMenu/LeftSide/ScrollViewLeft/UITable/ExpandableListItem#2/nameLabel"));
+
+				// A year on, Eddy's competitors have restocked (every 9 months): the next restock is ahead again.
+				Assert.InRange(RestockMonths(screens[4]), 0.01f, 9f);
+			}
+		}
+
+		static float RestockMonths(string screen)
+		{
+			string label = Label(screen, "MarketplaceMenu/CompetitionTabContainer/Scrollview/RestockLabel");
+			return float.Parse(label.Split(' ')[6], System.Globalization.CultureInfo.InvariantCulture);
+		}
+
+		#endregion
+
 		#region rules
 
 		// The game's classes in this process: the host's scene (FizMain and its formulae), a player, a recipe of style 1 and a marketplace.
 		static MetaMarketplace Market(int id)
 		{
-			if (FizMain.Instance == null)
-			{
-				string previous = Directory.GetCurrentDirectory();
-				Directory.SetCurrentDirectory(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "fiz-selling-" + Guid.NewGuid().ToString("N"))).FullName);
-				FizHost.MainScene.Build();
-				Directory.SetCurrentDirectory(previous);
-			}
+			GameSession.InProcessPlayer();
 			FizMain.Instance.batchSaleFormulae = new DOBatchSaleFormulae();
-			if (FizMain.User == null)
+			if (MetaRecipeManager.Instance.Get(9001) == null)
 			{
-				MetaPlayerManager.Instance.Add(new MetaPlayer { id = SaveManager.Instance.LoadedPid, softCash = 1000 });
-				MetaRecipeManager.Instance.Add(new MetaRecipe { id = 1, Name = "Cheapest" });
+				FizMain.User.softCash = 1000;
+				if (MetaRecipeManager.Instance.Get(1) == null)
+				{
+					MetaRecipeManager.Instance.Add(new MetaRecipe { id = 1, Name = "Cheapest" });
+				}
 				MetaRecipeManager.Instance.Add(new MetaRecipe { id = 9001, Name = "Test Lager", styleId = 1 });
 				MetaTasteProfileManager.Instance.Add(new MetaTasteProfile { id = 9002, styleId = 1, desiredFlavors = new[] { 1 }, addedBudget = 2 });
 				MetaFactory.Instance.Add(MetaTasteProfileManager.Instance);
@@ -114,14 +387,19 @@ namespace Fiz.Tests
 			MetaBeerBatch batch = Batch(m, 60, 2);
 			MarketplaceManager.Instance.AddBatchForSale(m.id, batch);
 
+			FizMain.User.gossipChance = 1f;
 			Assert.True(Customer(1, 10, 10).Shop(m));
 			Assert.Equal(1, batch.numTimesChosenByCustomer);
 			Assert.Equal(98, batch.unitsRemaining);
+			Assert.Equal(1, batch.gossipCountsByGossipId[3]);
 
 			m.competitiveBatches = new[] { new MarketplaceCompetitorBatch { styleId = 1, markup = 1.5f, qualityRangeMin = 400, qualityRangeMax = 400 } };
 			Assert.True(Customer(1, 10, 10).Shop(m));
 			Assert.Equal(1, batch.numTimesLostToCompetitor);
 			Assert.Equal(98, batch.unitsRemaining);
+			Assert.Equal(1, batch.gossipCountsByGossipId[3]);
+			Assert.Contains(batch.gossipCountsByGossipId.Keys, x => x >= 9 && x <= 17);
+			FizMain.User.gossipChance = 0.08f;
 			MarketplaceManager.Instance.RemoveBatchForSale(m.id, batch);
 		}
 

@@ -95,7 +95,7 @@ public class OptionsLineItem : IPoolable
 		set
 		{
 			_sliderEnabled = value;
-			foreach (Behaviour slider in _slider.gameObject.GetComponentsInChildren<Behaviour>())
+			foreach (Behaviour slider in _slider.gameObject.GetComponentsInChildren<Behaviour>(true))
 			{
 				slider.enabled = value;
 			}
@@ -108,7 +108,7 @@ public class OptionsLineItem : IPoolable
 		set
 		{
 			_checkboxEnabled = value;
-			foreach (Behaviour cb in _checkbox.gameObject.GetComponentsInChildren<Behaviour>())
+			foreach (Behaviour cb in _checkbox.gameObject.GetComponentsInChildren<Behaviour>(true))
 			{
 				cb.enabled = value;
 			}

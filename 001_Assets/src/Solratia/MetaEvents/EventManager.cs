@@ -33,9 +33,19 @@ public class EventManager
 	public int QueueCount { get { return _queue.Count; } }
 
 	#region Messages
+	/// <summary>
+	/// An event's opening messages; the reward for its first opening "after messages" follows them.
+	/// </summary>
 	public void ShowMessages(RewardableMeta m)
 	{
-		ShowMessages(m, (m as IMessageIssuer).availableMessages);
+		MetaEvent e = m as MetaEvent;
+		ShowMessages(m, (m as IMessageIssuer).availableMessages, () =>
+		{
+			if (e != null && e.numTimesOpened == 1 && MetaRewardManager.Instance.Get(e.rewardIdToBeGivenOnFirstOpenAfterMessages) != null)
+			{
+				MetaRewardManager.Instance.GetReward(e.rewardIdToBeGivenOnFirstOpenAfterMessages);
+			}
+		});
 	}
 
 	public void ShowMessages(RewardableMeta m, string[] messages)

@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
+using System.Threading.Tasks;
 using Talbedex;
 
 /// <summary>
-/// HTTP GET/POST to the game's web server; the answer text reaches onSuccess (or the error onFailure) on the main thread.
+/// HTTP GET/POST to the game's web server; the answer text reaches onSuccess (or the error onFailure) on the main thread,
+/// on the frame after the request (the host's frames run faster than the network, so that frame waits for the answer).
 /// The environment variable FIZ_SERVER_URL names the server that takes the place of the URL's scheme and host;
 /// without it no outside host is contacted and the request fails as it does without a network.
 /// </summary>
@@ -12,10 +14,11 @@ public class WebRequest
 {
 	public const string kServerUrlVariable = "FIZ_SERVER_URL";
 
-	private static readonly HttpClient _client = new HttpClient();
+	private static readonly HttpClient _client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 
 	private readonly object _lock = new object();
 	private List<Action> _finished = new List<Action>();
+	private List<Task> _running = new List<Task>();
 	private bool _pumping;
 
 	private WebRequest() {}
@@ -47,7 +50,7 @@ public class WebRequest
 		Log.Info("WebRequest: " + target);
 
 		var task = form == null ? _client.GetAsync(target) : _client.PostAsync(target, new FormUrlEncodedContent(form));
-		task.ContinueWith(t =>
+		_running.Add(task.ContinueWith(t =>
 		{
 			if (t.IsFaulted || t.IsCanceled)
 			{
@@ -61,7 +64,7 @@ public class WebRequest
 				Finish(onSuccess, text);
 			else
 				Finish(onFailure, string.Format("{0} {1}", (int)response.StatusCode, response.ReasonPhrase));
-		});
+		}));
 	}
 
 	private void Finish(Action<string> callback, string text)
@@ -80,6 +83,9 @@ public class WebRequest
 	/// </summary>
 	private void DeliverFinished()
 	{
+		Task.WaitAll(_running.ToArray());
+		_running.Clear();
+
 		List<Action> ready;
 		lock (_lock)
 		{

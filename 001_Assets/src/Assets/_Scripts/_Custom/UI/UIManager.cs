@@ -66,6 +66,10 @@ public class UIManager
 
 	public void ChangeMenu(MenuBase menu, EAnimationStyle hideStyle, EAnimationStyle showStyle, bool rememberCurrent)
 	{
+		// already shown: a menu that repopulated itself stays (HireMenu keeps the pending hire or fire)
+		if (menu == CurrentMenu)
+			return;
+
 		if (rememberCurrent && CurrentMenu != null)
 			_history.Push(CurrentMenu);
 		else if (!rememberCurrent)

@@ -1,0 +1,322 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using MetaFiz;
+using Talbedex;
+using UnityEngine;
+using Xunit;
+
+namespace Fiz.Tests
+{
+	// Brewing: the player's jobs through the host, then the rules they rest on through the game's own classes.
+	public class BrewingTests
+	{
+		#region jobs
+
+		static readonly string[] OpenBrewMenu = { "click TopBarMenu/RightAnchor/MainButton", "wait 1", "click TopBarMenu/RightAnchor/Dropdown/TopBarDropdownItem#1", "wait 1" };
+		const string Stout = "BrewMenu/RecipesScrollview/UITable/RecipeListItem002";
+		const string Ingredients = "BrewMenu/IngredientsScrollview/UITable/ExpandableListItem#";
+		static readonly string[] TutorialNext = { "click UI Root/TutorialContainer/TutorialText/Button", "wait 1", "click UI Root/TutorialContainer/TutorialText/Button", "wait 1" };
+
+		// The tutorial's brew: view Thrifty Lager, fill it (buying what's missing), drag each job onto the employee below it,
+		// every craft point (11) on yield, brew.
+		static readonly string[] FirstBrew = StartTests.NewGame.Concat(OpenBrewMenu).Concat(new[]
+		{
+			"click BrewMenu/RecipesScrollview/UITable/RecipeListItem000/button", "wait 1", "click BrewMenu/RecipesScrollview/UITable/RecipeListItem000/button", "wait 1",
+			"click PurchaseIngredientsModal/ButtonContainer/Button#1", "wait 1", "click BrewMenu/NextItemButton", "wait 1",
+		}).Concat(TutorialNext).Concat(Enumerable.Range(1, 4).Select(i => string.Format(
+			"drag BrewMenu/JobAssignment/Jobs/Grid/JobEmployeeItem#{0}/square BrewMenu/JobAssignment/Employees/Grid/JobEmployeeItem#{0}/square", i)))
+		.Concat(new[] { "click BrewMenu/NextItemButton", "wait 1" }).Concat(TutorialNext)
+		.Concat(Enumerable.Repeat("click BrewMenu/Review/CraftItemYield/PlusButton", 11)).Concat(new[] { "click BrewMenu/Review/BrewButton" }).ToArray();
+
+		// The rest of the tutorial (sell the batch at Eddy's Bodega), then allow analytics (1000 coins) or refuse twice.
+		static string[] PastTutorial(bool allowAnalytics)
+		{
+			return FirstBrew.Concat(new[]
+			{
+				"wait 150", "click TipModal/ButtonContainer/Button", "wait 1", "click MessageModal/Wrapper/ButtonContainer/Button", "wait 1",
+				"click BatchCompleteModal/MarketButton", "wait 5", "click MessageModal/Wrapper/ButtonContainer/Button", "wait 1",
+				"click MarketplaceMenu/ResearchButton", "wait 1", "click MarketResearchModal/MarketResearchModalContents/OptionGroup3/1", "wait 1",
+				"click MarketResearchModal/MarketResearchModalContents/ResearchButton", "wait 1",
+				"click MarketplaceMenu/LeftSide/ScrollViewLeftSmall/UITable/ExpandableListItem#1/button", "wait 1",
+				"click TermsOfSaleMenu/Wrapper/BeginButton", "wait 1", "click BatchDetailModal/X", "wait 1", "click UI Root/TutorialContainer/TutorialText/Button", "wait 1",
+			}).Concat(allowAnalytics
+				? new[] { "click AnalyticsPermissionModal/ButtonContainer/Button#1", "wait 1", "click AnalyticsGrantedModal/ButtonContainer/Button", "wait 6" }
+				: new[] { "click AnalyticsPermissionModal/ButtonContainer/Button#2", "wait 1", "click AnalyticsRefusedModal/ButtonContainer/Button#2", "wait 1",
+					"click AnalyticsRefusedAgainModal/ButtonContainer/Button", "wait 6" })
+			.Concat(new[] { "click MessageModal/Wrapper/ButtonContainer/Button", "wait 1" }).ToArray();
+		}
+
+		// Another Thrifty Lager: fill (buying what's missing), the same jobs as last time, every craft point on quality, brew.
+		static readonly string[] BrewAgain = OpenBrewMenu.Concat(new[]
+		{
+			"click BrewMenu/RecipesScrollview/UITable/RecipeListItem000/button", "wait 1", "click BrewMenu/RecipesScrollview/UITable/RecipeListItem000/button", "wait 1",
+			"click PurchaseIngredientsModal/ButtonContainer/Button#1", "wait 1", "click BrewMenu/NextItemButton", "wait 1",
+			"click BrewMenu/JobAssignment/Jobs/SameJobsButton", "wait 1", "screen", "click BrewMenu/NextItemButton", "wait 1",
+		}).Concat(Enumerable.Repeat("click BrewMenu/Review/CraftItemQuality/PlusButton", 11)).Concat(new[] { "click BrewMenu/Review/BrewButton", "wait 1" }).ToArray();
+
+		static string[] With(string[] first, params string[] then)
+		{
+			return first.Concat(then).ToArray();
+		}
+
+		// Each `screen` prints the UI Root's objects first: a screen begins at a UI Root line that follows another root's line.
+		static List<string> Screens(string output)
+		{
+			var screens = new List<string>();
+			string previous = string.Empty;
+			foreach (string line in output.Split('\n'))
+			{
+				if (line.StartsWith("UI Root/") && !previous.StartsWith("UI Root/"))
+				{
+					screens.Add(string.Empty);
+				}
+				if (screens.Count > 0)
+				{
+					screens[screens.Count - 1] += line + "\n";
+				}
+				previous = line;
+			}
+			return screens;
+		}
+
+		[Fact]
+		public void BrewedBatchGoesThroughItsStagesToTheBatchCompleteModal()
+		{
+			using (var session = new GameSession())
+			{
+				List<string> screens = Screens(session.Play(With(FirstBrew, "wait 30", "screen", "wait 120", "screen")));
+				// a third of the way: the second job (mashing and boiling, dragged onto Iris Foam) is being worked
+				Assert.Contains("Brewing:[-] Thrifty Lager (3", screens[0]);
+				Assert.Contains("UI Root/CharacterContainer/Iris Foam/spriteContainer/sprite: [overalls_work_", screens[0]);
+				Assert.Contains("UI Root/CharacterContainer/Dana Maltby/spriteContainer/sprite: [overalls_idle_", screens[0]);
+				// 11 craft points on yield: 65 + 12 * 12 / 2 units; quality well over the garage kit's cap of 200
+				Assert.Contains("BatchCompleteModal/TitleLabel: Batch 001-A Complete!", screens[1]);
+				Assert.Contains("BatchCompleteModal/YieldLabel: Yield: 137 Units", screens[1]);
+				Assert.Contains("BatchCompleteModal/QualityLabel: Quality: 200", screens[1]);
+				Assert.Contains("Held:[-] 001-A", screens[1]);
+			}
+		}
+
+		[Fact]
+		public void QueuedBatchStartsWhenTheHoldingAreaIsEmptied()
+		{
+			using (var session = new GameSession())
+			{
+				List<string> screens = Screens(session.Play(PastTutorial(true).Concat(BrewAgain).Concat(BrewAgain).Concat(new[]
+				{
+					"screen", "click EnqueueBatchModal/ButtonContainer/Button#1", "wait 1", "screen", "wait 120", "screen",
+					"click BatchCompleteModal/StorageButton", "wait 1", "click TipModal/ButtonContainer/Button", "wait 1",
+					"click StorageMenu/Grid/StorageTile1", "wait 1", "click TransferBatchModal/ButtonContainer/Button#1", "wait 1", "screen",
+				}).ToArray()));
+				// "same jobs" gives each employee the job of the last batch
+				Assert.Contains("BrewMenu/JobAssignment/Employees/Grid/JobEmployeeItem#2/sprite: [jobs_mashingboiling]", screens[0]);
+				Assert.Contains("BrewMenu/NextItemButton/Label: NEXT", screens[0]);
+				Assert.Contains("EnqueueBatchModal/Title: Enqueue Batch", screens[2]);
+				Assert.Contains("Brewing:[-] Thrifty Lager (", screens[3]);
+				Assert.Contains("Queued:[-] Thrifty Lager", screens[3]);
+				Assert.Contains("Brewing:[-] [666666]None[-]    [666666]Queued:[-] Thrifty Lager    [666666]Held:[-] 002-A", screens[4]);
+				Assert.Contains("BatchCompleteModal/TitleLabel: Batch 002-A Complete!", screens[4]);
+				Assert.Contains("Brewing:[-] Thrifty Lager (", screens[5]);
+				Assert.Contains("Queued:[-] [666666]None[-]    [666666]Held:[-] [666666]None[-]", screens[5]);
+				Assert.Contains("StorageMenu/Grid/StorageTile1/Name: 002-A - Thrifty Lager", screens[5]);
+			}
+		}
+
+		// A recipe as saved: its grid layout is the one MetaRecipeManager.ShuffleRecipes gave it for this game.
+		static MetaRecipe SavedRecipe(GameSession session, int recipeId)
+		{
+			string file = Directory.GetFiles(Path.Combine(session.Folder, "Nothing here"), "*-metaRecipes.bytes").Single();
+			return MetaRecipeManager.Instance.GetDOMetaManagerFromProto(false, file).array.Single(x => x.id == recipeId);
+		}
+
+		[Fact]
+		public void RecipeIsDiscoveredByPlacingItsPatternOnTheGrid()
+		{
+			using (var session = new GameSession())
+			{
+				// The Ingredients tab lists Pale Malt (shown expanded), Roasted Barley, Cascade Hops, Ale Yeast and Spring Water (owned):
+				// buy one of each of the others.
+				int[] listed = { 1, 5, 2, 3, 4 };
+				string[] buy = new[] { "click " + Ingredients + "1/button" }.Concat(Enumerable.Range(2, 3).SelectMany(i => new[] { "click " + Ingredients + i, "click " + Ingredients + i + "/button" })).ToArray();
+				string screen = session.Play(PastTutorial(true).Concat(OpenBrewMenu).Concat(new[] { "click BrewMenu/EditorBackground/RightTab", "wait 1" }).Concat(buy)
+					.Concat(new[] { "drag " + Ingredients + "1 BrewMenu/RecipeGrid/5/square", "wait 1", "screen" }).ToArray());
+				Assert.Contains(Ingredients + "1/statusLabel: Owned: 1", screen);
+				Assert.Contains("BrewMenu/RecipeIconsGrid/5/label: 1", screen);
+				Assert.Contains("BrewMenu/StyleLabel: Invalid Combination", screen);
+
+				int[] layout = SavedRecipe(session, 2).requiredIngredients;
+				string[] place = Enumerable.Range(0, 9).Where(i => layout[i] != 0)
+					.Select(i => string.Format("drag {0}{1} BrewMenu/RecipeGrid/{2}/square", Ingredients, Array.IndexOf(listed, layout[i]) + 1, i + 1)).ToArray();
+				screen = session.Play(new[] { "wait 3", "click TitleScreen/Panel/Titles/TapToBeginLabel", "wait 1", "click TitleScreen/Panel/Buttons/Game1", "wait 5" }
+					.Concat(OpenBrewMenu).Concat(new[] { "click BrewMenu/EditorBackground/RightTab", "wait 1" }).Concat(place).Concat(new[] { "wait 1", "screen" }).ToArray());
+				Assert.Contains("BrewMenu/NameLabel: Midnight Stout", screen);
+				Assert.Contains("BrewMenu/StyleLabel: Stout", screen);
+				Assert.Contains("BrewMenu/NextItemButton/Label: NEXT", screen);
+				Assert.False(SavedRecipe(session, 2).Locked);
+			}
+		}
+
+		[Fact]
+		public void BoughtRecipeIsFilledByBuyingItsMissingIngredients()
+		{
+			using (var session = new GameSession())
+			{
+				List<string> screens = Screens(session.Play(PastTutorial(true).Concat(OpenBrewMenu).Concat(new[]
+				{
+					"click " + Stout, "wait 1", "click " + Stout + "/button", "wait 3", "screen",
+					"click " + Stout + "/button", "wait 3", "screen", "click " + Stout + "/button", "wait 1", "screen",
+					"click PurchaseIngredientsModal/ButtonContainer/Button#1", "wait 3", "screen",
+				}).ToArray()));
+				Assert.Contains(Stout + "/button/Label: BUY", screens[0]);
+				Assert.Contains(Stout + "/button/Label: FILL", screens[1]);
+				// Spring Water is owned; the other four are bought for 10 + 14 + 15 + 12
+				Assert.Contains("PurchaseIngredientsModal/Message: You don't own all of the ingredients for Midnight Stout.  Buy the missing ones for [ffffff]`[-]51?", screens[2]);
+				Assert.Equal(4, screens[2].Split('\n').Count(x => x.EndsWith("/statusLabel: Needed: 1")));
+				Assert.DoesNotContain("PurchaseIngredientsModal", screens[3]);
+				Assert.Contains("BrewMenu/NextItemButton/Label: NEXT", screens[3]);
+			}
+		}
+
+		[Fact]
+		public void TooFewCoinsForARecipeOpenTheInsufficientFundsModal()
+		{
+			using (var session = new GameSession())
+			{
+				string screen = session.Play(PastTutorial(false).Concat(OpenBrewMenu).Concat(new[]
+				{
+					"click " + Stout, "wait 1", "click " + Stout + "/button", "wait 1", "click " + Stout + "/button", "wait 1", "screen",
+				}).ToArray());
+				Assert.Contains("InsufficientFundsModal/Title: Insufficient Funds", screen);
+				Assert.Contains(Stout + "/button/Label: BUY", screen);
+			}
+		}
+
+		#endregion
+
+		#region rules
+
+		// The host's scene in this process (FizMain and its quality formulae) and a player.
+		static void Game()
+		{
+			if (FizMain.Instance == null)
+			{
+				string previous = Directory.GetCurrentDirectory();
+				Directory.SetCurrentDirectory(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "fiz-brewing-" + Guid.NewGuid().ToString("N"))).FullName);
+				FizHost.MainScene.Build();
+				Directory.SetCurrentDirectory(previous);
+			}
+			FizMain.Instance.qualityFormulae = new DOQualityFormulae();
+			if (FizMain.User == null)
+			{
+				MetaPlayerManager.Instance.Add(new MetaPlayer { id = SaveManager.Instance.LoadedPid });
+			}
+		}
+
+		// A batch of an ingredient-less recipe with four empty jobs; its one triggered effect raises the quality cap to 100000.
+		static MetaBeerBatch Batch()
+		{
+			Game();
+			if (MetaRecipeManager.Instance.Get(9501) == null)
+			{
+				MetaRecipeManager.Instance.Add(new MetaRecipe { id = 9501, Name = "Test Ale" });
+				MetaEffectManager.Instance.Add(new MetaEffect { id = 9502, Name = "High Cap", addMaxQualityAllowed = 100000 });
+				MetaEffectManager.Instance.Add(new MetaEffect { id = 9503, Name = "Bonus", addQuality = 10, factorQuality = 2, factorYield = 2, addXp = 100 });
+				MetaEffectManager.Instance.Add(new MetaEffect { id = 9504, Name = "Low Cap", addMaxQualityAllowed = 200 });
+				CharacterAnimation still = new CharacterAnimation { frameSpriteNames = new[] { "apron_idle_1" } };
+				MetaOutfitManager.Instance.Add(new MetaOutfit { id = 9505, Name = "Test Apron", idle = still, walking = still, working = still, celebrate = still });
+			}
+			var batch = new MetaBeerBatch { metaRecipeId = 9501, triggeredEffectIds = new[] { 9502 } };
+			for (int job = 0; job < 4; job++)
+			{
+				batch.workers[job] = new BatchWorker();
+			}
+			return batch;
+		}
+
+		// The batch brewed to its end (every quality roll) by four brewers on the scene, all attributes at `stat`, who then leave.
+		static void Brew(MetaBeerBatch batch, int stat)
+		{
+			for (int job = 0; job < 4; job++)
+			{
+				var employee = new MetaEmployee { id = 9510 + job, Name = "Brewer", outfitId = 9505, attributes = new EmployeeAttributes { patience = stat, intelligence = stat, dexterity = stat } };
+				MetaEmployeeManager.Instance.Add(employee);
+				FizMain.staff.Add(new CharacterBase(employee));
+				batch.workers[job].InitWorker(employee.id);
+			}
+			batch.FinalizeBatch();
+			foreach (BatchWorker worker in batch.workers)
+			{
+				CharacterBase brewer = FizMain.GetCharacter(worker.metaEmployeeId);
+				FizMain.staff.Remove(brewer);
+				UnityEngine.Object.Destroy(brewer.go);
+				MetaEmployeeManager.Instance.Remove(brewer.metaEmployee);
+			}
+		}
+
+		[Fact]
+		public void EachStageAddsQualityByTheAttributesOfItsWorker()
+		{
+			MetaBeerBatch weak = Batch(), strong = Batch();
+			Brew(weak, 1);
+			Brew(strong, 10);
+			// 25 rolls a stage: attributes of 1 add 3 to 4 quality on 17% of them, attributes of 10 add 17 to 43.5 on 93%
+			Assert.All(weak.workers, x => Assert.InRange(x.quality, 0f, 25 * 4f));
+			Assert.All(strong.workers, x => Assert.InRange(x.quality, 17f, 25 * 43.5f));
+			Assert.Equal(Mathf.RoundToInt(weak.workers.Sum(x => x.quality)), weak.quality);
+			Assert.True(strong.quality > 4 * 25 * 4);
+		}
+
+		[Fact]
+		public void FinishedBatchTakesCraftPointsThenItsEffectsUpToTheCap()
+		{
+			MetaBeerBatch batch = Batch();
+			batch.numTimesRolledForQuality = 100;
+			foreach (BatchWorker worker in batch.workers)
+			{
+				worker.quality = 30;
+			}
+			batch.craftYield = 3;
+			batch.craftQuality = 2;
+			batch.triggeredEffectIds = new[] { 9502, 9503 };
+			batch.FinalizeBatch();
+			// 4 * 30 + ((sqrt(8 * 2 / 0.5 + 1) - 1) / 2) * 2 = 124.7 -> 125, then (125 + 10) * 2; yield (65 + 4 * 4 / 2) * 2
+			Assert.Equal(270, batch.quality);
+			Assert.Equal(146f, batch.units);
+			Assert.Equal(100f, batch.xp);
+			Assert.Equal(0, batch.storageSlot);
+
+			batch.triggeredEffectIds = new[] { 9504, 9503 };
+			batch.FinalizeBatch();
+			Assert.Equal(200, batch.quality);
+		}
+
+		[Fact]
+		public void GridMatchesTheRecipeWithTheMostSlotsOfItsPatternFilled()
+		{
+			Game();
+			var twoSlots = new MetaRecipe { id = 9521, Name = "Two", requiredIngredients = new[] { 9531, 0, 0, 0, 9532, 0, 0, 0, 0 } };
+			var threeSlots = new MetaRecipe { id = 9522, Name = "Three", requiredIngredients = new[] { 9531, 0, 0, 0, 9532, 0, 0, 0, 9533 } };
+			MetaRecipeManager.Instance.Add(twoSlots);
+			MetaRecipeManager.Instance.Add(threeSlots);
+			MetaRecipeManager m = MetaRecipeManager.Instance;
+			Assert.Same(twoSlots, m.MatchRecipe(new List<int> { 9531, 0, 0, 0, 9532, 0, 0, 0, 0 }));
+			// an empty slot of the pattern takes any ingredient; the pattern that fills more slots wins
+			Assert.Same(twoSlots, m.MatchRecipe(new List<int> { 9531, 9533, 0, 0, 9532, 0, 0, 0, 0 }));
+			Assert.Same(threeSlots, m.MatchRecipe(new List<int> { 9531, 0, 0, 0, 9532, 0, 0, 0, 9533 }));
+			Assert.Null(m.MatchRecipe(new List<int> { 9532, 0, 0, 0, 9531, 0, 0, 0, 0 }));
+
+			// a new game shuffles each pattern: the same ingredients elsewhere, still matched, no two alike
+			m.ShuffleRecipes();
+			Assert.Equal(new[] { 0, 0, 0, 0, 0, 0, 0, 9531, 9532 }, twoSlots.requiredIngredients.OrderBy(x => x));
+			Assert.Same(twoSlots, m.MatchRecipe(twoSlots.requiredIngredients.ToList()));
+			Assert.Same(threeSlots, m.MatchRecipe(threeSlots.requiredIngredients.ToList()));
+			Assert.NotEqual(twoSlots.requiredIngredients, threeSlots.requiredIngredients);
+			m.Remove(twoSlots);
+			m.Remove(threeSlots);
+		}
+
+		#endregion
+	}
+}
