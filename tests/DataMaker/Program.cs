@@ -162,7 +162,7 @@ static class Program
 			new MetaChallengeMisc
 			{
 				id = 1, Name = "Open for Business", description = "Finish the tutorial.", category = EChallengeCategory.Story,
-				tutorialStepEqualTo = ETutorialStep.TheMatchingGame, rewardId = 74, nextChallengeId = 2, sortOrderZeroIsFirst = 0,
+				tutorialStepEqualTo = ETutorialStep.DoneNewUserTutorial, rewardId = 74, nextChallengeId = 2, sortOrderZeroIsFirst = 0,
 				recommended = true, Visible = true, Locked = true,
 			},
 			new MetaChallengeBeerBatch
@@ -184,7 +184,7 @@ static class Program
 			new MetaEvent
 			{
 				id = 1, Name = "Garage Brew-Off", description = "The neighborhood brewing contest.  The judges want a Quality of [key]100 to 200[-].",
-				isDynamicEvent = false, unitsRequired = 10, entryFee = 25, judgesTasteProfileIds = new[] { 39 }, judgingType = EJudgingType.Averaged,
+				isDynamicEvent = false, unitsRequired = 10, entryFee = 25, judgesTasteProfileIds = new[] { 39 }, judgingType = EJudgingType.AverageScore,
 				scoreToWinMin = 100, scoreToWinMax = 200, rewardId = 206, messageTitle = "Garage Brew-Off",
 				availableMessages = new[] { "The neighborhood [key]Garage Brew-Off[-] is open!  Enter 10 units of any beer from Menu > Events." },
 				successMessages = new[] { "The judges loved it!  You win the Garage Brew-Off." },
@@ -194,7 +194,7 @@ static class Program
 			new MetaEvent
 			{
 				id = 15, Name = "Great White Ale", description = "Brew Cyrus Uprum a beer of Quality over [key]300[-] to crown your career.",
-				isDynamicEvent = false, unitsRequired = 20, entryFee = 100, judgingType = EJudgingType.GreatWhiteAle,
+				isDynamicEvent = false, unitsRequired = 20, entryFee = 100, judgingType = EJudgingType.AllGrownUprum,
 				scoreToWinMax = 300, rewardId = 207, messageTitle = "Great White Ale",
 				availableMessages = new[] { "Cyrus Uprum awaits your best beer for the [key]Great White Ale[-]." },
 				successMessages = new[] { "\"Magnificent!\" says Cyrus.  Your brewery is the talk of the town.  Congratulations, you've completed your career!" },

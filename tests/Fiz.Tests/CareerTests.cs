@@ -281,7 +281,7 @@ namespace Fiz.Tests
 			MetaBeerBatch batch = StoredBatch(quality);
 			float coins = FizMain.User.softCash;
 			e.Enter(batch);
-			Assert.Equal(EBatchState.EventEntered, batch.state);
+			Assert.Equal(EBatchState.EnteredInEvent, batch.state);
 			Assert.Equal(0, batch.unitsRemaining);
 			EventEntry entry = e.entries.Single();
 			Assert.Equal(batch.id, entry.batchId);
@@ -303,12 +303,12 @@ namespace Fiz.Tests
 			Assert.False(Judge(EJudgingType.RepeatingDigits, 123));
 
 			// The Great White Ale: over the top score ends the career; over twice it, with the special ending.
-			Assert.False(Judge(EJudgingType.GreatWhiteAle, 80));
+			Assert.False(Judge(EJudgingType.AllGrownUprum, 80));
 			Assert.False(user.careerComplete);
-			Assert.True(Judge(EJudgingType.GreatWhiteAle, 81));
+			Assert.True(Judge(EJudgingType.AllGrownUprum, 81));
 			Assert.True(user.careerComplete && !user.se);
 			Assert.False(SaveManager.Instance.SaveEnabled);
-			Assert.True(Judge(EJudgingType.GreatWhiteAle, 161));
+			Assert.True(Judge(EJudgingType.AllGrownUprum, 161));
 			Assert.True(user.se && CreditsScroller.showSpecialEnding);
 			user.careerComplete = user.se = CreditsScroller.showSpecialEnding = false;
 			SaveManager.Instance.SaveEnabled = true;

@@ -323,7 +323,7 @@ namespace Fiz.Tests
 			{
 				metaRecipeId = 9001, quality = quality, flavors = new[] { 1 }, supplyCost = 100, laborCost = 0,
 				units = 100, unitsYield = 100, unitsRemaining = 100, salePrice = salePrice, metaMarketplaceId = m.id,
-				originalMetaMarketplaceId = m.id, state = EBatchState.ForSale,
+				originalMetaMarketplaceId = m.id, state = EBatchState.AtMarket,
 			};
 		}
 
@@ -419,7 +419,7 @@ namespace Fiz.Tests
 
 			Assert.True(m.StockBatch(batch, 3, 60, FizMain.User.id, true, true, null));
 			Assert.Equal(coins - 20, FizMain.User.softCash);
-			Assert.Equal(EBatchState.ForSale, batch.state);
+			Assert.Equal(EBatchState.AtMarket, batch.state);
 			Assert.Equal(60, batch.unitsRemaining);
 			Assert.Equal(3, batch.salePrice);
 			Assert.Equal(20, batch.stockFeeCost);

@@ -87,7 +87,7 @@ public class TermsOfSaleMenu : MenuBaseSingleton<TermsOfSaleMenu> {
 					mb.Show();
 					showStockFeeWaivedModalAfterStocking = false;
 				}
-				if (TutorialManager.Instance.SessionTutorialStep == ETutorialStep.Stock) {
+				if (TutorialManager.Instance.SessionTutorialStep == ETutorialStep.ClickBeginSale) {
 					TutorialManager.Instance.Advance();
 				}
 			});

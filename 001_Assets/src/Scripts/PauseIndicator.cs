@@ -34,7 +34,7 @@ public class PauseIndicator
 
 			if (value)
 			{
-				if (!FizMain.Instance.GameClockEnabled && TutorialManager.Instance.SessionTutorialStep == ETutorialStep.pauseGame)
+				if (!FizMain.Instance.GameClockEnabled && TutorialManager.Instance.SessionTutorialStep == ETutorialStep.DoneNewUserTutorial)
 				{
 					Visible = true;
 				}

@@ -119,13 +119,13 @@ public abstract class BrewMenuJobAssignmentItem
         _sprite.enabled = true;
         _sprite.alpha = 1;
 
-        if (job == EBatchState.COOLING_AND_CLEANING)
+        if (job == EBatchState.Cleaning)
             _sprite.spriteName = "jobs_cleaning";
-        else if (job == EBatchState.FERMENTING)
+        else if (job == EBatchState.Fermenting)
             _sprite.spriteName = "jobs_fermenting";
-        else if (job == EBatchState.BOILING_AND_MASHING)
+        else if (job == EBatchState.MashingBoiling)
             _sprite.spriteName = "jobs_mashingboiling";
-        else if (job == EBatchState.PACKAGING)
+        else if (job == EBatchState.Packaging)
             _sprite.spriteName = "jobs_packaging";
         else
             _sprite.enabled = false;

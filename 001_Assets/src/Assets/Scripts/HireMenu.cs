@@ -689,7 +689,7 @@ public class HireMenu : MenuBaseSingleton<HireMenu>
         UIManager.Instance.GoBack();
         TopBarMenu.Instance.MainButtonVisible = true;
 
-        if (TutorialManager.Instance.SessionTutorialStep == ETutorialStep.BrewHire)
+        if (TutorialManager.Instance.SessionTutorialStep == ETutorialStep.NotBegun)
             TutorialManager.Instance.Advance();
     }
     #endregion

@@ -40,19 +40,19 @@ public class IngredientListItem : ExpandableListItem, IPoolable
         string color = string.Empty;
         switch (Item.type)
         {
-            case EItemType.ADJUNCT:
+            case EItemType.Grain:
                 color = "f4d055";
                 break;
-            case EItemType.HOP:
+            case EItemType.Hop:
                 color = "83e230";
                 break;
-            case EItemType.MODIFIER:
+            case EItemType.RecipeModifier:
                 color = "ff7825";
                 break;
-            case EItemType.WATER:
+            case EItemType.Water:
                 color = "50ccff";
                 break;
-            case EItemType.YEAST:
+            case EItemType.Yeast:
                 color = "dbd9c1";
                 break;
         }

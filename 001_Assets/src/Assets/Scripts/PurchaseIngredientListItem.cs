@@ -45,11 +45,11 @@ public class PurchaseIngredientListItem : ExpandableListItem, IPoolable
 		String rarityColor = string.Empty;
 		switch (Item.type)
 		{
-		case EItemType.Consumable: rarityColor = "f4d055"; break;
-		case EItemType.Dispenser: rarityColor = "83e230"; break;
-		case EItemType.Gum: rarityColor = "ff7825"; break;
-		case EItemType.Jewelry: rarityColor = "50ccff"; break;
-		case EItemType.Plumbing: rarityColor = "dbd9c1"; break;
+		case EItemType.Grain: rarityColor = "f4d055"; break;
+		case EItemType.Hop: rarityColor = "83e230"; break;
+		case EItemType.RecipeModifier: rarityColor = "ff7825"; break;
+		case EItemType.Water: rarityColor = "50ccff"; break;
+		case EItemType.Yeast: rarityColor = "dbd9c1"; break;
 		}
 		
 		_icon.spriteName = item.GetAdjustedSpriteName();

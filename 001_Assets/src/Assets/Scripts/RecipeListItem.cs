@@ -310,8 +310,8 @@ public class RecipeListItem : ExpandableListItem, IPoolable
         
         Update();
 
-        if (TutorialManager.Instance.SessionTutorialStep == ETutorialStep.Autofill ||
-			TutorialManager.Instance.SessionTutorialStep == ETutorialStep.Filling)
+        if (TutorialManager.Instance.SessionTutorialStep == ETutorialStep.RecipeFill ||
+			TutorialManager.Instance.SessionTutorialStep == ETutorialStep.RecipeView)
         {
             TutorialManager.Instance.Advance();
         }

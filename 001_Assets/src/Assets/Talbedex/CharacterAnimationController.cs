@@ -282,23 +282,23 @@ public class CharacterAnimationController : MonoBehaviour
 		inPlace = false;
 		bm.currentWorkerInPlace = false;
 
-		if (station != EWorkStation.Mash)
+		if (station != EWorkStation.Mashing)
 			bm.BeginNextState();
 
-		if (next == EWorkStation.Cleaning || next == EWorkStation.Mash || next == EWorkStation.Boiler || next == EWorkStation.Fermentation || next == EWorkStation.Packaging)
+		if (next == EWorkStation.Cleaning || next == EWorkStation.Mashing || next == EWorkStation.Boiling || next == EWorkStation.Fermenting || next == EWorkStation.Packaging)
 		{
 			_owner.GoToWork(next, false);
 		}
 		else
 		{
-			_owner.metaEmployee.station = EWorkStation.None;
+			_owner.metaEmployee.station = EWorkStation.Idle;
 			MetaEmployeeManager.Instance.Dirty = true;
 			wanderEnabled = true;
 			MoveToIdleLocation();
 		}
 
 		// nobody works on a finished batch
-		if (bm.currentBatch != null && bm.currentBatch.state == EBatchState.ReadyToSell)
+		if (bm.currentBatch != null && bm.currentBatch.state == EBatchState.PromptForAction)
 			bm.currentWorkerInPlace = true;
 	}
 
@@ -306,7 +306,7 @@ public class CharacterAnimationController : MonoBehaviour
 	{
 		switch (b.state)
 		{
-		case EBatchState.WaitingToReady:
+		case EBatchState.WaitingToBegin:
 		case EBatchState.Cleaning:			return b.GetCleaner().metaEmployeeId;
 		case EBatchState.MashingBoiling:	return b.GetMasherBoiler().metaEmployeeId;
 		case EBatchState.Fermenting:		return b.GetFermenter().metaEmployeeId;

@@ -190,7 +190,7 @@ namespace Talbedex
 				return;
 			}
 			switch (this.metaEmployee.station) {
-				case EWorkStation.None:
+				case EWorkStation.Idle:
 					controller.AlignTo(scene.station01.transform);
 					controller.wanderEnabled = true;
 					controller.MoveToIdleLocation();
@@ -213,7 +213,7 @@ namespace Talbedex
 					controller.AlignTo(scene.fermentingStation);
 					break;
 
-				case EWorkStation.Bottling:
+				case EWorkStation.Packaging:
 					controller.AlignTo(scene.packagingStation);
 					break;
 			}
@@ -243,7 +243,7 @@ namespace Talbedex
 					target = scene.fermentingStation;
 					break;
 
-				case EWorkStation.Bottling:
+				case EWorkStation.Packaging:
 					target = scene.packagingStation;
 					break;
 			}

@@ -85,7 +85,7 @@ namespace Talbedex {
 
 			_researchButton = _subPrefabGo.transform.Find("ResearchButton").gameObject;
 			UIEventListener.Get(_researchButton).onClick += delegate(GameObject GameObject) {
-				if (TutorialManager.Instance.SessionTutorialStep == ETutorialStep.S20_MarketResearchModal) {
+				if (TutorialManager.Instance.SessionTutorialStep == ETutorialStep.ClickDoResearchFromModal) {
 					TutorialManager.Instance.Advance();
 				}
 
@@ -188,7 +188,7 @@ namespace Talbedex {
 			} else if (cb == _option3Cb1) {
 				_option3 = 1;
 				_option3String = @"Instantly sample";
-				if (TutorialManager.Instance.SessionTutorialStep == ETutorialStep.S19_SettlementAccepted) {
+				if (TutorialManager.Instance.SessionTutorialStep == ETutorialStep.ClickInstantOption) {
 					TutorialManager.Instance.Advance();
 				}
 			} else if (cb == _option3Cb2) {

@@ -32,7 +32,7 @@ namespace MetaFiz
 
 		protected override bool VisibleFilter(MetaEquipment x)
 		{
-			return base.VisibleFilter(x) && x.type != EWorkStation.Subway;
+			return base.VisibleFilter(x) && x.type != EWorkStation.Tv;
 		}
     }
 }

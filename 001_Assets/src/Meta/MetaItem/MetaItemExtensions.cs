@@ -8,7 +8,7 @@ namespace MetaFiz
 		{
 			if (i.type == EItemType.Grain || i.type == EItemType.Hop ||
 				i.type == EItemType.Water || i.type == EItemType.Yeast ||
-				i.type == EItemType.Clarifier)
+				i.type == EItemType.RecipeModifier)
 			{
 				return true;
 			}
@@ -43,7 +43,7 @@ namespace MetaFiz
                     return "water";
                 case EItemType.Yeast:
                     return "yeast";
-				case EItemType.Clarifier:
+				case EItemType.RecipeModifier:
 					return "recipe_modifier";
 				default:
 					return i.spriteName;

@@ -30,7 +30,7 @@ public class JobDragIcon : DragIconBase
 		_sprite.enabled = true;
 		_sprite.alpha = 1;
 		
-		if (job == EBatchState.Clean)
+		if (job == EBatchState.Cleaning)
 		{
 			_sprite.spriteName = "jobs_cleaning";
 		}
@@ -38,11 +38,11 @@ public class JobDragIcon : DragIconBase
 		{
 			_sprite.spriteName = "jobs_fermenting";
 		}
-		else if (job == EBatchState.Cooking)
+		else if (job == EBatchState.MashingBoiling)
 		{
 			_sprite.spriteName = "jobs_mashingboiling";
 		}
-		else if (job == EBatchState.Bottling)
+		else if (job == EBatchState.Packaging)
 		{
 			_sprite.spriteName = "jobs_packaging";
 		}
@@ -82,7 +82,7 @@ public class JobDragIcon : DragIconBase
 		else
 		{
 			_jobItemBeingDragged.JobIsAvailable = true;
-			if (TutorialManager.Instance.SessionTutorialStep == ETutorialStep.unassignCleaning )
+			if (TutorialManager.Instance.SessionTutorialStep == ETutorialStep.AssignJob )
 			{
 				Spotlight.Instance.Highlight(MenuBaseSingleton<BrewMenu>.Instance.CleaningJobItem.PrefabGo, true, false);
 			}

@@ -1,7 +1,7 @@
 namespace MetaFiz
 {
 	/// <summary>
-	/// The player's lifestyle equipment in use (EWorkStation.Lifestyle, shown at the scene's TV spot).
+	/// The player's lifestyle equipment in use (EWorkStation.Tv, shown at the scene's TV spot).
 	/// </summary>
 	public enum LifestyleType
 	{

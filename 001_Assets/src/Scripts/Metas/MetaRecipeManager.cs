@@ -65,12 +65,12 @@ namespace MetaFiz
 					continue;
 				}
 
-				if (FizMain.User.tutorialStep == ETutorialStep.ResultAwaitingNextRecipe && recipe.id == kTutorialRecipeId)
+				if (FizMain.User.tutorialStep == ETutorialStep.DoneNewUserTutorial && recipe.id == kTutorialRecipeId)
 				{
 					continue;
 				}
 
-				if (recipe.id == kMaltyMagnateRecipeId && FizMain.User.tutorialStep < ETutorialStep.WorkOnJobsCompleted)
+				if (recipe.id == kMaltyMagnateRecipeId && FizMain.User.tutorialStep < ETutorialStep.DoneNewUserTutorial)
 				{
 					continue;
 				}

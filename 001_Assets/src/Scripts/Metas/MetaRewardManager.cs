@@ -155,7 +155,7 @@ namespace MetaFiz
 					meta.Locked = false;
 					meta.Visible = true;
 					MetaEquipmentManager.Instance.Dirty = true;
-					if ((meta as MetaEquipment).type == EWorkStation.Lifestyle && FizMain.User.LifestyleType == LifestyleType.None)
+					if ((meta as MetaEquipment).type == EWorkStation.Tv && FizMain.User.LifestyleType == LifestyleType.None)
 					{
 						FizMain.User.UseEquipment(meta as MetaEquipment);
 					}
@@ -495,15 +495,15 @@ namespace MetaFiz
 				NotificationBanner.Instance.Show("Coins added!", null, "coins");
 			}
 		
-			if (reward.special == ESpecialRewardType.UnlimitedRegenJobs)
+			if (reward.special == ESpecialRewardType.SameJobsButton)
 			{
 				FizMain.User.hasSameJobsAsLastBatchButton = true;
 			}
-			else if (reward.special == ESpecialRewardType.DynamicEventsEnabled)
+			else if (reward.special == ESpecialRewardType.EnableDynamicEvents)
 			{
 				FizMain.User.dynamicEventsEnabled = true;
 			}
-            else if (reward.special == ESpecialRewardType.SissyFussEnabled)
+            else if (reward.special == ESpecialRewardType.EnableSissyFussEvent)
             {
                 FizMain.User.sissyFussEventEnabled = true;
             }
@@ -515,11 +515,11 @@ namespace MetaFiz
             {
                 FizMain.User.reducedYieldEnabled = false;
             }
-            else if (reward.special == ESpecialRewardType.EnableQuickMode)
+            else if (reward.special == ESpecialRewardType.EnableQuickModeOption)
             {
                 FizMain.User.quickModeOptionEnabled = true;
             }
-            else if (reward.special == ESpecialRewardType.ResetCuddlesCurseTimer)
+            else if (reward.special == ESpecialRewardType.SetMonthsIsGreaterThanForBlauMovingUp)
             {
                 var challenge = MetaChallengeManager.Instance.Get(77) as MetaChallengeMisc;
                 challenge.monthsIsGreaterThan = FizMain.User.GetMonths() + Utils.RandomRange(MetaPlayer.CursedCuddlesTimeMonthsMin, MetaPlayer.CursedCuddlesTimeMonthsMax);

@@ -367,7 +367,7 @@ namespace MetaFiz
 			
 			if( c.numEquipmentUnlockedGreaterThanOrEqualTo != -1 &&
 			   MetaEquipmentManager.Instance.Data
-					.Where(x => !x.Locked && x.type != EWorkStation.Coneys &&
+					.Where(x => !x.Locked && x.type != EWorkStation.Tv &&
 							    !rewardWithEdmundsEquipment.equipmentsVisible.Contains(x.id))
 					.Count() < c.numEquipmentUnlockedGreaterThanOrEqualTo)
 				return false;

@@ -121,7 +121,7 @@ namespace MetaFiz
 
 		public static void Enter(this MetaEvent e, MetaBeerBatch batch)
 		{
-			if (e.judgingType == EJudgingType.GreatWhiteAle)
+			if (e.judgingType == EJudgingType.AllGrownUprum)
 			{
 				SaveManager.Instance.Save();
 			}
@@ -162,14 +162,14 @@ namespace MetaFiz
 			}
 
 			batch.unitsRemaining = 0;
-			batch.state = EBatchState.EventEntered;
+			batch.state = EBatchState.EnteredInEvent;
 			batch.storageSlot = -1;
 
 			Analytics.TrackEvent("Gameplay", "Event Enter", e.Name);
 
 			// Judge the results.
 			bool judgeSaysWin = false;
-			if (e.judgingType == EJudgingType.ComponentDetails)
+			if (e.judgingType == EJudgingType.RepeatingDigits)
 			{
 				string s = batch.quality.ToString();
 				char prevChar = 'x';
@@ -183,7 +183,7 @@ namespace MetaFiz
 					else { prevChar = c; }
 				}
 			}
-			else if (e.judgingType == EJudgingType.GreatWhiteAle)
+			else if (e.judgingType == EJudgingType.AllGrownUprum)
 			{
 				if (batch.quality > e.scoreToWinMax * 2)
 				{
@@ -231,17 +231,17 @@ namespace MetaFiz
 					bool nothing = false;
 					judgeScore = tempCustomer.EvaluateBatch(batch, null, ref nothing, ref nothing);
 
-					if (e.judgingType == EJudgingType.Averaged)
+					if (e.judgingType == EJudgingType.AverageScore)
 					{
 						sum += judgeScore;
 					}
-					else if (e.judgingType == EJudgingType.FirstJudgeQualified && judgeScore > sum)
+					else if (e.judgingType == EJudgingType.BestScore && judgeScore > sum)
 					{
 						sum = judgeScore;
 					}
 				}
 
-				if (e.judgingType == EJudgingType.Averaged)
+				if (e.judgingType == EJudgingType.AverageScore)
 				{
 					sum /= e.judgesTasteProfileIds.Length;
 				}
@@ -270,7 +270,7 @@ namespace MetaFiz
 					MetaRewardManager.Instance.GetReward(e.rewardId);
 					Talbedex.Analytics.TrackEvent("Gameplay Standings", string.Format("Event Success: {0}", e.Name), FizMain.User.GetGameplayStandingsString());
 
-					if (e.judgingType == EJudgingType.GreatWhiteAle && FizMain.User.careerComplete)
+					if (e.judgingType == EJudgingType.AllGrownUprum && FizMain.User.careerComplete)
 					{
 						EventManager.Instance.ShowMessages(e, e.successMessages, delegate
 						{
@@ -323,7 +323,7 @@ namespace MetaFiz
 			e.entries = newEntries.ToArray();
 
 			// Evaluate challenges to issue celebratory messages.
-			if (e.judgingType == EJudgingType.GreatWhiteAle && judgeSaysWin)
+			if (e.judgingType == EJudgingType.AllGrownUprum && judgeSaysWin)
 			{
 				MetaChallengeManager.Instance.EvaluateChallenges<MetaChallengeMisc>(FizMain.User);
 			}

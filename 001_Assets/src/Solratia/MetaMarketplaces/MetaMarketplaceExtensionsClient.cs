@@ -103,7 +103,7 @@ namespace MetaFiz
 				}
 			}
 
-			float showTimer = TutorialManager.Instance.SessionTutorialStep == ETutorialStep.ConfirmResearchFees ? 2.6f : 1.04f;
+			float showTimer = TutorialManager.Instance.SessionTutorialStep == ETutorialStep.ClickSellBatch ? 2.6f : 1.04f;
 			NotificationBanner.Instance.Show(string.Format("Marketing research for [{0}]{1}[-] has completed!", "e79e00", m.Name), showTimer, delegate
 			{
 				UIManager.Instance.ChangeMenu(MarketplaceMenu.Instance);
@@ -256,7 +256,7 @@ namespace MetaFiz
 			MetaMarketplaceManager.Instance.Dirty = true;
 			SaveManager.Instance.SaveWhenAppropriate();
 
-			if (newState == EBatchState.ExpiredFromSale || newState == EBatchState.SoldOutAtMarketplace)
+			if (newState == EBatchState.Expired || newState == EBatchState.SoldOut)
 			{
 				// This is a secret easter egg that we don't want to mess with when we're still playing chapter 1.
 				if (m.id == 22 && MetaChallengeManager.Instance.Get(72).Locked && MetaBeerBatchManager.Instance.Data.Any(x => x.originalMetaMarketplaceId == m.id && x.id != batch.id))

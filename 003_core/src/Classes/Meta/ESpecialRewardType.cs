@@ -14,8 +14,6 @@ namespace MetaFiz
 		EnableReducedYield,
 		DisableReducedYield,
 		EnableQuickModeOption,
-		SetMonthsIsGreaterThanForBlauMovingUp,
-		UnlimitedRegenJobs = SameJobsButton, DynamicEventsEnabled = EnableDynamicEvents, SissyFussEnabled = EnableSissyFussEvent,
-		EnableQuickMode = EnableQuickModeOption, ResetCuddlesCurseTimer = SetMonthsIsGreaterThanForBlauMovingUp,
+		SetMonthsIsGreaterThanForBlauMovingUp
 	}
 }

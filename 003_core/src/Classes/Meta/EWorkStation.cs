@@ -7,12 +7,12 @@ namespace MetaFiz
 	[ProtoContract]
 	public enum EWorkStation
 	{
-		Idle, None = Idle, Station01 = Idle, Conveyor = Idle,
-		Cleaning, Crystallizer = Cleaning,
-		Mashing, Mash = Mashing, FocusTank = Mashing,
-		Boiling, Boiler = Boiling, CondenserPump = Boiling,
-		Fermenting, Fermentation = Fermenting, ServoTuner = Fermenting,
-		Packaging, Bottling = Packaging, RefiningColumn = Packaging,
-		Tv, TV = Tv, Lifestyle = Tv, Subway = Tv, Coneys = Tv
+		Idle,
+		Cleaning,
+		Mashing,
+		Boiling,
+		Fermenting,
+		Packaging,
+		Tv
 	}
 }

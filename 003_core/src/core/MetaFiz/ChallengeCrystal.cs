@@ -9,7 +9,6 @@ namespace MetaFiz
         Story,
         Progression,
         Ultimate,
-        Recipe = Progression, Achievement = Ultimate, Misc = Ultimate,
     }
 
 }

@@ -7,7 +7,6 @@ namespace MetaFiz
     [ProtoContract]
     public enum EBrewMenuRecipeView {
         Default,
-        Favorites,
-        All = Default,
+        Favorites
     }
 }

@@ -10,7 +10,6 @@ namespace MetaFiz
         BestScore,
         AverageScore,
         RepeatingDigits,
-        AllGrownUprum,
-        FirstJudgeQualified = BestScore, Averaged = AverageScore, ComponentDetails = RepeatingDigits, GreatWhiteAle = AllGrownUprum,
+        AllGrownUprum
     }
 }

@@ -12,6 +12,6 @@ namespace MetaFiz
         Downtown,
         Sleek,
         Intro,
-        None = Unknown, Slick = Sleek,
+        None = Unknown
     }
 }

@@ -8,11 +8,11 @@ namespace MetaFiz
     [ProtoContract]
     public enum EItemType
     {
-        Unknown, None = Unknown,
-        Grain, ADJUNCT = Grain, Consumable = Grain,
-        Hop, HOP = Hop, Dispenser = Hop,
-        Yeast, YEAST = Yeast, Plumbing = Yeast,
-        Water, WATER = Water, Jewelry = Water,
-        RecipeModifier, MODIFIER = RecipeModifier, Gum = RecipeModifier, Clarifier = RecipeModifier
+        Unknown,
+        Grain,
+        Hop,
+        Yeast,
+        Water,
+        RecipeModifier
     };
 }

@@ -52,12 +52,12 @@ public class BrewingManager
 		
 		if (state <= (int)EBatchState.Fermenting)
 		{
-			FizMain.GetCharacter(b.GetFermenter().metaEmployeeId).GoToWork(EWorkStation.Fermentation, instantly);
+			FizMain.GetCharacter(b.GetFermenter().metaEmployeeId).GoToWork(EWorkStation.Fermenting, instantly);
 		}
 		
 		if (state <= (int)EBatchState.MashingBoiling)
 		{
-			FizMain.GetCharacter(b.GetMasherBoiler().metaEmployeeId).GoToWork(b.state == EBatchState.MashingBoiling && GetStepProgress(b) > 0.5f ? EWorkStation.Boiler : EWorkStation.Mash, instantly);
+			FizMain.GetCharacter(b.GetMasherBoiler().metaEmployeeId).GoToWork(b.state == EBatchState.MashingBoiling && GetStepProgress(b) > 0.5f ? EWorkStation.Boiling : EWorkStation.Mashing, instantly);
 		}
 		
 		if (state <= (int)EBatchState.Cleaning)
@@ -68,21 +68,21 @@ public class BrewingManager
 
 	public bool IsStepFinished(MetaBeerBatch b)
 	{
-		if (b.state == EBatchState.WaitingToReady) { return FizMain.GetCharacter(b.GetCleaner().metaEmployeeId).controller.inPlace; }
-		if (b.state == EBatchState.ReadyToSell) { return true; }
+		if (b.state == EBatchState.WaitingToBegin) { return FizMain.GetCharacter(b.GetCleaner().metaEmployeeId).controller.inPlace; }
+		if (b.state == EBatchState.PromptForAction) { return true; }
 		return GetStepProgress(b) >= 1;
 	}
 
     public EBatchState CalculateState(MetaBeerBatch b)
     {
         EBatchState state = b.state;
-        if (state == EBatchState.WaitingToReady) { return state; }
+        if (state == EBatchState.WaitingToBegin) { return state; }
 
         if (b.workedTime < cleanTime) { state = EBatchState.Cleaning; }
         else if (b.workedTime < cleanTime + mashBoilTime) { state = EBatchState.MashingBoiling; }
         else if (b.workedTime < cleanTime + mashBoilTime + fermentTime) { state = EBatchState.Fermenting; }
         else if (b.workedTime < cleanTime + mashBoilTime + fermentTime + packageTime) { state = EBatchState.Packaging; }
-        else if (b.workedTime >= cleanTime + mashBoilTime + fermentTime + packageTime) { state = EBatchState.ReadyToSell; }
+        else if (b.workedTime >= cleanTime + mashBoilTime + fermentTime + packageTime) { state = EBatchState.PromptForAction; }
 
         return state;
     }
@@ -195,7 +195,7 @@ public class BrewingManager
         if (employee.lastJob != EBatchState.Packaging) { numInARow = false; }
         employee.lastJob = EBatchState.Packaging;
 
-		batch.state = EBatchState.WaitingToReady;
+		batch.state = EBatchState.WaitingToBegin;
 		
 		batch.craftSpeed = reviewBatch.craftSpeed;
 		batch.craftQuality = reviewBatch.craftQuality;
@@ -236,9 +236,9 @@ public class BrewingManager
 
 	public EWorkStation GetNextStation(int employeeId, EWorkStation afterStation)
 	{
-		if (afterStation == EWorkStation.Mash)
+		if (afterStation == EWorkStation.Mashing)
 		{
-			return EWorkStation.Boiler;
+			return EWorkStation.Boiling;
 		}
 		else if (afterStation == EWorkStation.Cleaning)
 		{
@@ -246,11 +246,11 @@ public class BrewingManager
 			{
 				if (currentBatch.GetMasherBoiler().metaEmployeeId == employeeId)
 				{
-					return EWorkStation.Mash;
+					return EWorkStation.Mashing;
 				}
 				else if (currentBatch.GetFermenter().metaEmployeeId == employeeId)
 				{
-					return EWorkStation.Fermentation;
+					return EWorkStation.Fermenting;
 				}
 				else if (currentBatch.GetPackager().metaEmployeeId == employeeId)
 				{
@@ -258,15 +258,15 @@ public class BrewingManager
 				}
 			}
 			
-			return EWorkStation.Conveyor;
+			return EWorkStation.Idle;
 		}
-		else if (afterStation == EWorkStation.Boiler)
+		else if (afterStation == EWorkStation.Boiling)
 		{
 			if (currentBatch != null)
 			{
 				if (currentBatch.GetFermenter().metaEmployeeId == employeeId)
 				{
-					return EWorkStation.Fermentation;
+					return EWorkStation.Fermenting;
 				}
 				else if (currentBatch.GetPackager().metaEmployeeId == employeeId)
 				{
@@ -274,9 +274,9 @@ public class BrewingManager
 				}
 			}
 			
-			return EWorkStation.Conveyor;
+			return EWorkStation.Idle;
 		}
-		else if (afterStation == EWorkStation.Fermentation)
+		else if (afterStation == EWorkStation.Fermenting)
 		{
 			if (currentBatch != null)
 			{
@@ -286,14 +286,14 @@ public class BrewingManager
 				}
 			}
 			
-			return EWorkStation.Conveyor;
+			return EWorkStation.Idle;
 		}
 		else if (afterStation == EWorkStation.Packaging)
 		{
-			return EWorkStation.None;
+			return EWorkStation.Idle;
 		}
 
-        return EWorkStation.None;
+        return EWorkStation.Idle;
 	}
 		
 	public void Update()
@@ -305,7 +305,7 @@ public class BrewingManager
 		FizMain.Instance.CurrentScene.SetProgress(GetOverallProgress(currentBatch));
 
         CharacterBase mashingBoilingCharacter = FizMain.GetCharacter(currentBatch.GetMasherBoiler().metaEmployeeId);
-		if (currentBatch.state == EBatchState.MashingBoiling && mashingBoilingCharacter.metaEmployee.station != EWorkStation.Boiler && GetStepProgress(currentBatch) >= 0.5f)
+		if (currentBatch.state == EBatchState.MashingBoiling && mashingBoilingCharacter.metaEmployee.station != EWorkStation.Boiling && GetStepProgress(currentBatch) >= 0.5f)
 		{
 			FizMain.GetCharacter(currentBatch.GetMasherBoiler().metaEmployeeId).controller.FinishWork();
 		}	
@@ -318,7 +318,7 @@ public class BrewingManager
 
 	public void BeginNextState()
 	{
-		if (currentBatch.state == EBatchState.WaitingToReady)
+		if (currentBatch.state == EBatchState.WaitingToBegin)
 		{
 			currentBatch.state = EBatchState.Cleaning;
 		}	
@@ -336,7 +336,7 @@ public class BrewingManager
 		}	
 		else if (currentBatch.state == EBatchState.Packaging)
 		{
-			currentBatch.state = EBatchState.ReadyToSell;
+			currentBatch.state = EBatchState.PromptForAction;
             currentBatch.storageSlot = 0;
 		}	
         else
@@ -351,10 +351,10 @@ public class BrewingManager
 			FizMain.GetCharacter(currentBatch.GetCleaner().metaEmployeeId).GoToWork(EWorkStation.Cleaning, false);
 			break;
 		case EBatchState.MashingBoiling:
-			FizMain.GetCharacter(currentBatch.GetMasherBoiler().metaEmployeeId).GoToWork(EWorkStation.Mash, false);
+			FizMain.GetCharacter(currentBatch.GetMasherBoiler().metaEmployeeId).GoToWork(EWorkStation.Mashing, false);
 			break;
 		case EBatchState.Fermenting:
-			FizMain.GetCharacter(currentBatch.GetFermenter().metaEmployeeId).GoToWork(EWorkStation.Fermentation, false);
+			FizMain.GetCharacter(currentBatch.GetFermenter().metaEmployeeId).GoToWork(EWorkStation.Fermenting, false);
 			break;
 		case EBatchState.Packaging:
 			FizMain.GetCharacter(currentBatch.GetPackager().metaEmployeeId).GoToWork(EWorkStation.Packaging, false);
@@ -364,7 +364,7 @@ public class BrewingManager
 		
 	private void FinishCurrentState()
 	{
-		if (currentBatch.state == EBatchState.WaitingToReady)
+		if (currentBatch.state == EBatchState.WaitingToBegin)
 		{
 			currentBatch.state = EBatchState.Cleaning;
 		}
@@ -384,7 +384,7 @@ public class BrewingManager
 		{
 			FizMain.GetCharacter(currentBatch.GetPackager().metaEmployeeId).controller.FinishWork();
 		}
-		else if (currentBatch.state == EBatchState.ReadyToSell)
+		else if (currentBatch.state == EBatchState.PromptForAction)
 		{
 			currentBatch.monthsAtBrewEnd = FizMain.User.GetMonths();
 			

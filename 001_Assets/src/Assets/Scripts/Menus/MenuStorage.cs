@@ -83,7 +83,7 @@ public class StorageMenu : MenuBaseSingleton<StorageMenu> {
 		}
 		slot.Populate(newBatch);
 		HoldingTile.Populate(null);
-		newBatch.state = EBatchState.Stored;
+		newBatch.state = EBatchState.InStorage;
 		BrewingManager.Instance.ProcessBrewQueue();
 		MetaBeerBatchManager.Instance.Dirty = true;
 		SaveManager.Instance.SaveWhenAppropriate();

@@ -109,7 +109,7 @@ public class TopBarMenu : MenuBaseSingleton<TopBarMenu>
 
     void BrewClicked(GameObject go)
     {
-        if (TutorialManager.Instance.SessionTutorialStep == ETutorialStep.TapBrew)
+        if (TutorialManager.Instance.SessionTutorialStep == ETutorialStep.ClickBrewOption)
         {
             TutorialManager.Instance.Advance();
         }
@@ -152,7 +152,7 @@ public class TopBarMenu : MenuBaseSingleton<TopBarMenu>
 
     public void PauseButtonClicked(GameObject go)
     {
-        if(TutorialManager.Instance.SessionTutorialStep == ETutorialStep.Done)
+        if(TutorialManager.Instance.SessionTutorialStep == ETutorialStep.DoneNewUserTutorial)
             FizMain.Instance.GameClockEnabled = !FizMain.Instance.GameClockEnabled;
     }
 
@@ -245,7 +245,7 @@ public class TopBarMenu : MenuBaseSingleton<TopBarMenu>
         } else {
             ShowDropdown(go);
 
-            if(TutorialManager.Instance.SessionTutorialStep == ETutorialStep.TapHere)
+            if(TutorialManager.Instance.SessionTutorialStep == ETutorialStep.ClickMenu)
             {
                 Spotlight.Instance.Highlight(_brewButton, true, false);
                 TutorialManager.Instance.Advance();
@@ -266,7 +266,7 @@ public class TopBarMenu : MenuBaseSingleton<TopBarMenu>
 
     public void HideDropdown()
     {
-        if(TutorialManager.Instance.SessionTutorialStep == ETutorialStep.TapBrew) {
+        if(TutorialManager.Instance.SessionTutorialStep == ETutorialStep.ClickBrewOption) {
             return;
         }
 

@@ -100,7 +100,7 @@ public class FizMain : MonoBehaviour
 			this._gameClockEnabled = value;
 			if (value == false)
 			{
-				if ((ETutorialStep) FizMain.User.tutorialStep == ETutorialStep.PauseToExitBeerLoop)
+				if ((ETutorialStep) FizMain.User.tutorialStep == ETutorialStep.DoneNewUserTutorial)
 				{
 					PauseIndicator.Instance.Visible = true;
 				}
@@ -645,7 +645,7 @@ public class FizMain : MonoBehaviour
 
 		Utils.Update ();
 
-		if (!UIManager.Instance.ModalShown && TopBarMenu.Instance.Visible && TutorialManager.Instance.SessionTutorialStep == ETutorialStep.PauseToExitBeerLoop)
+		if (!UIManager.Instance.ModalShown && TopBarMenu.Instance.Visible && TutorialManager.Instance.SessionTutorialStep == ETutorialStep.DoneNewUserTutorial)
 		{
 			if (Input.GetKeyDown(KeyCode.Escape) && UIManager.Instance.CurrentMenu != NoMenu.Instance)
 			{
@@ -708,7 +708,7 @@ public class FizMain : MonoBehaviour
 				this.CurrentScene = SceneBaseSingleton<DowntownScene>.Instance;
 				break;
 
-			case EScene.Slick:
+			case EScene.Sleek:
 				this.CurrentScene = SceneBaseSingleton<SlickScene>.Instance;
 				break;
 

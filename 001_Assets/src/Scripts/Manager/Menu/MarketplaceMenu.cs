@@ -243,7 +243,7 @@ public class MarketplaceMenu : MenuBaseSingleton<MarketplaceMenu>
 
 	void ResearchButtonClicked(GameObject go)
 	{
-		if (TutorialManager.Instance.SessionTutorialStep == ETutorialStep.Step18tapMarketResearch)
+		if (TutorialManager.Instance.SessionTutorialStep == ETutorialStep.ClickDoResearchFromMenu)
 			TutorialManager.Instance.Advance();
 		MarketResearchModal.Instance.Show();
 		MarketResearchModal.Instance.Populate(SelectedItem.Marketplace);
@@ -500,7 +500,7 @@ public class MarketplaceMenu : MenuBaseSingleton<MarketplaceMenu>
 			UIManager.Instance.ChangeMenu(BatchesMenu.Instance, true);
 		}
 
-		if (TutorialManager.Instance.SessionTutorialStep == ETutorialStep.Step21selectMarketToSellAt)
+		if (TutorialManager.Instance.SessionTutorialStep == ETutorialStep.ClickSellBatch)
 			TutorialManager.Instance.Advance();
 	}
 

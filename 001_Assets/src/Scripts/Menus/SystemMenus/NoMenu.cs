@@ -29,7 +29,7 @@ public class NoMenu : MenuBaseSingleton<NoMenu>
     } // if
 
     TopBarMenu.Instance.BackButtonVisible = false;
-    if (FizMain.User.tutorialStep == MetaFiz.ETutorialStep.TutorialSalvageOldWash || FizMain.User.tutorialStep == MetaFiz.ETutorialStep.TutorialClickButtonToSortWhites)
+    if (FizMain.User.tutorialStep == MetaFiz.ETutorialStep.NotBegun || FizMain.User.tutorialStep == MetaFiz.ETutorialStep.ClickMenu)
     {
       FizMain.Instance.GameClockEnabled = false;
     } // if

@@ -58,11 +58,11 @@ public class ChallengeListItem : ExpandableListItem, IPoolable
 			this.Expanded = false;
 			return;
 		}
-		if(challenge.category == EChallengeCategory.Misc)
+		if(challenge.category == EChallengeCategory.Ultimate)
 		{
 			_icon.spriteName = "trophy";
 		}
-		else if(challenge.category == EChallengeCategory.Recipe)
+		else if(challenge.category == EChallengeCategory.Progression)
 		{
 			_icon.spriteName = "recipe";
 		}

@@ -66,19 +66,19 @@ public class EquipmentListItem : ExpandableListItem, IPoolable
 		string colorHex = "ffffff";
 		switch(Equipment.type)
 		{
-			case EWorkStation.Crystallizer:
+			case EWorkStation.Cleaning:
 				colorHex = "2FCAD8";
 				break;
-			case EWorkStation.FocusTank:
+			case EWorkStation.Mashing:
 				colorHex = "fff53f";
 				break;
-			case EWorkStation.CondenserPump:
+			case EWorkStation.Boiling:
 				colorHex = "D45354";
 				break;
-			case EWorkStation.ServoTuner:
+			case EWorkStation.Fermenting:
 				colorHex = "A9DC3A";
 				break;
-			case EWorkStation.RefiningColumn:
+			case EWorkStation.Packaging:
 				colorHex = "f79f5a";
 				break;
 		}

@@ -15,7 +15,7 @@ namespace MetaFiz
                 foreach (int id in equipment)
                 {
                     MetaEquipment e = MetaEquipmentManager.Instance.Get(id);
-                    if (e != null && e.type == EWorkStation.Lifestyle)
+                    if (e != null && e.type == EWorkStation.Tv)
                     {
                         return LifestyleType.Tv;
                     }

@@ -162,7 +162,7 @@ namespace MetaFiz
                 MetaOutfitManager.Instance.Dirty = true;
                 me.outfitId = me.defaultOutfitId;
             }
-            me.lastJob = EBatchState.FirstValid;
+            me.lastJob = EBatchState.Unknown;
             MetaEmployeeManager.Instance.Dirty = true;
 
             SaveManager.Instance.SaveWhenAppropriate();
@@ -259,7 +259,7 @@ namespace MetaFiz
             }
 
             if (p.GetMonths() > 12
-                && TutorialManager.Instance.SessionTutorialStep == ETutorialStep.PauseWhenIdle
+                && TutorialManager.Instance.SessionTutorialStep == ETutorialStep.DoneNewUserTutorial
                 && BrewingManager.Instance.currentBatch == null)
             {
                 MetaPlayerManager.Instance.SessionIdleTimeSeconds += timeInSeconds;

@@ -162,7 +162,7 @@ namespace Talbedex
             _qualityTween.Play(true);
             _xpTween.Play(true);
 
-            if (TutorialManager.Instance.SessionTutorialStep == ETutorialStep.AttemptBrew)
+            if (TutorialManager.Instance.SessionTutorialStep == ETutorialStep.WaitForBrewingToFinish)
                 TutorialManager.Instance.Advance();
 
             PauseIndicator.Instance.Visible = false;
@@ -192,7 +192,7 @@ namespace Talbedex
         {
             Hide();
 
-            if (FizMain.User.tutorialStep == ETutorialStep.ViewReport)
+            if (FizMain.User.tutorialStep == ETutorialStep.SendToMarket)
                 TutorialManager.Instance.Advance();
 
             TermsOfSaleMenu.Instance.Batch = Batch;

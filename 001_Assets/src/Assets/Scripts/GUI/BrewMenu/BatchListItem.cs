@@ -102,7 +102,7 @@ public class BatchListItem : IPoolable
 		_profitLabel.text   = string.Format("[ffffff]`[-]{0:F0}", Batch.GetProfit());
 		_qualityLabel.text  = string.Format("{0}", Batch.quality);
 
-		if(Batch.state != EBatchState.Brew)
+		if(Batch.state != EBatchState.AtMarket)
 		{
 			ShowBar(false, 0);
 		}
@@ -111,40 +111,40 @@ public class BatchListItem : IPoolable
 		{
 			switch(Batch.state)
 			{
-			case EBatchState.Brew:
+			case EBatchState.AtMarket:
 				_bg.color = NGUITools.ParseColor("79bd8f", 0);
 				break;
-			case EBatchState.ReadyToKeg:
+			case EBatchState.PromptForAction:
 				_bg.color = NGUITools.ParseColor("ff6138", 0);
 				break;
-			case EBatchState.Contaminated:
+			case EBatchState.InStorage:
 				_bg.color = NGUITools.ParseColor("ff6138", 0);
 				break;
 			case EBatchState.Cleaning:
 				_bg.color = NGUITools.ParseColor("ffff9d", 0);
 				break;
-			case EBatchState.Mashing:
+			case EBatchState.MashingBoiling:
 				_bg.color = NGUITools.ParseColor("ffff9d", 0);
 				break;
 			case EBatchState.Fermenting:
 				_bg.color = NGUITools.ParseColor("ffff9d", 0);
 				break;
-			case EBatchState.Rushing:
+			case EBatchState.Packaging:
 				_bg.color = NGUITools.ParseColor("ffff9d", 0);
 				break;
-			case EBatchState.Serving:
+			case EBatchState.WaitingToBegin:
 				_bg.color = NGUITools.ParseColor("ffff9d", 0);
 				break;
-			case EBatchState.Put_On_Tap:
+			case EBatchState.EnteredInEvent:
 				_bg.color = NGUITools.ParseColor("a9bdaf", 0);
 				break;
-			case EBatchState.Completed_On_Tap:
+			case EBatchState.SoldOut:
 				_bg.color = NGUITools.ParseColor("a9bdaf", 0);
 				break;
-			case EBatchState.Empty_Keg:
+			case EBatchState.Expired:
 				_bg.color = NGUITools.ParseColor("a9bdaf", 0);
 				break;
-			case EBatchState.ShuttingDown:
+			case EBatchState.RemovedByUser:
 				_bg.color = NGUITools.ParseColor("a9bdaf", 0);
 				break;
 			default:

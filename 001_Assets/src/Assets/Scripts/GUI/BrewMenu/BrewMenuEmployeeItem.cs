@@ -67,7 +67,7 @@ public class BrewMenuEmployeeItem : BrewMenuJobAssignmentItem
 			{
 				AssignedJobItem.EmployeeDoingJob = null;
 			}
-			ShowSpriteForJob(EBatchState.None);
+			ShowSpriteForJob(EBatchState.Unknown);
 			_glow.alpha = 0;
 		}
 		else
@@ -96,7 +96,7 @@ public class BrewMenuEmployeeItem : BrewMenuJobAssignmentItem
 					Audio.Instance.PlaySfx( "notification_2", pitch - .5f, 0f, false );
 				}
 			}
-			if (TutorialManager.Instance.SessionTutorialStep == ETutorialStep.Steps_8_Brew_Job_Placed)
+			if (TutorialManager.Instance.SessionTutorialStep == ETutorialStep.AssignJob)
 			{
 				TutorialManager.Instance.Advance();
 			}

@@ -83,7 +83,7 @@ public class BrewSummaryColumn
 				_dexterityLabel.effectStyle = UILabel.Effect.None;
 				_dexterityLabel.color = Color.gray;
 				break;
-			case EBatchState.Mashing:
+			case EBatchState.MashingBoiling:
 				_jobLabel.text = "Mashing / Boiling";
 				_patienceLabel.effectStyle = UILabel.Effect.None;
 				_patienceLabel.color = Color.gray;
@@ -93,7 +93,7 @@ public class BrewSummaryColumn
 				_dexterityLabel.effectStyle = UILabel.Effect.None;
 				_dexterityLabel.color = Color.gray;
 				break;
-			case EBatchState.Rushing:
+			case EBatchState.Packaging:
 				_jobLabel.text = "Packaging";
 				_intelligenceLabel.effectStyle = UILabel.Effect.None;
 				_intelligenceLabel.color = Color.gray;

@@ -97,7 +97,7 @@ namespace MetaFiz
         {
             var metaItem = MetaItemManager.Instance.Get(r.requiredIngredients[index]);
 
-            return (metaItem != null) ? metaItem.type : EItemType.None;
+            return (metaItem != null) ? metaItem.type : EItemType.Unknown;
         }
 
         public static void UpdateToParent(this MetaRecipe r)

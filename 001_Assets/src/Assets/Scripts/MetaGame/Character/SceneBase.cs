@@ -167,7 +167,7 @@ namespace Talbedex
                         packagingSprite.Populate(metaEquipItem);
                         packagingSprite.AlignTo(packagingEquipmentLocation);
                         break;
-                    case MetaFiz.EWorkStation.TV:
+                    case MetaFiz.EWorkStation.Tv:
                         tvSprite.Populate(metaEquipItem);
                         tvSprite.AlignTo(tvLocation);
                         break;
@@ -192,7 +192,7 @@ namespace Talbedex
         {
             switch (station)
             {
-                case MetaFiz.EWorkStation.Station01:
+                case MetaFiz.EWorkStation.Idle:
                     return station01.localPosition;
                 case MetaFiz.EWorkStation.Cleaning:
                     return cleaningEquipmentLocation.localPosition;

@@ -65,7 +65,7 @@ namespace MetaFiz {
             m.isOpen = false;
 
             foreach (MetaBeerBatch batch in m.GetBatchesForSale().ToList()) {
-                m.RemoveBatch(batch, EBatchState.ExpiredFromSale); //unsold units are discarded when the marketplace closes.
+                m.RemoveBatch(batch, EBatchState.Expired); //unsold units are discarded when the marketplace closes.
             }
 
             m.competitiveBatches = new MarketplaceCompetitorBatch[0];
@@ -107,11 +107,11 @@ namespace MetaFiz {
             }
 
             foreach (MetaBeerBatch batch in MetaMarketplaceExtensionsClient._soldOutBatches) {
-                m.RemoveBatch(batch, EBatchState.SoldOutAtMarketplace);
+                m.RemoveBatch(batch, EBatchState.SoldOut);
             }
 
             foreach (MetaBeerBatch batch in MetaMarketplaceExtensionsClient._expiredBatches) {
-                m.RemoveBatch(batch, EBatchState.ExpiredFromSale);
+                m.RemoveBatch(batch, EBatchState.Expired);
             }
 
             MetaMarketplaceExtensionsClient._soldOutBatches.Clear();
@@ -292,7 +292,7 @@ namespace MetaFiz {
 
             MetaPlayerManager.Instance.Get(pid).AddCoins(-m.stockFee);
             Audio.Instance.PlaySfx("box", 1.0f, 0.2f);
-            batch.state = EBatchState.ForSale;
+            batch.state = EBatchState.AtMarket;
             batch.metaMarketplaceId = m.id;
             batch.originalMetaMarketplaceId = m.id;
             batch.salePrice = price;

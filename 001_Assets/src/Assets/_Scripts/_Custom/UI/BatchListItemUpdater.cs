@@ -29,7 +29,7 @@ public class BatchListItemUpdater : MonoBehaviour {
 
 		_batchListItem.Update();
 
-		if (_batchListItem.Batch.state == EBatchState.Brewing) {
+		if (_batchListItem.Batch.state == EBatchState.AtMarket) {
 			_batchListItem.ShowBar(true, (_batchListItem.Batch.unitsRemaining / _batchListItem.Batch.units));
 		}
 	}

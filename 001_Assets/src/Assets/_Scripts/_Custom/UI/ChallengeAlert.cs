@@ -93,9 +93,9 @@ public class ChallengeAlert {
 		Utils.ShrinkLabelToFit(_nameLabel, 1);
 		Utils.ShrinkLabelToFit(_descriptionLabel, 2);
 
-		if (challenge.category == EChallengeCategory.Achievement) {
+		if (challenge.category == EChallengeCategory.Ultimate) {
 			_icon.spriteName = "trophy";
-		} else if (challenge.category == EChallengeCategory.Recipe) {
+		} else if (challenge.category == EChallengeCategory.Progression) {
 			_icon.spriteName = "recipe";
 		} else {
 			_icon.spriteName = "brew";

@@ -13,7 +13,7 @@ namespace MetaFiz
 		public static bool CanBeSold(this MetaBeerBatch b)
 		{
 			// temporary "fix" for fiz appearing in inventory
-			return (b.state == EBatchState.CLEANED || b.state == EBatchState.COLD_BEER) && (b.metaRecipeId != 96);
+			return (b.state == EBatchState.PromptForAction || b.state == EBatchState.InStorage) && (b.metaRecipeId != 96);
 		}
 
 		public static bool CanBeUsedInEvent(this MetaBeerBatch b, MetaEvent ev)
@@ -27,7 +27,7 @@ namespace MetaFiz
 			{
 				if (ev.id == 78 || ev.id == 74) // fridge or standard event
 				{
-					return b.state == EBatchState.CLEANED || b.state == EBatchState.COLD_BEER;
+					return b.state == EBatchState.PromptForAction || b.state == EBatchState.InStorage;
 				}
 				else
 				{
@@ -40,7 +40,7 @@ namespace MetaFiz
 
 		public static bool IsBrewing(this MetaBeerBatch b)
 		{
-			return (b.state == EBatchState.CLEANING) || (b.state == EBatchState.MASHING) || (b.state == EBatchState.FERMENTING) || (b.state == EBatchState.COOLING) || (b.state == EBatchState.PACKAGING);
+			return (b.state == EBatchState.Cleaning) || (b.state == EBatchState.MashingBoiling) || (b.state == EBatchState.Fermenting) || (b.state == EBatchState.WaitingToBegin) || (b.state == EBatchState.Packaging);
 		}
 
 		public static float GetXpForCharacter(this MetaBeerBatch b, int id)
@@ -57,7 +57,7 @@ namespace MetaFiz
 
 		public static float GetBrewTimeMonths(this MetaBeerBatch b)
 		{
-			if ((b.state == EBatchState.CLEANING) || (b.state == EBatchState.COOLING) || (b.state == EBatchState.FERMENTING) || (b.state == EBatchState.MASHING) || (b.state == EBatchState.PACKAGING))
+			if ((b.state == EBatchState.Cleaning) || (b.state == EBatchState.WaitingToBegin) || (b.state == EBatchState.Fermenting) || (b.state == EBatchState.MashingBoiling) || (b.state == EBatchState.Packaging))
 			{
 				return global::FizMain.User.GetMonths() - b.monthsAtBrewStart;
 			}
@@ -366,7 +366,7 @@ namespace MetaFiz
 
 		public static bool ShouldAddTime(this MetaBeerBatch b)
 		{
-			return (b.state == EBatchState.CLEANING) || (b.state == EBatchState.PACKAGING) || (b.state == EBatchState.FERMENTING) || (b.state == EBatchState.MASHING);
+			return (b.state == EBatchState.Cleaning) || (b.state == EBatchState.Packaging) || (b.state == EBatchState.Fermenting) || (b.state == EBatchState.MashingBoiling);
 		}
 
 		public static BatchWorker GetCleaner(this MetaBeerBatch b)
@@ -525,22 +525,22 @@ namespace MetaFiz
 
 				switch(b.state)
 				{
-					case EBatchState.CLEANING:
+					case EBatchState.Cleaning:
 					{
 						qualityAddInterval = BrewingManager.Instance.cleanTime / qualityAddIntervalBaseValue;
 						break;
 					}
-					case EBatchState.MASHING:
+					case EBatchState.MashingBoiling:
 					{
 						qualityAddInterval = BrewingManager.Instance.mashBoilTime / qualityAddIntervalBaseValue;
 						break;
 					}
-					case EBatchState.FERMENTING:
+					case EBatchState.Fermenting:
 					{
 						qualityAddInterval = BrewingManager.Instance.fermentTime / qualityAddIntervalBaseValue;
 						break;
 					}
-					case EBatchState.PACKAGING:
+					case EBatchState.Packaging:
 					{
 						qualityAddInterval = BrewingManager.Instance.packageTime / qualityAddIntervalBaseValue;
 						break;
@@ -558,7 +558,7 @@ namespace MetaFiz
 					b.qualityTimeAccumulation -= qualityAddInterval;
 					b.RollForQuality();
 
-					if (b.numTimesRolledForQuality < 90 && global::FizMain.User.tutorialStep == ETutorialStep.Mice && Utils.RandomValue <= b.chanceToSpawnMice)
+					if (b.numTimesRolledForQuality < 90 && global::FizMain.User.tutorialStep == ETutorialStep.DoneNewUserTutorial && Utils.RandomValue <= b.chanceToSpawnMice)
 					{
 						global::FizMain.Instance.CurrentScene.SpawnMouse();
 						Utils.CallLater(() => {

@@ -26,7 +26,7 @@ public class TutorialManager
 
     public TutorialManager()
     {
-        SessionTutorialStep = ETutorialStep.StartOfTutorial;
+        SessionTutorialStep = ETutorialStep.NotBegun;
 
         _textGo = Utils.InstantiateGameObject("Prefabs/Components/TutorialText", TutorialContainer);
         _textGoAnchor = _textGo.GetComponent<UIAnchor>();
@@ -73,7 +73,7 @@ public class TutorialManager
     public void ResumeTutorial()
     {
         SessionTutorialStep = FizMain.User.tutorialStep;
-        if (FizMain.User.tutorialStep == ETutorialStep.TheMatchingGame)
+        if (FizMain.User.tutorialStep == ETutorialStep.DoneNewUserTutorial)
         {
             return;
         }
@@ -81,7 +81,7 @@ public class TutorialManager
         // Disable pause button display
         FizMain.Instance.pauseButton.Visible = false;
 
-        if (FizMain.User.tutorialStep == ETutorialStep.StartOfTutorial)
+        if (FizMain.User.tutorialStep == ETutorialStep.NotBegun)
         {
             return;
         }
@@ -92,30 +92,30 @@ public class TutorialManager
         }
 
         NotificationBanner.Instance.Show("Resuming Tutorial.");
-        if (FizMain.User.tutorialStep == ETutorialStep.ClickMenuButton)
+        if (FizMain.User.tutorialStep == ETutorialStep.ClickMenu)
         {
             SessionTutorialStep--;
             Advance();
         }
-        else if (FizMain.User.tutorialStep == ETutorialStep.Brewing)
+        else if (FizMain.User.tutorialStep == ETutorialStep.WaitForBrewingToFinish)
         {
             SessionTutorialStep--;
             Advance();
         }
-        else if (FizMain.User.tutorialStep == ETutorialStep.BrewComplete)
+        else if (FizMain.User.tutorialStep == ETutorialStep.SendToMarket)
         {
             TermsOfSaleMenu.Instance.Batch = MetaBeerBatchManager.Instance.Data.FirstOrDefault();
             UIManager.Instance.ChangeMenu(MarketplaceMenu.Instance);
             Advance();
         }
-        else if (FizMain.User.tutorialStep == ETutorialStep.SellingYourProduct1)
+        else if (FizMain.User.tutorialStep == ETutorialStep.ClickDoResearchFromMenu)
         {
             TermsOfSaleMenu.Instance.Batch = MetaBeerBatchManager.Instance.Data.FirstOrDefault();
             UIManager.Instance.ChangeMenu(MarketplaceMenu.Instance);
             SessionTutorialStep--;
             Advance();
         }
-        else if (FizMain.User.tutorialStep == ETutorialStep.SellBatch)
+        else if (FizMain.User.tutorialStep == ETutorialStep.ClickSellBatch)
         {
             TermsOfSaleMenu.Instance.Batch = MetaBeerBatchManager.Instance.Data.FirstOrDefault();
             UIManager.Instance.ChangeMenu(MarketplaceMenu.Instance);
@@ -123,7 +123,7 @@ public class TutorialManager
             SessionTutorialStep--;
             Advance();
         }
-        else if (FizMain.User.tutorialStep == ETutorialStep.ExitBatchDetail)
+        else if (FizMain.User.tutorialStep == ETutorialStep.ClickBatchDetailX)
         {
             BatchDetailModal.Instance.Populate(MetaBeerBatchManager.Instance.Data.FirstOrDefault());
             BatchDetailModal.Instance.ShowSalesInfo();
@@ -146,7 +146,7 @@ public class TutorialManager
 
     public void SkipTutorial(string title, string message)
     {
-        SessionTutorialStep = ETutorialStep.TheMatchingGame;
+        SessionTutorialStep = ETutorialStep.DoneNewUserTutorial;
         SaveTutorialProgress();
         TopBarMenu.Instance.MainButtonVisible = true;
         if (!MetaBeerBatchManager.Instance.Data.Any())
@@ -154,7 +154,7 @@ public class TutorialManager
             MetaBeerBatch batch = GenerateBatch(0, 25, 0, false);
             batch.Name = "001-A";
             batch.supplyCost = 0;
-            batch.Recycle(EBatchState.Listed);
+            batch.Recycle(EBatchState.RemovedByUser);
         }
 
         Instance.ShowText(title, message, UIAnchor.Side.Center, 0, 0, "Okay",
@@ -176,7 +176,7 @@ public class TutorialManager
     {
         switch (SessionTutorialStep)
         {
-            case ETutorialStep.ClickMenuButton:
+            case ETutorialStep.ClickMenu:
                 SaveTutorialProgress();
                 if (_musicVolumeButton == null)
                 {
@@ -187,17 +187,17 @@ public class TutorialManager
                     "Let's get down to business and brew a beer.\n\n[e79e00]Tap the menu button in the top right.[-]");
                 Spotlight.Instance.Highlight(TopBarMenu.Instance.MainButton, true, true);
                 break;
-            case ETutorialStep.ShowTopBarMenu:
+            case ETutorialStep.ClickBrewOption:
                 Instance.ShowText("Main Menu",
                     "This menu is where you access everything in the game.\n\n[e79e00]Now tap the Brew button.[-]", UIAnchor.Side.Center,
                     -0.15f, 0);
                 break;
-            case ETutorialStep.Attributes:
+            case ETutorialStep.RecipeView:
                 Instance.ShowText("Brew Menu",
                     "Here you can view a list of all Recipes available to you.\n\n[e79e00]Tap View to see Recipe details.[-]",
                     UIAnchor.Side.Bottom, 0, 0.25f);
                 break;
-            case ETutorialStep.PreselectRecipeMenu:
+            case ETutorialStep.RecipeFill:
                 // Stop animation of all staff because the TweenText doesn't animate when pause button is pressed
                 foreach (CharacterBase c in FizMain.staff)
                 {
@@ -208,19 +208,19 @@ public class TutorialManager
                     "Recipes are made by arranging specific ingredients in specific patterns.  You can place ingredients one by one from the Ingredients tab, or Fill them all at once.\n\n[e79e00]Tap Fill to automatically place ingredients.[-]",
                     UIAnchor.Side.Bottom, 0.2f, 0.25f);
                 break;
-            case ETutorialStep.SelectRecipeMenu:
+            case ETutorialStep.ClickPurchaseIngredientsBuy:
                 Instance.ShowText("Purchase Ingredients",
                     "If you don't own all of the ingredients, this screen allows you to buy them all at once.\n\n[e79e00]Tap Buy.[-]",
                     UIAnchor.Side.Right, -0.29f, -0.08f);
                 PurchaseIngredientsModal.Instance.HighlightPurchaseButton();
                 break;
-            case ETutorialStep.BeginBrewing:
+            case ETutorialStep.ClickBrewMenuNext:
                 Instance.ShowText("Filled Recipe",
                     "Now that a Recipe is prepared, you can proceed.\n\n[e79e00]Tap Next.[-]", UIAnchor.Side.Bottom, 0.135f,
                     0.25f);
                 BrewMenu.Instance.HighlightNextButton();
                 break;
-            case ETutorialStep.Explanation:
+            case ETutorialStep.ReadAboutJobs:
                 Instance.ShowText("Jobs",
                     "On this page, you assign each of your Employees one of the four brewing jobs.\n\nJobs are shown at the bottom left.  The selected job, Cleaning, has a flashing yellow background.",
                     UIAnchor.Side.Center, 0.18f, 0.2f, "Next",
@@ -228,13 +228,13 @@ public class TutorialManager
                 Spotlight.Instance.Highlight(Instance.ButtonGo, true, true);
                 Utils.CallLater(() =>
                 {
-                    if (Instance.SessionTutorialStep == ETutorialStep.Explanation)
+                    if (Instance.SessionTutorialStep == ETutorialStep.ReadAboutJobs)
                     {
                         BrewMenu.Instance.JobsGridHighlightVisible = true;
                     }
                 });
                 break;
-            case ETutorialStep.BrewingAttributes:
+            case ETutorialStep.ReadAboutAttributes:
                 Instance.ShowText("Required Attributes",
                     "Employee attributes are shown above, with required attributes for the job highlighted in yellow.  The Cleaning job requires Patience.\n\nChoosing the Employee with the highest attributes for each job improves your brew.",
                     UIAnchor.Side.Center, 0.13f, -0.21f, "Next", Instance.Advance);
@@ -242,7 +242,7 @@ public class TutorialManager
                 BrewMenu.Instance.JobsGridHighlightVisible = false;
                 BrewMenu.Instance.StatsTableHighlightVisible = true;
                 break;
-            case ETutorialStep.SelectingJobs:
+            case ETutorialStep.AssignJob:
                 BrewMenu.Instance.StatsTableHighlightVisible = false;
                 HideTextAndSpotlight();
                 Instance.ShowText("Job Assignment",
@@ -250,43 +250,43 @@ public class TutorialManager
                     UIAnchor.Side.Center, 0, 0.17f);
                 Spotlight.Instance.Highlight(BrewMenu.Instance.CleaningJobItem.PrefabGo, true, false);
                 break;
-            case ETutorialStep.AssigningJobs1:
+            case ETutorialStep.AssignAllJobs:
                 Instance.ShowText("Job Assigned!",
                     "Well done!\n\n[e79e00]Now assign the remaining jobs to the other Employees.[-]", UIAnchor.Side.Center,
                     0, 0.17f);
                 Spotlight.Instance.Highlight(BrewMenu.Instance.Bg, true, false);
                 Spotlight.Instance.SetSpotlightInvisible();
                 break;
-            case ETutorialStep.AssigningJobs2:
+            case ETutorialStep.ClickBrewMenuNext2:
                 Instance.ShowText("All Jobs Assigned",
                     "Now that every job is assigned, you can proceed to the Batch Review page.\n\n[e79e00]Tap Next.[-]", UIAnchor.Side.Center,
                     0, 0.17f);
                 BrewMenu.Instance.HighlightNextButton();
                 break;
-            case ETutorialStep.AnalyzingTheBrew1:
+            case ETutorialStep.ReadAboutReview:
                 Instance.ShowText("Review",
                     "This screen allows you to review the Batch you are about to brew and to spend your Team's Craft Points.",
                     UIAnchor.Side.Center, 0, 0, "Next", Instance.Advance);
                 Spotlight.Instance.Highlight(Instance.ButtonGo, true, true);
                 break;
-            case ETutorialStep.AnalyzingTheBrew2:
+            case ETutorialStep.ReadAboutCraftPoints:
                 Instance.ShowText("Craft Points",
                     "Craft Points are contributed by each Employee's Craft attribute and improve your Batch in various ways.\n\nYou can allocate them differently each time you brew.",
                     UIAnchor.Side.Left, 0.35f, -0.07f, "Next", Instance.Advance);
                 Spotlight.Instance.Highlight(Instance.ButtonGo, true, true);
                 break;
-            case ETutorialStep.ModifyingAttributeWeighting:
+            case ETutorialStep.SpendCraftPoints:
                 Instance.ShowText("Spend Points",
                     "This time, let's spend them on Increase Yield, which boosts the number of beers made this Batch.\n\n[e79e00]Tap the + Button to spend all the points.[-]",
                     UIAnchor.Side.Center, 0, -0.22f);
                 Spotlight.Instance.Highlight(BrewMenu.Instance.CraftYieldPlusButton, true, false);
                 break;
-            case ETutorialStep.ReadyToBrew:
+            case ETutorialStep.ClickToStartBrewing:
                 Instance.ShowText("Ready to Brew",
                     "Now that all Craft Points have been spent, you can start brewing.\n\n[e79e00]Tap Brew.[-]", UIAnchor.Side.Center, 0, 0);
                 Spotlight.Instance.Highlight(BrewMenu.Instance.BrewButton, true, false);
                 break;
-            case ETutorialStep.Brewing:
+            case ETutorialStep.WaitForBrewingToFinish:
                 SaveTutorialProgress();
                 TopBarMenu.Instance.MainButtonVisible = false;
                 Instance.ShowText("Brewing",
@@ -295,20 +295,20 @@ public class TutorialManager
                 Spotlight.Instance.Hide();
                 Utils.CallLater(() =>
                 {
-                    if (Instance.SessionTutorialStep == ETutorialStep.Brewing)
+                    if (Instance.SessionTutorialStep == ETutorialStep.WaitForBrewingToFinish)
                     {
                         Spotlight.Instance.Highlight(Instance.ButtonGo, true, true);
                     }
                 }, 0.5f);
                 break;
-            case ETutorialStep.BrewComplete:
+            case ETutorialStep.SendToMarket:
                 SaveTutorialProgress();
                 Instance.ShowText("Batch Complete",
                     "Once a Batch is completed, your Employees are awarded XP and you can sell the Batch or save it for later.  Let's send this Batch straight to market.\n\n[e79e00]Tap Send to Market.",
                     UIAnchor.Side.Right, -0.28f, -0.095f);
                 BatchCompleteModal.Instance.HighlightMarketButton();
                 break;
-            case ETutorialStep.SellingYourProduct1:
+            case ETutorialStep.ClickDoResearchFromMenu:
                 FizMain.Instance.GameClockEnabled = false;
                 SaveTutorialProgress();
                 MarketplaceMenu.Instance.HighlightResearchButton();
@@ -316,31 +316,31 @@ public class TutorialManager
                     "You choose where to sell your beer.\n\nDetails of the selected Marketplace are shown on the right.  Some info is public knowledge, while some must be researched.\n\n[e79e00]Tap Do Research.[-]",
                     UIAnchor.Side.TopLeft, 0.3f, -0.24f);
                 break;
-            case ETutorialStep.ClickResearch:
+            case ETutorialStep.ClickInstantOption:
                 Instance.ShowText("Market Research",
                     "Research can help you determine what types of beer will sell well and how you should price your beer.  You select what information to discover with your research, and how fast.\n\n[e79e00]Select the Instant option.[-]",
                     UIAnchor.Side.Bottom, -0.1f, 0.26f);
                 MarketResearchModal.Instance.HighlightInstantOption();
                 break;
-            case ETutorialStep.ConfigureResearch:
+            case ETutorialStep.ClickDoResearchFromModal:
                 Instance.ShowText("Market Research",
                     "For now, we'll leave the other options default and learn about this market's customers.\n\n[e79e00]Tap Research.[-]");
                 MarketResearchModal.Instance.HighlightResearchButton();
                 break;
-            case ETutorialStep.SellBatch:
+            case ETutorialStep.ClickSellBatch:
                 SaveTutorialProgress();
                 Instance.ShowText("Sell Batch",
                     "When shopping, customers compare your beer to the others in the market.  They judge each beer based on a mix of Quality Points, price markup, and their favorite styles and flavors of beer, then buy the one they think is best.\n\n[e79e00]Tap Sell.[-]",
                     UIAnchor.Side.BottomRight, -0.28f, 0.32f);
                 MarketplaceMenu.Instance.HighlightSellButton();
                 break;
-            case ETutorialStep.Marketplace3:
+            case ETutorialStep.ClickBeginSale:
                 Instance.ShowText("Terms of Sale",
                     "You choose how much of your beer to sell, and at what price.  Market research can help with these decisions.  This time, we'll sell it priced so everyone can afford to buy some.\n\n[e79e00]Tap Begin Sale.[-]",
                     UIAnchor.Side.BottomRight, -0.28f, 0.32f);
                 TermsOfSaleMenu.Instance.HighlightBeginButton();
                 break;
-            case ETutorialStep.ExitBatchDetail:
+            case ETutorialStep.ClickBatchDetailX:
                 FizMain.Instance.GameClockEnabled = true;
                 SaveTutorialProgress();
                 Instance.ShowText("Batch Details",
@@ -350,13 +350,13 @@ public class TutorialManager
 
                 Utils.CallLater(() =>
                 {
-                    if (Instance.SessionTutorialStep == ETutorialStep.ExitBatchDetail)
+                    if (Instance.SessionTutorialStep == ETutorialStep.ClickBatchDetailX)
                     {
                         FizMain.Instance.GameClockEnabled = false;
                     }
                 }, 30);
                 break;
-            case ETutorialStep.TheMatchingGame:
+            case ETutorialStep.DoneNewUserTutorial:
                 FizMain.Instance.GameClockEnabled = false;
                 TopBarMenu.Instance.MainButtonVisible = true;
                 NotificationBanner.Instance.Enabled = false;
@@ -381,7 +381,7 @@ public class TutorialManager
 
         HandleCurrentStep();
 
-        if (SessionTutorialStep != ETutorialStep.Brewing && SessionTutorialStep != ETutorialStep.TheMatchingGame)
+        if (SessionTutorialStep != ETutorialStep.WaitForBrewingToFinish && SessionTutorialStep != ETutorialStep.DoneNewUserTutorial)
         {
             // Failsafe to help if noob gets stuck
             Utils.CallLater(() => { CheckIfStuck(step); }, 10);
@@ -587,7 +587,7 @@ public class TutorialManager
         batch.monthsAtBrewStart = FizMain.User.GetMonths();
         batch.metaRecipeId = recipeId;
         batch.InitializeBatch();
-        batch.state = EBatchState.Brewing;
+        batch.state = EBatchState.AtMarket;
         foreach (BatchWorker worker in batch.workers)
         {
             worker.quality = debugQuality / 4;

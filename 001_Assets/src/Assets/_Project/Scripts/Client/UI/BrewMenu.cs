@@ -467,11 +467,11 @@ public class BrewMenu : MenuBaseSingleton<BrewMenu>
 	private void StarButtonClicked (GameObject g)
 	{
 		Audio.Instance.PlaySfx ("tick");
-		if (FizMain.User.brewMenuRecipeView == EBrewMenuRecipeView.All) {
+		if (FizMain.User.brewMenuRecipeView == EBrewMenuRecipeView.Default) {
 			FizMain.User.brewMenuRecipeView = EBrewMenuRecipeView.Favorites;
 			NotificationBanner.Instance.Show ("Hiding non-favorite recipes.", 1f, null);
 		} else {
-			FizMain.User.brewMenuRecipeView = EBrewMenuRecipeView.All;
+			FizMain.User.brewMenuRecipeView = EBrewMenuRecipeView.Default;
 			NotificationBanner.Instance.Show ("Showing all Recipes.", 1f, null);
 		}
 		MetaPlayerManager.Instance.Dirty = true;
@@ -484,7 +484,7 @@ public class BrewMenu : MenuBaseSingleton<BrewMenu>
 
 	private void UpdateStar ()
 	{
-		_starSprite.spriteName = FizMain.User.brewMenuRecipeView == EBrewMenuRecipeView.All ? "star_blank" : "star_filled";
+		_starSprite.spriteName = FizMain.User.brewMenuRecipeView == EBrewMenuRecipeView.Default ? "star_blank" : "star_filled";
 		_starSprite.transform.localScale = new Vector3 (40f, 40f, 1f);
 		_noFavoritesLabel.gameObject.active = !_recipesInList;
 	}
@@ -684,7 +684,7 @@ public class BrewMenu : MenuBaseSingleton<BrewMenu>
 			List<int> gridItemIds = GridItemIds;
 			for (int slot = 0; slot < gridItemIds.Count; slot++) {
 				EItemType wildcardType = recipe.GetSlotWildcardType (slot);
-				if (recipe.SlotIsGlobalWildcard (slot) || wildcardType != EItemType.None) {
+				if (recipe.SlotIsGlobalWildcard (slot) || wildcardType != EItemType.Unknown) {
 					if (gridItemIds [slot] != 0) {
 						effectIds.AddRange (MetaItemManager.Instance.Get (gridItemIds [slot]).effectIds);
 						if (gridItemIds [slot] != recipe.requiredIngredients [slot]) {
@@ -772,7 +772,7 @@ public class BrewMenu : MenuBaseSingleton<BrewMenu>
 		}
 		Done ();
 		BrewingManager.Instance.BrewRecipe (_reviewBatch);
-		if (TutorialManager.Instance.SessionTutorialStep == ETutorialStep.BrewMenuBrew) {
+		if (TutorialManager.Instance.SessionTutorialStep == ETutorialStep.ClickToStartBrewing) {
 			FizMain.Instance.GameClockEnabled = true;
 			TutorialManager.Instance.Advance ();
 		}
@@ -834,7 +834,7 @@ public class BrewMenu : MenuBaseSingleton<BrewMenu>
 		_currentPage = -1;
 		ChangePage (1, true);
 		ForceTab (_leftTab.gameObject);
-		if (TutorialManager.Instance.SessionTutorialStep == ETutorialStep.BrewMenuSelectRecipe) {
+		if (TutorialManager.Instance.SessionTutorialStep == ETutorialStep.RecipeView) {
 			if (_availableRecipeButton == null) {
 				RecipeListItem listItem = _recipeListItemPool.GetItem (x => !x.Available);
 				if (listItem != null) {
@@ -967,7 +967,7 @@ public class BrewMenu : MenuBaseSingleton<BrewMenu>
 			return;
 		}
 		if (direction == 1) {
-			if (TutorialManager.Instance.SessionTutorialStep == ETutorialStep.BrewMenuRecipeFilled || TutorialManager.Instance.SessionTutorialStep == ETutorialStep.BrewMenuJobsAssigned) {
+			if (TutorialManager.Instance.SessionTutorialStep == ETutorialStep.ClickBrewMenuNext || TutorialManager.Instance.SessionTutorialStep == ETutorialStep.ClickBrewMenuNext2) {
 				TutorialManager.Instance.Advance ();
 			}
 		}
@@ -1087,7 +1087,7 @@ public class BrewMenu : MenuBaseSingleton<BrewMenu>
 			_brewButtonUIButtonColor.enabled = true;
 			_brewButtonUIButtonColor.defaultColor = Color.white;
 			_reviewInstructionsLabel.text = string.Empty;
-			if (TutorialManager.Instance.SessionTutorialStep == ETutorialStep.BrewMenuSpendCraftPoints) {
+			if (TutorialManager.Instance.SessionTutorialStep == ETutorialStep.SpendCraftPoints) {
 				TutorialManager.Instance.Advance ();
 			}
 		} else {
@@ -1213,7 +1213,7 @@ public class BrewMenu : MenuBaseSingleton<BrewMenu>
 	{
 		if (_displayType == EBrewMenuDisplay.EmployeeSelection) {
 			bool allJobsAssigned = AllJobsAssigned;
-			if (allJobsAssigned && TutorialManager.Instance.SessionTutorialStep == ETutorialStep.BrewMenuAssignAllJobs) {
+			if (allJobsAssigned && TutorialManager.Instance.SessionTutorialStep == ETutorialStep.AssignAllJobs) {
 				TutorialManager.Instance.Advance ();
 			}
 			_nextItemText.text = allJobsAssigned ? "NEXT" : "ASSIGN ALL JOBS TO CONTINUE";
@@ -1382,19 +1382,19 @@ public class BrewMenu : MenuBaseSingleton<BrewMenu>
 		if (_jobDragIcon.Dragging) {
 			return;
 		}
-		if (TutorialManager.Instance.SessionTutorialStep != ETutorialStep.BrewMenuAssignCleaner && TutorialManager.Instance.SessionTutorialStep != ETutorialStep.BrewMenuAssignAllJobs && TutorialManager.Instance.SessionTutorialStep != ETutorialStep.Complete) {
+		if (TutorialManager.Instance.SessionTutorialStep != ETutorialStep.AssignJob && TutorialManager.Instance.SessionTutorialStep != ETutorialStep.AssignAllJobs && TutorialManager.Instance.SessionTutorialStep != ETutorialStep.DoneNewUserTutorial) {
 			return;
 		}
 		float dragDistanceSq = (vcb.TouchWrapper.swipeOrigin - vcb.TouchWrapper.position).sqrMagnitude;
 		if (dragDistanceSq > 100f) {
-			if (TutorialManager.Instance.SessionTutorialStep == ETutorialStep.BrewMenuAssignCleaner) {
+			if (TutorialManager.Instance.SessionTutorialStep == ETutorialStep.AssignJob) {
 				if ((vcb.Data as BrewMenuJobItem).JobType != EBatchState.Cleaning) {
 					return;
 				}
 				Spotlight.Instance.Highlight (_employeeItems [0].GlowGo, true, false);
 				Spotlight.Instance.SetSpotlightScale (new Vector2 (118f, 118f));
 				TutorialManager.Instance.HideText ();
-			} else if (TutorialManager.Instance.SessionTutorialStep == ETutorialStep.BrewMenuAssignAllJobs) {
+			} else if (TutorialManager.Instance.SessionTutorialStep == ETutorialStep.AssignAllJobs) {
 				Spotlight.Instance.Highlight (Bg, true, false);
 				Spotlight.Instance.SetSpotlightInvisible ();
 				TutorialManager.Instance.HideText ();
@@ -1413,7 +1413,7 @@ public class BrewMenu : MenuBaseSingleton<BrewMenu>
 
 	private void OnEmployeeVCButtonHold (VCButtonBase vcb)
 	{
-		if (TutorialManager.Instance.SessionTutorialStep != ETutorialStep.BrewMenuAssignCleaner && TutorialManager.Instance.SessionTutorialStep != ETutorialStep.BrewMenuAssignAllJobs && TutorialManager.Instance.SessionTutorialStep != ETutorialStep.Complete) {
+		if (TutorialManager.Instance.SessionTutorialStep != ETutorialStep.AssignJob && TutorialManager.Instance.SessionTutorialStep != ETutorialStep.AssignAllJobs && TutorialManager.Instance.SessionTutorialStep != ETutorialStep.DoneNewUserTutorial) {
 			return;
 		}
 		BrewMenuEmployeeItem employeeItem = vcb.Data as BrewMenuEmployeeItem;
@@ -1422,7 +1422,7 @@ public class BrewMenu : MenuBaseSingleton<BrewMenu>
 		}
 		float dragDistanceSq = (vcb.TouchWrapper.swipeOrigin - vcb.TouchWrapper.position).sqrMagnitude;
 		if (dragDistanceSq > 100f) {
-			if (TutorialManager.Instance.SessionTutorialStep == ETutorialStep.BrewMenuAssignCleaner || TutorialManager.Instance.SessionTutorialStep == ETutorialStep.BrewMenuAssignAllJobs) {
+			if (TutorialManager.Instance.SessionTutorialStep == ETutorialStep.AssignJob || TutorialManager.Instance.SessionTutorialStep == ETutorialStep.AssignAllJobs) {
 				TutorialManager.Instance.HideText ();
 			}
 			_jobDragIcon.dropZoneHighlightColor = employeeItem.GlowColor;
@@ -1433,7 +1433,7 @@ public class BrewMenu : MenuBaseSingleton<BrewMenu>
 
 	private void OnVCButtonHold (VCButtonBase vcb)
 	{
-		if (_dragIcon.Dragging || TutorialManager.Instance.SessionTutorialStep != ETutorialStep.Complete) {
+		if (_dragIcon.Dragging || TutorialManager.Instance.SessionTutorialStep != ETutorialStep.DoneNewUserTutorial) {
 			return;
 		}
 		float deltaSq = vcb.TouchWrapper.deltaPosition.sqrMagnitude;

@@ -74,7 +74,7 @@ public class IngredientDragIconDropZone : DragIconDropZoneBase
 
 	private void OnVCButtonHold(VCButtonBase vcb)
 	{
-		if (Item == null || _dragIcon.Dragging || TutorialManager.Instance.SessionTutorialStep != ETutorialStep.Complete)
+		if (Item == null || _dragIcon.Dragging || TutorialManager.Instance.SessionTutorialStep != ETutorialStep.DoneNewUserTutorial)
 			return;
 
 		if ((vcb.TouchWrapper.swipeOrigin - vcb.TouchWrapper.position).sqrMagnitude > 100f)

@@ -129,10 +129,10 @@ namespace Talbedex {
             _masherBoilerEmployeeItem = new BatchDetailEmployeeItem(_employeeGrid.transform);
             _fermenterEmployeeItem = new BatchDetailEmployeeItem(_employeeGrid.transform);
             _packagerEmployeeItem = new BatchDetailEmployeeItem(_employeeGrid.transform);
-            _cleanerEmployeeItem.ShowSpriteForJob(EBatchState.CLEANING);
-            _masherBoilerEmployeeItem.ShowSpriteForJob(EBatchState.MASHING_BOILING);
-            _fermenterEmployeeItem.ShowSpriteForJob(EBatchState.FERMENTING);
-            _packagerEmployeeItem.ShowSpriteForJob(EBatchState.PACKAGING);
+            _cleanerEmployeeItem.ShowSpriteForJob(EBatchState.Cleaning);
+            _masherBoilerEmployeeItem.ShowSpriteForJob(EBatchState.MashingBoiling);
+            _fermenterEmployeeItem.ShowSpriteForJob(EBatchState.Fermenting);
+            _packagerEmployeeItem.ShowSpriteForJob(EBatchState.Packaging);
             _feedbackTab = _subPrefabGo.transform.Find("FeedbackTab").GetComponent<UISprite>();
             _feedbackTabLabel = _subPrefabGo.transform.Find("FeedbackTabLabel").GetComponent<UILabel>();
             _leftTab = _subPrefabGo.transform.Find("LeftTab").GetComponent<UISprite>();
@@ -161,7 +161,7 @@ namespace Talbedex {
         }
 
         void MarketButtonClicked(GameObject go) {
-            if (Batch.state == EBatchState.REGISTERED) {
+            if (Batch.state == EBatchState.AtMarket) {
                 RecycleBatch(
                     "Pull Remaining Stock?",
                     string.Format("The remaining {0} units will be cleared from the Marketplace and destroyed.\n\nYou will be refunded [ffffff]`[-][00610c]{1:F0}[-] for Recycling.", Batch.unitsRemaining, Batch.GetCurrentRecyclingValue()),
@@ -189,10 +189,10 @@ namespace Talbedex {
                 modal.Hide();
                 Audio.Instance.PlaySfx("box", 1f, 0.2f, false);
                 if (Batch.GetMarketplace() != null) {
-                    Batch.GetMarketplace().RemoveBatch(Batch, EBatchState.RECYCLED);
+                    Batch.GetMarketplace().RemoveBatch(Batch, EBatchState.RemovedByUser);
                 }
                 else {
-                    MetaBeerBatchExtensionsClient.Recycle(Batch, EBatchState.RECYCLED);
+                    MetaBeerBatchExtensionsClient.Recycle(Batch, EBatchState.RemovedByUser);
                     MenuBaseSingleton<StorageMenu>.Instance.Refresh();
                 }
             });
@@ -226,7 +226,7 @@ namespace Talbedex {
             _effectsScrollviewLarge.ResetPosition();
             var triggeredEffects = Batch.triggeredEffectIds.Select(x => MetaEffectManager.Instance.Get(x)).ToList();
             triggeredEffects.Sort((x, y) => x.sortOrderZeroIsFirst.CompareTo(y.sortOrderZeroIsFirst));
-            var isSaleType = Batch.CanBeSold() || Batch.state == EBatchState.REGISTERED;
+            var isSaleType = Batch.CanBeSold() || Batch.state == EBatchState.AtMarket;
             foreach (var tEffect in triggeredEffects) {
                 var newEi = _effectListItemPool.GetItem();
                 if (isSaleType) {
@@ -264,7 +264,7 @@ namespace Talbedex {
             FizMain.Instance.onUpdate -= Update;
             VCTouchController.Instance.OnLeftSwipe.Clear();
             VCTouchController.Instance.OnRightSwipe.Clear();
-            if (TutorialManager.Instance.SessionTutorialStep == ETutorialStep.BATCH_INFO_CLOSE) {
+            if (TutorialManager.Instance.SessionTutorialStep == ETutorialStep.ClickBatchDetailX) {
                 TutorialManager.Instance.Advance();
             }
             _triedToShowPoorSalesTipThisViewing = false;
@@ -281,21 +281,21 @@ namespace Talbedex {
             int totalStatRange = MetaEmployeeManager.StatRange;
             BatchWorker w = null;
             switch (item.JobType) {
-                case EBatchState.CLEANING:
+                case EBatchState.Cleaning:
                     showPat = true;
                     w = Batch.GetCleaner();
                     break;
-                case EBatchState.MASHING_BOILING:
+                case EBatchState.MashingBoiling:
                     showInt = true;
                     showDex = true;
                     w = Batch.GetMasherBoiler();
                     break;
-                case EBatchState.FERMENTING:
+                case EBatchState.Fermenting:
                     showInt = true;
                     showPat = true;
                     w = Batch.GetFermenter();
                     break;
-                case EBatchState.PACKAGING:
+                case EBatchState.Packaging:
                     showDex = true;
                     w = Batch.GetPackager();
                     break;
@@ -336,7 +336,7 @@ namespace Talbedex {
         }
 
         public void PeriodicallyRefreshList() {
-            if (Batch.state != EBatchState.REGISTERED) return;
+            if (Batch.state != EBatchState.AtMarket) return;
             _accumulatedTime += Time.deltaTime;
             if (_accumulatedTime > 1) {
                 PopulateFeedbackList();
@@ -345,14 +345,14 @@ namespace Talbedex {
         }
 
         public void Update() {
-            if (_currentTab != _feedbackTab.gameObject && (Batch.state == EBatchState.FINISHED || Batch.state == EBatchState.OUT_OF_DATE) && Batch.metaRecipeId != 96) {
+            if (_currentTab != _feedbackTab.gameObject && (Batch.state == EBatchState.PromptForAction || Batch.state == EBatchState.InStorage) && Batch.metaRecipeId != 96) {
                 _recycleButton.SetVisible(true);
             }
             else {
                 _recycleButton.SetVisible(false);
             }
-            _marketButtonLabel.text = _marketButtonLabel.text = Batch.state == EBatchState.REGISTERED ? "Remove from Market" : "Send to Market";
-            if(_currentTab != _feedbackTab.gameObject && (Batch.CanBeSold() || Batch.state == EBatchState.REGISTERED) && Batch.metaRecipeId != 96) {
+            _marketButtonLabel.text = _marketButtonLabel.text = Batch.state == EBatchState.AtMarket ? "Remove from Market" : "Send to Market";
+            if(_currentTab != _feedbackTab.gameObject && (Batch.CanBeSold() || Batch.state == EBatchState.AtMarket) && Batch.metaRecipeId != 96) {
                 _marketButton.SetVisible(true);
             }
             else {
@@ -410,7 +410,7 @@ namespace Talbedex {
                                         Batch.GetUnitsSold() / Batch.units * 100f
                         );
                 }
-                if (Batch.state == EBatchState.SOLD && Batch.GetProfit() < 0 && !_triedToShowPoorSalesTipThisViewing && FizMain.User.GetMonths() - Batch.monthsAtSaleEnd <= 2) {
+                if (Batch.state == EBatchState.SoldOut && Batch.GetProfit() < 0 && !_triedToShowPoorSalesTipThisViewing && FizMain.User.GetMonths() - Batch.monthsAtSaleEnd <= 2) {
                     _triedToShowPoorSalesTipThisViewing = true; // Because this gets called every update
                     MetaTipManager.Instance.ShowTip("poorSales");
                 }

@@ -19,17 +19,13 @@ namespace MetaFiz
 		public static string GetStateAsString(this MetaBeerBatch b) {
 			switch(b.state) {
 				case EBatchState.AtMarket:				{ return "At Market"; }
-				case EBatchState.NotEnoughSpaceInStorage:				{ return "In Storage"; }
-				case EBatchState.FermentAndMash:				{ return "Mashing & Boiling"; }
-				case EBatchState.FullyFermented:				{ return "In Storage"; }
+				case EBatchState.InStorage:				{ return "In Storage"; }
+				case EBatchState.MashingBoiling:				{ return "Mashing & Boiling"; }
+				case EBatchState.PromptForAction:				{ return "In Storage"; }
 				case EBatchState.SoldOut:				{ return "Sold Out"; }
-				case EBatchState.WaitingOnMarketSpot:				{ return "Waiting to Begin"; }
-				case EBatchState.WaitingForFree:				{ return "Removed"; }
-				case EBatchState.UsedForEvent:				{ return "Used for Event"; }
-				case EBatchState.Cleaning:				{ return "Cleaning"; }
-				case EBatchState.Fermenting:				{ return "Fermenting"; }
-				case EBatchState.Packaging:				{ return "Packaging"; }
-				case EBatchState.Expired:				{ return "Expired"; }
+				case EBatchState.WaitingToBegin:				{ return "Waiting to Begin"; }
+				case EBatchState.RemovedByUser:				{ return "Removed"; }
+				case EBatchState.EnteredInEvent:				{ return "Used for Event"; }
 				default: { return b.state.ToString(); }
 			}
 		}
@@ -39,7 +35,7 @@ namespace MetaFiz
 		}
 		
 		public static bool IsDoneForever(this MetaBeerBatch b) {
-			return (b.state == EBatchState.Dead || b.state == EBatchState.SoldOut ||  b.state == EBatchState.WaitingForFree || b.state == EBatchState.UsedForEvent);
+			return (b.state == EBatchState.Expired || b.state == EBatchState.SoldOut ||  b.state == EBatchState.RemovedByUser || b.state == EBatchState.EnteredInEvent);
 		}
 		
 		public static float GetTotalRevenue(this MetaBeerBatch b) {

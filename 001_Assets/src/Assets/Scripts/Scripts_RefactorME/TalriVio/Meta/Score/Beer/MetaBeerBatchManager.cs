@@ -176,7 +176,7 @@ namespace MetaFiz
 		
 		/// Quick accessor functions
 		public static MetaBeerBatch HoldingAreaBatch {
-			get { return _sInstance.Data.FirstOrDefault(x => x.state == EBatchState.FullyFermented); }
+			get { return _sInstance.Data.FirstOrDefault(x => x.state == EBatchState.PromptForAction); }
 		}
 
 		public MetaBeerBatch HighestQualityBatch {
