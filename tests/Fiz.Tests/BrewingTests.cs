@@ -6,6 +6,7 @@ using MetaFiz;
 using Talbedex;
 using UnityEngine;
 using Xunit;
+using static Fiz.Tests.Commands;
 
 namespace Fiz.Tests
 {
@@ -14,79 +15,23 @@ namespace Fiz.Tests
 	{
 		#region jobs
 
-		static readonly string[] OpenBrewMenu = { "click TopBarMenu/RightAnchor/MainButton", "wait 1", "click TopBarMenu/RightAnchor/Dropdown/TopBarDropdownItem#1", "wait 1" };
 		const string Stout = "BrewMenu/RecipesScrollview/UITable/RecipeListItem002";
 		const string Ingredients = "BrewMenu/IngredientsScrollview/UITable/ExpandableListItem#";
-		static readonly string[] TutorialNext = { "click UI Root/TutorialContainer/TutorialText/Button", "wait 1", "click UI Root/TutorialContainer/TutorialText/Button", "wait 1" };
 
-		// The tutorial's brew: view Thrifty Lager, fill it (buying what's missing), drag each job onto the employee below it,
-		// every craft point (11) on yield, brew.
-		static readonly string[] FirstBrew = StartTests.NewGame.Concat(OpenBrewMenu).Concat(new[]
-		{
-			"click BrewMenu/RecipesScrollview/UITable/RecipeListItem000/button", "wait 1", "click BrewMenu/RecipesScrollview/UITable/RecipeListItem000/button", "wait 1",
-			"click PurchaseIngredientsModal/ButtonContainer/Button#1", "wait 1", "click BrewMenu/NextItemButton", "wait 1",
-		}).Concat(TutorialNext).Concat(Enumerable.Range(1, 4).Select(i => string.Format(
-			"drag BrewMenu/JobAssignment/Jobs/Grid/JobEmployeeItem#{0}/square BrewMenu/JobAssignment/Employees/Grid/JobEmployeeItem#{0}/square", i)))
-		.Concat(new[] { "click BrewMenu/NextItemButton", "wait 1" }).Concat(TutorialNext)
-		.Concat(Enumerable.Repeat("click BrewMenu/Review/CraftItemYield/PlusButton", 11)).Concat(new[] { "click BrewMenu/Review/BrewButton" }).ToArray();
-
-		// The rest of the tutorial (sell the batch at Eddy's Bodega), then allow analytics (1000 coins) or refuse twice.
-		static string[] PastTutorial(bool allowAnalytics)
-		{
-			return FirstBrew.Concat(new[]
-			{
-				"wait 150", "click TipModal/ButtonContainer/Button", "wait 1", "click MessageModal/Wrapper/ButtonContainer/Button", "wait 1",
-				"click BatchCompleteModal/MarketButton", "wait 5", "click MessageModal/Wrapper/ButtonContainer/Button", "wait 1",
-				"click MarketplaceMenu/ResearchButton", "wait 1", "click MarketResearchModal/MarketResearchModalContents/OptionGroup3/1", "wait 1",
-				"click MarketResearchModal/MarketResearchModalContents/ResearchButton", "wait 1",
-				"click MarketplaceMenu/LeftSide/ScrollViewLeftSmall/UITable/ExpandableListItem#1/button", "wait 1",
-				"click TermsOfSaleMenu/Wrapper/BeginButton", "wait 1", "click BatchDetailModal/X", "wait 1", "click UI Root/TutorialContainer/TutorialText/Button", "wait 1",
-			}).Concat(allowAnalytics
-				? new[] { "click AnalyticsPermissionModal/ButtonContainer/Button#1", "wait 1", "click AnalyticsGrantedModal/ButtonContainer/Button", "wait 6" }
-				: new[] { "click AnalyticsPermissionModal/ButtonContainer/Button#2", "wait 1", "click AnalyticsRefusedModal/ButtonContainer/Button#2", "wait 1",
-					"click AnalyticsRefusedAgainModal/ButtonContainer/Button", "wait 6" })
-			.Concat(new[] { "click MessageModal/Wrapper/ButtonContainer/Button", "wait 1" }).ToArray();
-		}
+		// The tutorial's brew: Thrifty Lager filled (buying what's missing), each job dragged onto the employee below it,
+		// every craft point (11) on yield, brewed.
+		static readonly string[] FirstBrew = With(NewGame, BrewThriftyLager(CraftPointsOnYield, true));
 
 		// Another Thrifty Lager: fill (buying what's missing), the same jobs as last time, every craft point on quality, brew.
-		static readonly string[] BrewAgain = OpenBrewMenu.Concat(new[]
-		{
-			"click BrewMenu/RecipesScrollview/UITable/RecipeListItem000/button", "wait 1", "click BrewMenu/RecipesScrollview/UITable/RecipeListItem000/button", "wait 1",
-			"click PurchaseIngredientsModal/ButtonContainer/Button#1", "wait 1", "click BrewMenu/NextItemButton", "wait 1",
-			"click BrewMenu/JobAssignment/Jobs/SameJobsButton", "wait 1", "screen", "click BrewMenu/NextItemButton", "wait 1",
-		}).Concat(Enumerable.Repeat("click BrewMenu/Review/CraftItemQuality/PlusButton", 11)).Concat(new[] { "click BrewMenu/Review/BrewButton", "wait 1" }).ToArray();
-
-		static string[] With(string[] first, params string[] then)
-		{
-			return first.Concat(then).ToArray();
-		}
-
-		// Each `screen` prints the UI Root's objects first: a screen begins at a UI Root line that follows another root's line.
-		static List<string> Screens(string output)
-		{
-			var screens = new List<string>();
-			string previous = string.Empty;
-			foreach (string line in output.Split('\n'))
-			{
-				if (line.StartsWith("UI Root/") && !previous.StartsWith("UI Root/"))
-				{
-					screens.Add(string.Empty);
-				}
-				if (screens.Count > 0)
-				{
-					screens[screens.Count - 1] += line + "\n";
-				}
-				previous = line;
-			}
-			return screens;
-		}
+		static readonly string[] BrewAgain = With(ThriftyLagerToItsJobs(), "click BrewMenu/JobAssignment/Jobs/SameJobsButton", "wait 1", "screen", "click BrewMenu/NextItemButton", "wait 1",
+			SpendTheCraftPoints(CraftPointsOnQuality), "click BrewMenu/Review/BrewButton", "wait 1");
 
 		[Fact]
 		public void BrewedBatchGoesThroughItsStagesToTheBatchCompleteModal()
 		{
 			using (var session = new GameSession())
 			{
-				List<string> screens = Screens(session.Play(With(FirstBrew, "wait 30", "screen", "wait 120", "screen")));
+				string[] screens = Screens(session.Play(With(FirstBrew, "wait 30", "screen", "wait 120", "screen")));
 				// a third of the way: the second job (mashing and boiling, dragged onto Iris Foam) is being worked
 				Assert.Contains("Brewing:[-] Thrifty Lager (3", screens[0]);
 				Assert.Contains("UI Root/CharacterContainer/Iris Foam/spriteContainer/sprite: [overalls_work_", screens[0]);
@@ -104,12 +49,10 @@ namespace Fiz.Tests
 		{
 			using (var session = new GameSession())
 			{
-				List<string> screens = Screens(session.Play(PastTutorial(true).Concat(BrewAgain).Concat(BrewAgain).Concat(new[]
-				{
+				string[] screens = Screens(session.Play(With(PastTutorial(true), BrewAgain, BrewAgain,
 					"screen", "click EnqueueBatchModal/ButtonContainer/Button#1", "wait 1", "screen", "wait 120", "screen",
-					"click BatchCompleteModal/StorageButton", "wait 1", "click TipModal/ButtonContainer/Button", "wait 1",
-					"click StorageMenu/Grid/StorageTile1", "wait 1", "click TransferBatchModal/ButtonContainer/Button#1", "wait 1", "screen",
-				}).ToArray()));
+					"click BatchCompleteModal/StorageButton", "wait 1", CloseTheTip, "wait 1",
+					"click StorageMenu/Grid/StorageTile1", "wait 1", "click TransferBatchModal/ButtonContainer/Button#1", "wait 1", "screen")));
 				// "same jobs" gives each employee the job of the last batch
 				Assert.Contains("BrewMenu/JobAssignment/Employees/Grid/JobEmployeeItem#2/sprite: [jobs_mashingboiling]", screens[0]);
 				Assert.Contains("BrewMenu/NextItemButton/Label: NEXT", screens[0]);
@@ -140,8 +83,8 @@ namespace Fiz.Tests
 				// buy one of each of the others.
 				int[] listed = { 1, 5, 2, 3, 4 };
 				string[] buy = new[] { "click " + Ingredients + "1/button" }.Concat(Enumerable.Range(2, 3).SelectMany(i => new[] { "click " + Ingredients + i, "click " + Ingredients + i + "/button" })).ToArray();
-				string screen = session.Play(PastTutorial(true).Concat(OpenBrewMenu).Concat(new[] { "click BrewMenu/EditorBackground/RightTab", "wait 1" }).Concat(buy)
-					.Concat(new[] { "drag " + Ingredients + "1 BrewMenu/RecipeGrid/5/square", "wait 1", "screen" }).ToArray());
+				string screen = session.Play(With(PastTutorial(true), OpenMenu(TopBarItem.Brew), "click BrewMenu/EditorBackground/RightTab", "wait 1", buy,
+					"drag " + Ingredients + "1 BrewMenu/RecipeGrid/5/square", "wait 1", "screen"));
 				Assert.Contains(Ingredients + "1/statusLabel: Owned: 1", screen);
 				Assert.Contains("BrewMenu/RecipeIconsGrid/5/label: 1", screen);
 				Assert.Contains("BrewMenu/StyleLabel: Invalid Combination", screen);
@@ -149,8 +92,7 @@ namespace Fiz.Tests
 				int[] layout = SavedRecipe(session, 2).requiredIngredients;
 				string[] place = Enumerable.Range(0, 9).Where(i => layout[i] != 0)
 					.Select(i => string.Format("drag {0}{1} BrewMenu/RecipeGrid/{2}/square", Ingredients, Array.IndexOf(listed, layout[i]) + 1, i + 1)).ToArray();
-				screen = session.Play(new[] { "wait 3", "click TitleScreen/Panel/Titles/TapToBeginLabel", "wait 1", "click TitleScreen/Panel/Buttons/Game1", "wait 5" }
-					.Concat(OpenBrewMenu).Concat(new[] { "click BrewMenu/EditorBackground/RightTab", "wait 1" }).Concat(place).Concat(new[] { "wait 1", "screen" }).ToArray());
+				screen = session.Play(With(Continue, OpenMenu(TopBarItem.Brew), "click BrewMenu/EditorBackground/RightTab", "wait 1", place, "wait 1", "screen"));
 				Assert.Contains("BrewMenu/NameLabel: Midnight Stout", screen);
 				Assert.Contains("BrewMenu/StyleLabel: Stout", screen);
 				Assert.Contains("BrewMenu/NextItemButton/Label: NEXT", screen);
@@ -159,16 +101,21 @@ namespace Fiz.Tests
 		}
 
 		[Fact]
-		public void BoughtRecipeIsFilledByBuyingItsMissingIngredients()
+		public void RecipeIsBoughtWhenTheCoinsAllowThenFilledByBuyingItsMissingIngredients()
 		{
+			string[] viewAndBuyStout = { "click " + Stout, "wait 1", "click " + Stout + "/button", "wait 3", "screen", "click " + Stout + "/button", "wait 3", "screen" };
 			using (var session = new GameSession())
 			{
-				List<string> screens = Screens(session.Play(PastTutorial(true).Concat(OpenBrewMenu).Concat(new[]
-				{
-					"click " + Stout, "wait 1", "click " + Stout + "/button", "wait 3", "screen",
-					"click " + Stout + "/button", "wait 3", "screen", "click " + Stout + "/button", "wait 1", "screen",
-					"click PurchaseIngredientsModal/ButtonContainer/Button#1", "wait 3", "screen",
-				}).ToArray()));
+				// Analytics refused: too few coins for Midnight Stout (400).
+				string[] screens = Screens(session.Play(With(PastTutorial(false), OpenMenu(TopBarItem.Brew), viewAndBuyStout)));
+				Assert.Contains(Stout + "/button/Label: BUY", screens[0]);
+				Assert.Contains("InsufficientFundsModal/Title: Insufficient Funds", screens[1]);
+				Assert.Contains(Stout + "/button/Label: BUY", screens[1]);
+
+				// The thousand coins that analytics allowed gives: bought, then filled.
+				session.EditSavedPlayer(x => x.softCash += 1000);
+				screens = Screens(session.Play(With(Continue, OpenMenu(TopBarItem.Brew), viewAndBuyStout, "click " + Stout + "/button", "wait 1", "screen",
+					"click PurchaseIngredientsModal/ButtonContainer/Button#1", "wait 3", "screen")));
 				Assert.Contains(Stout + "/button/Label: BUY", screens[0]);
 				Assert.Contains(Stout + "/button/Label: FILL", screens[1]);
 				// Spring Water is owned; the other four are bought for 10 + 14 + 15 + 12
@@ -179,39 +126,15 @@ namespace Fiz.Tests
 			}
 		}
 
-		[Fact]
-		public void TooFewCoinsForARecipeOpenTheInsufficientFundsModal()
-		{
-			using (var session = new GameSession())
-			{
-				string screen = session.Play(PastTutorial(false).Concat(OpenBrewMenu).Concat(new[]
-				{
-					"click " + Stout, "wait 1", "click " + Stout + "/button", "wait 1", "click " + Stout + "/button", "wait 1", "screen",
-				}).ToArray());
-				Assert.Contains("InsufficientFundsModal/Title: Insufficient Funds", screen);
-				Assert.Contains(Stout + "/button/Label: BUY", screen);
-			}
-		}
-
 		#endregion
 
 		#region rules
 
-		// The host's scene in this process (FizMain and its quality formulae) and a player.
+		// The host's scene in this process and a player (GameSession.InProcessPlayer), with FizMain's quality formulae.
 		static void Game()
 		{
-			if (FizMain.Instance == null)
-			{
-				string previous = Directory.GetCurrentDirectory();
-				Directory.SetCurrentDirectory(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "fiz-brewing-" + Guid.NewGuid().ToString("N"))).FullName);
-				FizHost.MainScene.Build();
-				Directory.SetCurrentDirectory(previous);
-			}
+			GameSession.InProcessPlayer();
 			FizMain.Instance.qualityFormulae = new DOQualityFormulae();
-			if (FizMain.User == null)
-			{
-				MetaPlayerManager.Instance.Add(new MetaPlayer { id = SaveManager.Instance.LoadedPid });
-			}
 		}
 
 		// A batch of an ingredient-less recipe with four empty jobs; its one triggered effect raises the quality cap to 100000.

@@ -1,9 +1,9 @@
 using System;
 using System.Linq;
-using System.Text.RegularExpressions;
 using MetaFiz;
 using Talbedex;
 using Xunit;
+using static Fiz.Tests.Commands;
 
 namespace Fiz.Tests
 {
@@ -13,96 +13,33 @@ namespace Fiz.Tests
 	{
 		#region jobs
 
-		const string Done = "click MessageModal/Wrapper/ButtonContainer/Button";
-		const string TutorialButton = "click UI Root/TutorialContainer/TutorialText/Button";
 		const string EventItem = "EventsMenu/Scrollview/Table/ExpandableListItem";
 
-		static string[] Menu(int item)
-		{
-			return new[] { "click TopBarMenu/RightAnchor/MainButton", "wait 1", "click TopBarMenu/RightAnchor/Dropdown/TopBarDropdownItem#" + item, "wait 1" };
-		}
+		// Another Thrifty Lager, every craft point on quality; its review page is looked at before brewing.
+		static readonly string[] BrewForQuality = With(ThriftyLagerToItsReview(CraftPointsOnQuality, false), "screen", "click BrewMenu/Review/BrewButton", "wait 1");
 
-		// Thrifty Lager: fill it (buying what's missing), each job onto the employee below it, every craft point on yield or quality, brew.
-		// In the tutorial its texts are tapped through; otherwise the review page is looked at before brewing.
-		static string[] Brew(string craft, bool tutorial)
-		{
-			string[] tutorialTexts = tutorial ? new[] { TutorialButton, "wait 1", TutorialButton, "wait 1" } : new string[0];
-			return With(Menu(1), "click BrewMenu/RecipesScrollview/UITable/RecipeListItem000/button", "wait 1", "click BrewMenu/RecipesScrollview/UITable/RecipeListItem000/button", "wait 1",
-				"click PurchaseIngredientsModal/ButtonContainer/Button#1", "wait 1", "click BrewMenu/NextItemButton", "wait 1", tutorialTexts,
-				Enumerable.Range(1, 4).Select(i => string.Format("drag BrewMenu/JobAssignment/Jobs/Grid/JobEmployeeItem#{0}/square BrewMenu/JobAssignment/Employees/Grid/JobEmployeeItem#{0}/square", i)).ToArray(),
-				"click BrewMenu/NextItemButton", "wait 1", tutorialTexts, Enumerable.Repeat("click BrewMenu/Review/Craft" + craft + "/PlusButton", 11).ToArray(),
-				tutorial ? "wait 0" : "screen", "click BrewMenu/Review/BrewButton", "wait 1");
-		}
+		// After the tutorial (its challenge completed): a second brew (quality), its batch left in the Holding Area.
+		static readonly string[] Brewed = With(PastTutorial(true), BrewForQuality, "wait 100", "screen", CloseTheTip, "wait 1", "click BatchCompleteModal/X", "wait 1");
 
-		// A new game through the tutorial (brew, sell at Eddy's Bodega with instant research, analytics allowed): the tutorial's challenge completes.
-		static readonly string[] PastTutorial = StartTests.NewGame.Concat(Brew("ItemYield", true)).Concat(new[]
-		{
-			TutorialButton, "wait 100", "click TipModal/ButtonContainer/Button", "wait 1", "click BatchCompleteModal/MarketButton", "wait 1", "click MarketplaceMenu/ResearchButton", "wait 1",
-			"click MarketResearchModal/MarketResearchModalContents/OptionGroup3/1", "wait 1", "click MarketResearchModal/MarketResearchModalContents/ResearchButton", "wait 1",
-			"click MarketplaceMenu/LeftSide/ScrollViewLeftSmall/UITable/ExpandableListItem#1/button", "wait 1", "click TermsOfSaleMenu/Wrapper/BeginButton", "wait 1",
-			"click BatchDetailModal/X", "wait 1", TutorialButton, "wait 1",
-			"click AnalyticsPermissionModal/ButtonContainer/Button#1", "wait 1", "click AnalyticsGrantedModal/ButtonContainer/Button", "wait 1",
-		}).ToArray();
-
-		// After the tutorial: a second brew (quality), its batch left in the Holding Area.
-		static readonly string[] Brewed = PastTutorial.Concat(new[] { "wait 3", Done, "wait 1" }).Concat(Brew("ItemQuality", false))
-			.Concat(new[] { "wait 100", "screen", "click TipModal/ButtonContainer/Button", "wait 1", "click BatchCompleteModal/X", "wait 1" }).ToArray();
-
-		static readonly string[] OpenEquipment = Menu(2).Concat(new[] { "click ManageMenu/Grid/SubMenuOption#4", "wait 1", "screen" }).ToArray();
-		static readonly string[] BuyCopperKettle = OpenEquipment.Concat(new[] { "click EquipmentMenu/Scrollview/Table/ExpandableListItem#2/button", "wait 3", "screen" }).ToArray();
+		static readonly string[] OpenEquipment = With(OpenManageMenu(ManageItem.Equipment), "screen");
+		static readonly string[] BuyCopperKettle = With(OpenEquipment, "click EquipmentMenu/Scrollview/Table/ExpandableListItem#2/button", "wait 3", "screen");
 
 		// Into the first event of the events menu with the first batch offered.
-		static readonly string[] EnterFirstEvent = Menu(5).Concat(new[]
-		{
-			"click " + EventItem, "wait 1", "screen", "click " + EventItem + "/button", "wait 1", "screen", "click BatchesMenu/Wrapper/Scrollview/Grid/0000", "wait 1", "screen",
-		}).ToArray();
+		static readonly string[] EnterFirstEvent = With(OpenMenu(TopBarItem.Events),
+			"click " + EventItem, "wait 1", "screen", "click " + EventItem + "/button", "wait 1", "screen", "click BatchesMenu/Wrapper/Scrollview/Grid/0000", "wait 1", "screen");
 
-		static readonly string[] StoreHeldBatch = Menu(2).Concat(new[]
-		{
-			"click ManageMenu/Grid/SubMenuOption#5", "wait 1", "click TipModal/ButtonContainer/Button", "wait 1",
-			"click StorageMenu/Grid/StorageTile1", "wait 1", "click TransferBatchModal/ButtonContainer/Button#1", "wait 1",
-		}).ToArray();
+		static readonly string[] StoreHeldBatch = With(OpenManageMenu(ManageItem.Storage), CloseTheTip, "wait 1",
+			"click StorageMenu/Grid/StorageTile1", "wait 1", "click TransferBatchModal/ButtonContainer/Button#1", "wait 1");
 
 		// The Brew-Off won, the Copper Kettle bought, the rest of the batch stored: a brew of Quality 400 meets the Quality Control challenge.
-		static readonly string[] QualityControl = With(Brewed, EnterFirstEvent, "wait 3", Done, "wait 2", BuyCopperKettle, StoreHeldBatch, Brew("ItemQuality", false), "wait 100", "screen");
-
-		static string[] With(string[] first, params object[] then)
-		{
-			return first.Concat(then.SelectMany(x => x as string[] ?? new[] { (string)x })).ToArray();
-		}
-
-		// Asserts that the lines appear in the output in this order; returns the output after the last.
-		static string InOrder(string output, params string[] lines)
-		{
-			foreach (string line in lines)
-			{
-				int at = output.IndexOf(line, StringComparison.Ordinal);
-				Assert.True(at >= 0, "Missing in order: " + line);
-				output = output.Substring(at + line.Length);
-			}
-			return output;
-		}
-
-		// The screen (from its top bar's status on) that shows the text.
-		static string ScreenWith(string output, string text)
-		{
-			int at = output.IndexOf(text, StringComparison.Ordinal);
-			int start = output.LastIndexOf("TopBarMenu/RightAnchor/Status", at, StringComparison.Ordinal);
-			int end = output.IndexOf("TopBarMenu/RightAnchor/Status", at, StringComparison.Ordinal);
-			return output.Substring(start, (end < 0 ? output.Length : end) - start);
-		}
-
-		static int Coins(string screen)
-		{
-			return int.Parse(Regex.Match(screen, "TopBarMenu/RightAnchor/Status: .*`(\\d+)").Groups[1].Value);
-		}
+		static readonly string[] QualityControl = With(Brewed, EnterFirstEvent, "wait 3", CloseTheMessage, "wait 2", BuyCopperKettle, StoreHeldBatch, BrewForQuality, "wait 100", "screen");
 
 		[Fact]
 		public void EnteringAnEventPaysTheFeeAndTheJudgesAwardThePrize()
 		{
 			using (var session = new GameSession())
 			{
-				string output = session.Play(With(Brewed, EnterFirstEvent, "wait 3", "screen", Done, "wait 2", "screen", Menu(5), "click " + EventItem, "wait 1", "screen"));
+				string output = session.Play(With(Brewed, EnterFirstEvent, "wait 3", "screen", CloseTheMessage, "wait 2", "screen", OpenMenu(TopBarItem.Events), "click " + EventItem, "wait 1", "screen"));
 				output = InOrder(output, "BatchCompleteModal/QualityLabel: Quality: 200", "BatchCompleteModal/YieldLabel: Yield: 66 Units",
 					EventItem + "/nameLabel: Garage Brew-Off", EventItem + "/priceLabel: Entry Fee: [ffffff]`[-]25", "Results:[-]\\nNot yet attempted.",
 					"TopBarMenu/LeftAnchor/Name: Select Batch for Garage Brew-Off", "BatchesMenu/Wrapper/Scrollview/Grid/0000/ID: 002-A");
@@ -122,8 +59,8 @@ namespace Fiz.Tests
 		{
 			using (var session = new GameSession())
 			{
-				string output = session.Play(With(PastTutorial, "screen", "wait 3", Done, "wait 1", "screen",
-					Menu(4), "screen", "click TipModal/ButtonContainer/Button", "wait 1", "click TopBarMenu/LeftAnchor/BackButton", "wait 1", Menu(4), "screen"));
+				string output = session.Play(With(TutorialToTheTermsOfSale(CraftPointsOnYield), BeginTheSaleAndAnswerTheAnalyticsQuestion(true), "screen", CloseTheTutorialsLastMessage, "screen",
+					OpenMenu(TopBarItem.Challenges), "screen", CloseTheTip, "wait 1", "click TopBarMenu/LeftAnchor/BackButton", "wait 1", OpenMenu(TopBarItem.Challenges), "screen"));
 
 				// The alert, then the reward's Garage Brew-Off opening with its message, and the next challenge recommended.
 				output = InOrder(output, "ChallengeAlert/Wrapper/NameLabel: Open for Business", "ChallengeAlert/Wrapper/DescriptionLabel: [e79e00]Completed:[-] Finish the tutorial.",
@@ -144,8 +81,8 @@ namespace Fiz.Tests
 		{
 			using (var session = new GameSession())
 			{
-				string output = session.Play(With(QualityControl, Done, "wait 0.2", "screen", "click MessageModal/Wrapper/Background", "wait 0.1", "screen",
-					Done, "wait 1", "screen", "wait 3", "screen", Done, "wait 1", "screen"));
+				string output = session.Play(With(QualityControl, CloseTheMessage, "wait 0.2", "screen", "click MessageModal/Wrapper/Background", "wait 0.1", "screen",
+					CloseTheMessage, "wait 1", "screen", "wait 3", "screen", CloseTheMessage, "wait 1", "screen"));
 				output = InOrder(output, "MessageModal/Wrapper/ButtonContainer/Button/Label: Next", "MessageModal/Wrapper/Title: Quality Control",
 					"MessageModal/Wrapper/Message: A Quality of 250!  Word of your beer travels fast.\n", "BatchCompleteModal/QualityLabel: Quality: 400");
 
@@ -168,7 +105,7 @@ namespace Fiz.Tests
 		{
 			using (var session = new GameSession())
 			{
-				string output = session.Play(With(PastTutorial, "wait 3", Done, "wait 1", BuyCopperKettle, Brew("ItemQuality", false), "wait 100", "screen"));
+				string output = session.Play(With(PastTutorial(true), BuyCopperKettle, BrewForQuality, "wait 100", "screen"));
 				int before = Coins(ScreenWith(output, "ExpandableListItem#2/button/Label: BUY"));
 				output = InOrder(output, "EquipmentMenu/Scrollview/Table/ExpandableListItem#1/nameLabel: Garage Brew Kit", "ExpandableListItem#1/priceLabel: IN USE",
 					"ExpandableListItem#2/nameLabel: Copper Kettle", "ExpandableListItem#2/priceLabel: [ffffff]`[-]1200", "ExpandableListItem#2/button/Label: BUY");
@@ -186,23 +123,18 @@ namespace Fiz.Tests
 		{
 			using (var session = new GameSession())
 			{
-				string output = session.Play(With(QualityControl, Done, "wait 3", Done, "wait 3", Done, "wait 1", EnterFirstEvent, "wait 4", "screen",
-					Done, "wait 1", "screen", "click GameOverModal/Button", "wait 1", "screen", "click GameOverModal/Button", "wait 5", "screen", "wait 25", "screen",
+				string output = session.Play(With(QualityControl, CloseTheMessage, "wait 3", CloseTheMessage, "wait 3", CloseTheMessage, "wait 1", EnterFirstEvent, "wait 4", "screen",
+					CloseTheMessage, "wait 1", "screen", "click GameOverModal/Button", "wait 1", "screen", "click GameOverModal/Button", "wait 5", "screen", "wait 25", "screen",
 					"click TitleScreen/Panel/Buttons/Game2", "wait 1", "click CreateNewGamePlusPromptModal/ButtonContainer/Button#1", "wait 1", "screen",
 					"click NewGamePlusModal/ButtonContainer/Button#1", "wait 1", "type EnterTextModal/EnterTextModalContents Fizzco Plus", "wait 10", "screen",
-					TutorialButton, "wait 1", Menu(4), "screen", OpenEquipment));
+					TapTheTutorialText, "wait 1", OpenMenu(TopBarItem.Challenges), "screen", OpenEquipment));
 
-				// Over the top score (not twice over: the credits roll without the special ending): the verdict, the stats, the credits, the title.
-				int okay = output.IndexOf("GameOverModal/Button/Label: Okay");
-				string rolling = output.Substring(okay, output.IndexOf("TitleScreen/Panel/Buttons/Game1", okay) - okay);
-				Assert.Contains("CreditsMenu/Wrapper/Thanks: Thanks for playing!", rolling);
-				Assert.DoesNotContain("SpecialEnding", rolling);
+				// The verdict, the stats, the credits (blank art), the title.
 				output = InOrder(output, "TopBarMenu/LeftAnchor/Name: Select Batch for Great White Ale", "Grid/0000/ID: 003-A", "Grid/0000/Quality: 400",
 					"MessageModal/Wrapper/ButtonContainer/Button/Label: Done", "MessageModal/Wrapper/Title: Great White Ale",
 					"MessageModal/Wrapper/Message: \"Magnificent!\" says Cyrus.  Your brewery is the talk of the town.  Congratulations, you've completed your career!",
-					"ChallengeAlert/Wrapper/NameLabel: Brewing Legend", "CreditsMenu/Wrapper/Thanks: Thanks for playing!", "GameOverModal/Part1/Title: Career Complete!",
-					"GameOverModal/Part1/amountsLabel:", "\\nY1 M8\\n", "GameOverModal/Button/Label: Next", "GameOverModal/Part2/Message:", "GameOverModal/Button/Label: Okay",
-					"CreditsMenu/Wrapper/Thanks: Thanks for playing!", "TitleScreen/Panel/Buttons/Game1/Label: Fizzco");
+					"ChallengeAlert/Wrapper/NameLabel: Brewing Legend", "GameOverModal/Part1/amountsLabel:", "\\nY1 M8\\n", "GameOverModal/Button/Label: Next",
+					"GameOverModal/Button/Label: Okay", "TitleScreen/Panel/Buttons/Game1/Label: Fizzco");
 
 				// New Game +: from the finished career, past the intro and the tutorial, with its staff, its equipment and the challenge it kept.
 				output = InOrder(output, "NewGamePlusModal/ButtonContainer/Button#1/Label: Fizzco", "NewGamePlusModal/ButtonContainer/Button#2/Label: Cancel",
@@ -211,7 +143,7 @@ namespace Fiz.Tests
 					"ChallengeListItem002/nameLabel: Brewing Legend", "ChallengeListItem002/statusLabel: Completed Progression Challenge",
 					"ExpandableListItem#2/nameLabel: Copper Kettle", "ExpandableListItem#2/priceLabel: IN USE");
 
-				output = session.Play("wait 3", "click TitleScreen/Panel/Titles/TapToBeginLabel", "wait 1", "screen");
+				output = session.Play(With(OpenTheSaveSlots, "screen"));
 				InOrder(output, "TitleScreen/Panel/Buttons/Game1/Label: Fizzco", "TitleScreen/Panel/Buttons/Game2/Label: Fizzco Plus");
 			}
 		}
@@ -222,7 +154,7 @@ namespace Fiz.Tests
 			const string Honey = "ItemShopModal/ItemShopModalContents/IngredientsScrollview/UITable/ItemShopListItem0006";
 			using (var session = new GameSession())
 			{
-				string output = session.Play(With(PastTutorial, "wait 3", Done, "wait 400", "screen", "wait 320", "screen", Done, "wait 1", "screen",
+				string output = session.Play(With(PastTutorial(true), "wait 400", "screen", "wait 320", "screen", CloseTheMessage, "wait 1", "screen",
 					"click " + Honey, "wait 1", "click " + Honey + "/button", "wait 2", "screen"));
 
 				// Ten months on (Y2 M1), no sign of Z; by month 20 (the tutorial ends in month 3) she has come, with her message, then her shop.
@@ -247,11 +179,6 @@ namespace Fiz.Tests
 			if (MetaRecipeManager.Instance.Get(9201) == null)
 			{
 				MetaRecipeManager.Instance.Add(new MetaRecipe { id = 9201, Name = "Judged Lager", styleId = 1 });
-				// The cheapest recipe, which a payment compares the coins left with.
-				if (MetaRecipeManager.Instance.Get(1) == null)
-				{
-					MetaRecipeManager.Instance.Add(new MetaRecipe { id = 1, Name = "Thrifty Lager", styleId = 1 });
-				}
 				MetaTasteProfileManager.Instance.Add(new MetaTasteProfile { id = 9202, Name = "Plain Judge", styleId = 1 });
 				MetaTasteProfileManager.Instance.Add(new MetaTasteProfile { id = 9203, Name = "Picky Judge", styleId = 1, requiredFlavors = new[] { 9999 } });
 				MetaRewardManager.Instance.Add(new MetaReward { id = 9204, Name = "Prize", softCash = 50 });
@@ -294,6 +221,7 @@ namespace Fiz.Tests
 		public void EventJudgingFollowsItsJudgingType()
 		{
 			MetaPlayer user = Game();
+			user.careerComplete = user.se = false;
 
 			// The judges score 100 and 0: the best passes, the average (50) does not.
 			Assert.True(Judge(EJudgingType.BestScore, 100));

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.Loader;
 using Xunit;
@@ -39,7 +40,10 @@ namespace Fiz.Tests
 			}
 		}
 
-		/// <summary>For tests of the game's rules: the host's scene built in this process (once, in a temporary folder) and a player.</summary>
+		/// <summary>
+		/// For tests of the game's rules: the host's scene built in this process (once, in a temporary folder), a player and the cheapest recipe
+		/// (a payment compares the coins left with it).
+		/// </summary>
 		public static MetaFiz.MetaPlayer InProcessPlayer()
 		{
 			if (FizMain.Instance == null)
@@ -53,6 +57,10 @@ namespace Fiz.Tests
 			{
 				MetaFiz.MetaPlayerManager.Instance.Add(new MetaFiz.MetaPlayer { id = Talbedex.SaveManager.Instance.LoadedPid });
 			}
+			if (MetaFiz.MetaRecipeManager.Instance.Get(1) == null)
+			{
+				MetaFiz.MetaRecipeManager.Instance.Add(new MetaFiz.MetaRecipe { id = 1, Name = "Thrifty Lager", styleId = 1 });
+			}
 			return FizMain.User;
 		}
 
@@ -61,6 +69,20 @@ namespace Fiz.Tests
 		{
 			byte[] bytes = new SimpleAES().DecryptBytes(File.ReadAllBytes(Path.Combine(Folder, "Nothing here", file)));
 			return new MetaFizSerializer().Deserialize(new MemoryStream(bytes), null, typeof(T)) as T;
+		}
+
+		/// <summary>The player of the folder's one game, as saved.</summary>
+		public MetaFiz.MetaPlayer SavedPlayer()
+		{
+			return Saved<MetaFiz.DOMetaManager<MetaFiz.MetaPlayer>>("metaPlayers.bytes").array.Single();
+		}
+
+		/// <summary>Changes the saved player of the folder's one game (what the next play loads).</summary>
+		public void EditSavedPlayer(Action<MetaFiz.MetaPlayer> edit)
+		{
+			var players = Saved<MetaFiz.DOMetaManager<MetaFiz.MetaPlayer>>("metaPlayers.bytes");
+			edit(players.array.Single());
+			Save("metaPlayers.bytes", players);
 		}
 
 		/// <summary>Writes a saved file of the game's as the game does (its serializer, then encrypted).</summary>

@@ -3,37 +3,21 @@ using System.IO;
 using System.Linq;
 using MetaFiz;
 using Xunit;
+using static Fiz.Tests.Commands;
 
 namespace Fiz.Tests
 {
-	/// <summary>The saves: a new game's starting state, the backup fallback, a stuck load, and the merge of shipped data into a save.</summary>
+	/// <summary>The saves: the backup fallback, a stuck load, and the merge of shipped data into a save (a new game's starting state: StartTests).</summary>
 	public class SaveTests
 	{
-		static readonly string[] Continue = { "wait 3", "click TitleScreen/Panel/Titles/TapToBeginLabel", "wait 1", "click TitleScreen/Panel/Buttons/Game1", "wait 5", "screen" };
-
-		[Fact]
-		public void NewGameStartsFromRewardTwentySix()
-		{
-			using (var session = new GameSession())
-			{
-				session.Play(StartTests.NewGame);
-				MetaPlayer player = session.Saved<DOMetaManager<MetaPlayer>>("metaPlayers.bytes").array.Single();
-				Assert.Equal(1000f, player.softCash);
-				Assert.Equal(new[] { 1 }, player.equipment);
-				Assert.Equal(4, player.staffIds.Length);
-				var recipes = session.Saved<DOMetaManager<MetaRecipe>>("-2-metaRecipes.bytes").array;
-				Assert.Equal(new[] { 1, 25 }, recipes.Where(x => !x.Locked).Select(x => x.id).OrderBy(x => x));
-			}
-		}
-
 		[Fact]
 		public void BrokenSaveLoadsFromItsBackup()
 		{
 			using (var session = new GameSession())
 			{
-				session.Play(StartTests.NewGame);
+				session.Play(NewGame);
 				File.WriteAllBytes(Path.Combine(session.Folder, "Nothing here", "-2-metaItems.bytes"), new byte[] { 1, 2, 3 });
-				string screen = session.Play(Continue);
+				string screen = session.Play(With(Continue, "screen"));
 				// the backup is the one made when the game was created, before the character was chosen
 				Assert.Contains("LoadedFromBackupModal/Title: Problem Loading!", screen);
 				Assert.Contains("New Employee/speech/label: My name is Cyrus Uprum.", screen);
@@ -45,15 +29,10 @@ namespace Fiz.Tests
 		{
 			using (var session = new GameSession())
 			{
-				session.Play(StartTests.NewGame);
-				string players = Path.Combine(session.Folder, "Nothing here", "metaPlayers.bytes");
-				var dom = session.Saved<DOMetaManager<MetaPlayer>>("metaPlayers.bytes");
-				dom.array[0].staffIds = new[] { 999 };
-				var stream = new MemoryStream();
-				new MetaFizSerializer().Serialize(stream, dom);
-				File.WriteAllBytes(players, new SimpleAES().EncryptBytes(stream.ToArray()));
+				session.Play(NewGame);
+				session.EditSavedPlayer(x => x.staffIds = new[] { 999 });
 
-				string screen = session.Play(Continue.Concat(new[] { "wait 20", "screen", "click LoadingScreenMenu/LongLoad/Button", "wait 1", "screen" }).ToArray());
+				string screen = session.Play(With(Continue, "screen", "wait 20", "screen", "click LoadingScreenMenu/LongLoad/Button", "wait 1", "screen"));
 				Assert.Contains("It's taking longer than expected to load", screen);
 				Assert.DoesNotContain("LoadingScreenMenu", screen.Substring(screen.LastIndexOf("LongLoad/Button")));
 			}

@@ -4,6 +4,7 @@ using MetaFiz;
 using Talbedex;
 using UnityEngine;
 using Xunit;
+using static Fiz.Tests.Commands;
 
 namespace Fiz.Tests
 {
@@ -12,67 +13,23 @@ namespace Fiz.Tests
 	{
 		#region jobs
 
-		// The tutorial's first brew: Thrifty Lager, each job to one brewer, every craft point on quality; it ends in the holding area.
-		static readonly string[] Brewed = StartTests.NewGame.Concat(new[]
-		{
-			"click TopBarMenu/RightAnchor/MainButton", "wait 1", "click TopBarMenu/RightAnchor/Dropdown/TopBarDropdownItem#1", "wait 2",
-			"click BrewMenu/RecipesScrollview/UITable/RecipeListItem000/button", "wait 1", "click BrewMenu/RecipesScrollview/UITable/RecipeListItem000/button", "wait 1",
-			"click PurchaseIngredientsModal/ButtonContainer/Button", "wait 1", "click BrewMenu/NextItemButton", "wait 1",
-			"click UI Root/TutorialContainer/TutorialText/Button", "wait 1", "click UI Root/TutorialContainer/TutorialText/Button", "wait 1",
-		}).Concat(Enumerable.Range(1, 4).SelectMany(i => new[] { string.Format("drag BrewMenu/JobAssignment/Jobs/Grid/JobEmployeeItem#{0}/square BrewMenu/JobAssignment/Employees/Grid/JobEmployeeItem#{0}/square", i), "wait 1" }))
-		.Concat(new[] { "click BrewMenu/NextItemButton", "wait 1", "click UI Root/TutorialContainer/TutorialText/Button", "wait 1", "click UI Root/TutorialContainer/TutorialText/Button", "wait 1" })
-		.Concat(Enumerable.Repeat("click BrewMenu/Review/CraftItemQuality/PlusButton", 11))
-		.Concat(new[] { "click BrewMenu/Review/BrewButton", "wait 120", "click TipModal/ButtonContainer/Button", "wait 1", "click MessageModal/Wrapper/ButtonContainer/Button", "wait 1" }).ToArray();
-
-		// The tutorial goes on from the batch-complete modal to the marketplaces, an instant research of Eddy's Bodega and the terms of sale.
-		static readonly string[] TermsOfSale = Brewed.Concat(new[]
-		{
-			"click BatchCompleteModal/MarketButton", "wait 2", "click MessageModal/Wrapper/ButtonContainer/Button", "wait 1",
-			"click MarketplaceMenu/ResearchButton", "wait 1", "click MarketResearchModal/MarketResearchModalContents/OptionGroup3/1", "wait 1",
-			"click MarketResearchModal/MarketResearchModalContents/ResearchButton", "wait 2",
-			"click MarketplaceMenu/LeftSide/ScrollViewLeftSmall/UITable/ExpandableListItem#1/button", "wait 1",
-		}).ToArray();
+		// The tutorial to the terms of sale of its first batch: Thrifty Lager, every craft point on quality (66 units).
+		static readonly string[] TermsOfSale = TutorialToTheTermsOfSale(CraftPointsOnQuality);
 
 		// What pops up once the tutorial ends: its last word, analytics, event and tip messages.
 		static readonly string[] Dismiss = Enumerable.Repeat(new[]
 		{
-			"click UI Root/TutorialContainer/TutorialText/Button", "click AnalyticsPermissionModal/ButtonContainer/Button#1", "wait 1",
-			"click AnalyticsGrantedModal/ButtonContainer/Button", "click MessageModal/Wrapper/ButtonContainer/Button", "click TipModal/ButtonContainer/Button", "wait 1",
+			TapTheTutorialText, "click AnalyticsPermissionModal/ButtonContainer/Button#1", "wait 1",
+			"click AnalyticsGrantedModal/ButtonContainer/Button", CloseTheMessage, CloseTheTip, "wait 1",
 		}, 3).SelectMany(x => x).ToArray();
 
-		// 40 of the 66 units at 4 coins; the tutorial's sale ends on the batch details.
-		static readonly string[] Sold = TermsOfSale.Concat(new[]
-		{
-			"type TermsOfSaleMenu/Wrapper/AmountInput 40", "type TermsOfSaleMenu/Wrapper/PriceInput 4", "click TermsOfSaleMenu/Wrapper/BeginButton", "wait 1",
-			"click BatchDetailModal/X", "wait 1",
-		}).Concat(Dismiss).ToArray();
+		// 40 of the 66 units at 4 coins; the tutorial ends with the sale, analytics allowed.
+		static readonly string[] Sold = With(TermsOfSale, "type TermsOfSaleMenu/Wrapper/AmountInput 40", "type TermsOfSaleMenu/Wrapper/PriceInput 4",
+			BeginTheSaleAndAnswerTheAnalyticsQuestion(true), Dismiss);
 
-		static readonly string[] Batches = { "click TopBarMenu/RightAnchor/MainButton", "wait 1", "click TopBarMenu/RightAnchor/Dropdown/TopBarDropdownItem#3", "wait 1" };
+		static readonly string[] Batches = OpenMenu(TopBarItem.Batches);
 
-		static readonly string[] Marketplaces = { "click TopBarMenu/RightAnchor/MainButton", "wait 1", "click TopBarMenu/RightAnchor/Dropdown/TopBarDropdownItem#2", "wait 1",
-			"click ManageMenu/Grid/SubMenuOption#3", "wait 2" };
-
-		static string[] With(string[] first, params object[] then)
-		{
-			return first.Concat(then.SelectMany(x => x as string[] ?? new[] { (string)x })).ToArray();
-		}
-
-		static string Label(string screen, string path)
-		{
-			return screen.Split('\n').Last(x => x.StartsWith(path + ": ")).Substring(path.Length + 2);
-		}
-
-		static int Coins(string screen)
-		{
-			string status = Label(screen, "TopBarMenu/RightAnchor/Status");
-			return int.Parse(status.Substring(status.IndexOf('`') + 1));
-		}
-
-		// Each `screen` of a play, from the top bar's pause button on (every game screen shows it).
-		static string[] Screens(string output)
-		{
-			return output.Split("TopBarMenu/RightAnchor/PauseButton: (button)").Skip(1).ToArray();
-		}
+		static readonly string[] Marketplaces = OpenManageMenu(ManageItem.Marketplaces);
 
 		// The batches list's rows: ID and status, top to bottom.
 		static string[] Rows(string screen)
@@ -136,11 +93,10 @@ namespace Fiz.Tests
 		[Fact]
 		public void SortPageAndOpenBatchDetails()
 		{
-			string[] split = { "click TopBarMenu/RightAnchor/MainButton", "wait 1", "click TopBarMenu/RightAnchor/Dropdown/TopBarDropdownItem#2", "wait 1",
-				"click ManageMenu/Grid/SubMenuOption#5", "wait 1", "click TipModal/ButtonContainer/Button", "click StorageMenu/Grid/HoldingTile", "wait 1",
+			string[] split = With(OpenManageMenu(ManageItem.Storage), CloseTheTip, "click StorageMenu/Grid/HoldingTile", "wait 1",
 				"click BatchDetailModal/BatchDetailModalContents/MarketButton", "wait 1", "click MarketplaceMenu/LeftSide/ScrollViewLeftSmall/UITable/ExpandableListItem#1/button", "wait 1",
 				"type TermsOfSaleMenu/Wrapper/AmountInput 1", "click TermsOfSaleMenu/Wrapper/BeginButton", "wait 1", "click StockBatchMultiBatchWarningModal/ButtonContainer/Button#1", "wait 1",
-				"click BatchDetailModal/X", "wait 1" };
+				"click BatchDetailModal/X", "wait 1");
 			using (var session = new GameSession())
 			{
 				// One unit at a time from the holding area, 31 batches at Eddy's and the rest in the holding area, the clock paused.
@@ -204,7 +160,7 @@ namespace Fiz.Tests
 		{
 			using (var session = new GameSession())
 			{
-				string[] screens = Screens(session.Play(With(StartTests.NewGame, Marketplaces, "screen",
+				string[] screens = Screens(session.Play(With(NewGame, Marketplaces, "screen",
 					"click MarketplaceMenu/LeftSide/ScrollViewLeft/UITable/ExpandableListItem#3", "wait 1", "click MarketplaceMenu/LeftSide/ScrollViewLeft/UITable/ExpandableListItem#3/button", "wait 2", "screen")));
 				Assert.Equal("Jacqueline's Taproom", Label(screens[0], "MarketplaceMenu/LeftSide/ScrollViewLeft/UITable/ExpandableListItem#3/nameLabel"));
 				Assert.Equal("To Purchase", Label(screens[0], "MarketplaceMenu/LeftSide/ScrollViewLeft/UITable/ExpandableListItem#3/statusLabel"));
@@ -212,7 +168,7 @@ namespace Fiz.Tests
 				Assert.Equal(Coins(screens[0]) - 800, Coins(screens[1]));
 
 				// Saved: after a restart it is listed as owned, after the ones owned before.
-				screens = Screens(session.Play(With(new[] { "wait 3", "click TitleScreen/Panel/Titles/TapToBeginLabel", "wait 1", "click TitleScreen/Panel/Buttons/Game1", "wait 5" }, Marketplaces, "screen")));
+				screens = Screens(session.Play(With(Continue, Marketplaces, "screen")));
 				Assert.Equal("Jacqueline's Taproom", Label(screens[0], "MarketplaceMenu/LeftSide/ScrollViewLeft/UITable/ExpandableListItem#3/nameLabel"));
 				Assert.DoesNotContain("ExpandableListItem#3/statusLabel", screens[0]);
 				Assert.Equal(Coins(screens[0]), 200);
@@ -289,18 +245,13 @@ namespace Fiz.Tests
 
 		#region rules
 
-		// The game's classes in this process: the host's scene (FizMain and its formulae), a player, a recipe of style 1 and a marketplace.
+		// The game's classes in this process: the host's scene (FizMain and its formulae), a player with 1000 coins, a recipe of style 1 and a marketplace.
 		static MetaMarketplace Market(int id)
 		{
-			GameSession.InProcessPlayer();
+			GameSession.InProcessPlayer().softCash = 1000;
 			FizMain.Instance.batchSaleFormulae = new DOBatchSaleFormulae();
 			if (MetaRecipeManager.Instance.Get(9001) == null)
 			{
-				FizMain.User.softCash = 1000;
-				if (MetaRecipeManager.Instance.Get(1) == null)
-				{
-					MetaRecipeManager.Instance.Add(new MetaRecipe { id = 1, Name = "Cheapest" });
-				}
 				MetaRecipeManager.Instance.Add(new MetaRecipe { id = 9001, Name = "Test Lager", styleId = 1 });
 				MetaTasteProfileManager.Instance.Add(new MetaTasteProfile { id = 9002, styleId = 1, desiredFlavors = new[] { 1 }, addedBudget = 2 });
 				MetaFactory.Instance.Add(MetaTasteProfileManager.Instance);

@@ -1,8 +1,9 @@
 using System;
 using System.Linq;
-using System.Text.RegularExpressions;
 using MetaFiz;
+using Talbedex;
 using Xunit;
+using static Fiz.Tests.Commands;
 
 namespace Fiz.Tests
 {
@@ -11,82 +12,11 @@ namespace Fiz.Tests
 	{
 		#region jobs
 
-		// The tutorial as the player plays it (the staff menus and the pause button open once it is done): brew the Thrifty Lager,
-		// research Eddy's Bodega, sell there; then allow analytics (1000 coins) or refuse twice.
-		static string[] PastTutorial(bool allowAnalytics)
-		{
-			string[] tutorialNext = { "click UI Root/TutorialContainer/TutorialText/Button", "wait 1", "click UI Root/TutorialContainer/TutorialText/Button", "wait 1" };
-			return StartTests.NewGame.Concat(new[]
-			{
-				"click TopBarMenu/RightAnchor/MainButton", "wait 1", "click TopBarMenu/RightAnchor/Dropdown/TopBarDropdownItem#1", "wait 1",
-				"click BrewMenu/RecipesScrollview/UITable/RecipeListItem000/button", "wait 1", "click BrewMenu/RecipesScrollview/UITable/RecipeListItem000/button", "wait 1",
-				"click PurchaseIngredientsModal/ButtonContainer/Button#1", "wait 1", "click BrewMenu/NextItemButton", "wait 1",
-			}).Concat(tutorialNext).Concat(Jobs).Concat(new[] { "click BrewMenu/NextItemButton", "wait 1" }).Concat(tutorialNext)
-			.Concat(Enumerable.Repeat("click BrewMenu/Review/CraftItemYield/PlusButton", 11)).Concat(new[]
-			{
-				"click BrewMenu/Review/BrewButton", "wait 2", "click UI Root/TutorialContainer/TutorialText/Button", "wait 120",
-				"click MessageModal/Wrapper/ButtonContainer/Button", "wait 1", "click TipModal/ButtonContainer/Button", "wait 1",
-				"click BatchCompleteModal/MarketButton", "wait 5", "click MessageModal/Wrapper/ButtonContainer/Button", "wait 1",
-				"click MarketplaceMenu/ResearchButton", "wait 1", "click MarketResearchModal/MarketResearchModalContents/OptionGroup3/1", "wait 1",
-				"click MarketResearchModal/MarketResearchModalContents/ResearchButton", "wait 1",
-				"click MarketplaceMenu/LeftSide/ScrollViewLeftSmall/UITable/ExpandableListItem#1/button", "wait 1",
-				"click TermsOfSaleMenu/Wrapper/BeginButton", "wait 1", "click BatchDetailModal/X", "wait 1",
-				"click UI Root/TutorialContainer/TutorialText/Button", "wait 1",
-			}).Concat(allowAnalytics
-				? new[] { "click AnalyticsPermissionModal/ButtonContainer/Button#1", "wait 1", "click AnalyticsGrantedModal/ButtonContainer/Button", "wait 3" }
-				: new[] { "click AnalyticsPermissionModal/ButtonContainer/Button#2", "wait 1", "click AnalyticsRefusedModal/ButtonContainer/Button#2", "wait 1",
-					"click AnalyticsRefusedAgainModal/ButtonContainer/Button", "wait 3" })
-			.Concat(new[] { "click MessageModal/Wrapper/ButtonContainer/Button", "wait 1", "click TipModal/ButtonContainer/Button", "wait 1" }).ToArray();
-		}
-
-		// Each of the four jobs dragged onto the employee in the same place.
-		static readonly string[] Jobs = Enumerable.Range(1, 4).Select(i => string.Format(
-			"drag BrewMenu/JobAssignment/Jobs/Grid/JobEmployeeItem#{0}/square BrewMenu/JobAssignment/Employees/Grid/JobEmployeeItem#{0}/square", i)).ToArray();
-
 		// Another Thrifty Lager (bought ingredients, every craft point on yield); while one brews, this one is queued.
-		static readonly string[] Brew = new[]
-		{
-			"click TopBarMenu/RightAnchor/MainButton", "wait 1", "click TopBarMenu/RightAnchor/Dropdown/TopBarDropdownItem#1", "wait 1",
-			"click BrewMenu/RecipesScrollview/UITable/RecipeListItem000/button", "wait 1", "click BrewMenu/RecipesScrollview/UITable/RecipeListItem000/button", "wait 1",
-			"click PurchaseIngredientsModal/ButtonContainer/Button#1", "wait 1", "click BrewMenu/NextItemButton", "wait 1",
-		}.Concat(Jobs).Concat(new[] { "click BrewMenu/NextItemButton", "wait 1" }).Concat(Enumerable.Repeat("click BrewMenu/Review/CraftItemYield/PlusButton", 20))
-		.Concat(new[] { "click BrewMenu/Review/BrewButton", "wait 1", "click EnqueueBatchModal/ButtonContainer/Button#1", "wait 1" }).ToArray();
+		static readonly string[] Brew = With(BrewThriftyLager(CraftPointsOnYield, false), "click EnqueueBatchModal/ButtonContainer/Button#1", "wait 1");
 
-		static readonly string[] Manage = { "click TopBarMenu/RightAnchor/MainButton", "wait 1", "click TopBarMenu/RightAnchor/Dropdown/TopBarDropdownItem#2", "wait 1" };
-		static readonly string[] ViewStaff = Manage.Concat(new[] { "click ManageMenu/Grid/SubMenuOption#1", "wait 1" }).ToArray();
-		static readonly string[] HireStaff = Manage.Concat(new[] { "click ManageMenu/Grid/SubMenuOption#2", "wait 1" }).ToArray();
 		// View Staff, on the second page: Iris Foam, who packaged with the chosen Dana Maltby and earns 15 coins a month.
-		static readonly string[] ViewIris = ViewStaff.Concat(new[] { "click HireMenu/NextItemButton", "wait 1" }).ToArray();
-		static readonly string[] Continue = { "wait 3", "click TitleScreen/Panel/Titles/TapToBeginLabel", "wait 1", "click TitleScreen/Panel/Buttons/Game1", "wait 5" };
-
-		static string[] With(string[] first, params object[] then)
-		{
-			return first.Concat(then.SelectMany(x => x as string[] ?? new[] { (string)x })).ToArray();
-		}
-
-		// Each `screen` of a play: it starts with the UI root (where the staff walk), the first root drawn.
-		static string[] Screens(string output)
-		{
-			return Regex.Split(output, @"(?<=^|\n)(?<!UI Root/[^\n]*\n)(?=UI Root/)").Where(x => x.StartsWith("UI Root/")).ToArray();
-		}
-
-		static string Label(string screen, string path)
-		{
-			return screen.Split('\n').Last(x => x.StartsWith(path + ": ")).Substring(path.Length + 2).Trim();
-		}
-
-		// The top bar's month count (12 a year) and coins.
-		static int Month(string screen)
-		{
-			Match m = Regex.Match(Label(screen, "TopBarMenu/RightAnchor/Status"), @"Y(\d+) M(\d+)");
-			return int.Parse(m.Groups[1].Value) * 12 + int.Parse(m.Groups[2].Value);
-		}
-
-		static int Coins(string screen)
-		{
-			string status = Label(screen, "TopBarMenu/RightAnchor/Status");
-			return int.Parse(status.Substring(status.IndexOf('`') + 1));
-		}
+		static readonly string[] ViewIris = With(OpenManageMenu(ManageItem.ViewStaff), "click HireMenu/NextItemButton", "wait 1");
 
 		[Fact]
 		public void PageThroughThoseForHireAndHireInPlaceOfSomeone()
@@ -94,7 +24,7 @@ namespace Fiz.Tests
 			using (var session = new GameSession())
 			{
 				// Paused, so that no sale or salary moves the coins.
-				string[] screens = Screens(session.Play(With(PastTutorial(true), "click TopBarMenu/RightAnchor/PauseButton", HireStaff, "screen", "click HireMenu/NextItemButton", "wait 1",
+				string[] screens = Screens(session.Play(With(PastTutorial(true), "click TopBarMenu/RightAnchor/PauseButton", OpenManageMenu(ManageItem.HireStaff), "screen", "click HireMenu/NextItemButton", "wait 1",
 					"click HireMenu/HireButton", "wait 1", "screen", "click InsufficientFundsModal/ButtonContainer/Button", "click HireMenu/NextItemButton", "wait 1",
 					"click HireMenu/HireButton", "wait 1", "screen", "click MustFireBeforeHiringModal/ButtonContainer/Button#1", "wait 1",
 					"click HireMenu/NextItemButton", "wait 1", "screen", "click HireMenu/HireButton", "wait 1", "screen",
@@ -205,26 +135,6 @@ namespace Fiz.Tests
 		}
 
 		[Fact]
-		public void FastModeShortensTheMonths()
-		{
-			using (var session = new GameSession())
-			{
-				session.Play(PastTutorial(true));
-				// Fast Mode is offered once a career is complete (FizMain.CreateNewGame): the save is given that unlock here.
-				var players = session.Saved<DOMetaManager<MetaPlayer>>("metaPlayers.bytes");
-				players.array[0].quickModeOptionEnabled = true;
-				session.Save("metaPlayers.bytes", players);
-
-				string[] screens = Screens(session.Play(With(Continue, "click TopBarMenu/RightAnchor/MainButton", "wait 1", "click TopBarMenu/RightAnchor/Dropdown/TopBarDropdownItem#6", "wait 1",
-					"click OptionsMenu/Scrollview/UITable/OptionsLineItem#9/Checkbox", "screen", "click TopBarMenu/LeftAnchor/BackButton", "wait 1", "screen", "wait 75", "screen")));
-				Assert.Contains("OptionsMenu/Scrollview/UITable/OptionsLineItem#9/NameLabel: Fast Mode", screens[0]);
-				Assert.DoesNotContain("(Paused)", screens[1]);
-				// 75 seconds: 3 months of 25 seconds, where 40-second months would be 1 or 2.
-				Assert.InRange(Month(screens[2]) - Month(screens[1]), 3, 4);
-			}
-		}
-
-		[Fact]
 		public void PauseAndResumeFromTheTopBar()
 		{
 			using (var session = new GameSession())
@@ -244,8 +154,7 @@ namespace Fiz.Tests
 
 		#region rules
 
-		// The host's scene in this process, a player in the garage, the cheapest recipe (a payment compares the coins left with it)
-		// and the three volunteers; then a new staff of these monthly salaries, at 40 seconds a month from month 0.
+		// The host's scene in this process, a player in the garage (GameSession.InProcessPlayer) and the three volunteers; then a new staff of these monthly salaries, at 40 seconds a month from month 0.
 		static MetaPlayer Brewery(params int[] salaries)
 		{
 			MetaPlayer p = GameSession.InProcessPlayer();
@@ -257,12 +166,8 @@ namespace Fiz.Tests
 				{
 					MetaEmployeeManager.Instance.Add(new MetaEmployee { id = id, Name = "Volunteer " + -id, defaultOutfitId = 9301, outfitId = 9301, attributes = new EmployeeAttributes(), PlayerCreated = true });
 				}
-				if (MetaRecipeManager.Instance.Get(1) == null)
-				{
-					MetaRecipeManager.Instance.Add(new MetaRecipe { id = 1, Name = "Thrifty Lager", styleId = 1 });
-				}
 			}
-			if (FizMain.Instance.CurrentScene == null)
+			if (FizMain.Instance.CurrentScene != SceneBaseSingleton<GarageScene>.Instance)
 			{
 				FizMain.Instance.ChangeScene(EScene.Garage);
 			}

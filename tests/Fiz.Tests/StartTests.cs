@@ -1,24 +1,14 @@
 using System.IO;
 using System.Linq;
+using MetaFiz;
 using Xunit;
+using static Fiz.Tests.Commands;
 
 namespace Fiz.Tests
 {
 	/// <summary>The start and the save slots: splash and title, quit, new game, continue, exit and delete.</summary>
 	public class StartTests
 	{
-		public static readonly string[] NewGame =
-		{
-			"wait 3", "click TitleScreen/Panel/Titles/TapToBeginLabel", "wait 1", "click TitleScreen/Panel/Buttons/Game1", "wait 1",
-			"type EnterTextModal/EnterTextModalContents Fizzco", "wait 60",
-			"click HireMenu/NextItemButton", "wait 1", "click HireMenu/HireButton", "wait 5",
-		};
-
-		static string[] With(string[] first, params string[] then)
-		{
-			return first.Concat(then).ToArray();
-		}
-
 		[Fact]
 		public void TitleScreenListsEmptySlotsAndEscapeQuits()
 		{
@@ -34,7 +24,7 @@ namespace Fiz.Tests
 		}
 
 		[Fact]
-		public void NewGameIsSavedAndContinuesWithItsStaff()
+		public void NewGameStartsFromRewardTwentySixIsSavedAndContinuesWithItsStaff()
 		{
 			using (var session = new GameSession())
 			{
@@ -42,8 +32,14 @@ namespace Fiz.Tests
 				Assert.Contains("TopBarMenu/LeftAnchor/Name: Fizzco", screen);
 				Assert.Contains("TopBarMenu/RightAnchor/Status: (Paused)  Y1 M1 `1000", screen);
 				Assert.True(File.Exists(Path.Combine(session.Folder, "Nothing here", "-2-metaRecipes.bytes")));
+				MetaPlayer player = session.SavedPlayer();
+				Assert.Equal(1000f, player.softCash);
+				Assert.Equal(new[] { 1 }, player.equipment);
+				Assert.Equal(4, player.staffIds.Length);
+				var recipes = session.Saved<DOMetaManager<MetaRecipe>>("-2-metaRecipes.bytes").array;
+				Assert.Equal(new[] { 1, 25 }, recipes.Where(x => !x.Locked).Select(x => x.id).OrderBy(x => x));
 
-				screen = session.Play("wait 3", "click TitleScreen/Panel/Titles/TapToBeginLabel", "wait 1", "screen", "click TitleScreen/Panel/Buttons/Game1", "wait 5", "screen");
+				screen = session.Play(With(OpenTheSaveSlots, "screen", "click TitleScreen/Panel/Buttons/Game1", "wait 5", "screen"));
 				Assert.Contains("TitleScreen/Panel/Buttons/Game1/Label: Fizzco", screen);
 				Assert.Contains("TopBarMenu/LeftAnchor/Name: Fizzco", screen);
 				Assert.Equal(4, screen.Split('\n').Count(x => x.StartsWith("UI Root/CharacterContainer/") && x.Contains("/sprite:")));
@@ -55,12 +51,11 @@ namespace Fiz.Tests
 		{
 			using (var session = new GameSession())
 			{
-				string screen = session.Play(With(NewGame, "click TopBarMenu/RightAnchor/MainButton", "wait 1",
-					"click TopBarMenu/RightAnchor/Dropdown/TopBarDropdownItem#8", "wait 2", "screen"));
+				string screen = session.Play(With(NewGame, OpenMenu(TopBarItem.Exit), "wait 1", "screen"));
 				Assert.Contains("TitleScreen/Panel/Buttons/Game1/Label: Fizzco", screen);
 
-				screen = session.Play("wait 3", "click TitleScreen/Panel/Titles/TapToBeginLabel", "wait 1", "click TitleScreen/Panel/Buttons/DeleteAGameButton",
-					"wait 1", "click TitleScreen/Panel/Buttons/Game1", "wait 1", "click DeleteGameModal/ButtonContainer/Button#1", "wait 1", "screen");
+				screen = session.Play(With(OpenTheSaveSlots, "click TitleScreen/Panel/Buttons/DeleteAGameButton", "wait 1", "click TitleScreen/Panel/Buttons/Game1", "wait 1",
+					"click DeleteGameModal/ButtonContainer/Button#1", "wait 1", "screen"));
 				Assert.Contains("TitleScreen/Panel/Buttons/Game1/Label: New Game", screen);
 				Assert.Equal(new[] { "metaPlayers.bytes", "metaPlayers_bak.bytes" }, Directory.GetFiles(Path.Combine(session.Folder, "Nothing here")).Select(Path.GetFileName).OrderBy(x => x, System.StringComparer.Ordinal));
 			}

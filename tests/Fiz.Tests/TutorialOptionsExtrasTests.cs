@@ -8,55 +8,19 @@ using System.Text.RegularExpressions;
 using MetaFiz;
 using Talbedex;
 using Xunit;
+using static Fiz.Tests.Commands;
 
 namespace Fiz.Tests
 {
 	/// <summary>The tutorial, the options, the extras (stats, credits, links, promo codes) and the title screen's news line.</summary>
 	public class TutorialOptionsExtrasTests
 	{
-		static readonly string[] Continue = { "wait 3", "click TitleScreen/Panel/Titles/TapToBeginLabel", "wait 1", "click TitleScreen/Panel/Buttons/Game1", "wait 5" };
-		static readonly string[] OpenOptions = { "click TopBarMenu/RightAnchor/MainButton", "wait 1", "click TopBarMenu/RightAnchor/Dropdown/TopBarDropdownItem#6", "wait 1" };
-		static readonly string[] OpenExtras = { "click TopBarMenu/RightAnchor/MainButton", "wait 1", "click TopBarMenu/RightAnchor/Dropdown/TopBarDropdownItem#7", "wait 1" };
-		const string kTutorialButton = "click UI Root/TutorialContainer/TutorialText/Button";
 		const string kOption = "OptionsMenu/Scrollview/UITable/OptionsLineItem#";
 
-		// Each step is followed by a look at the screen.
-		static readonly string[][] TutorialToBrewing =
+		// The commands with a look at the screen after each step (an action and the wait after it).
+		static string[] LookAfterEachStep(string[] commands)
 		{
-			new[] { "click TopBarMenu/RightAnchor/MainButton", "wait 1" },
-			new[] { "click TopBarMenu/RightAnchor/Dropdown/TopBarDropdownItem#1", "wait 1" },
-			new[] { "click BrewMenu/RecipesScrollview/UITable/RecipeListItem000/button", "wait 1" },
-			new[] { "click BrewMenu/RecipesScrollview/UITable/RecipeListItem000/button", "wait 1" },
-			new[] { "click PurchaseIngredientsModal/ButtonContainer/Button", "wait 1" },
-			new[] { "click BrewMenu/NextItemButton", "wait 1" },
-			new[] { kTutorialButton, "wait 1" },
-			new[] { kTutorialButton, "wait 1" },
-			new[] { "drag BrewMenu/JobAssignment/Jobs/Grid/JobEmployeeItem#1/square BrewMenu/JobAssignment/Employees/Grid/JobEmployeeItem#1/square", "wait 1" },
-			new[] { "drag BrewMenu/JobAssignment/Jobs/Grid/JobEmployeeItem#2/square BrewMenu/JobAssignment/Employees/Grid/JobEmployeeItem#2/square",
-				"drag BrewMenu/JobAssignment/Jobs/Grid/JobEmployeeItem#3/square BrewMenu/JobAssignment/Employees/Grid/JobEmployeeItem#3/square",
-				"drag BrewMenu/JobAssignment/Jobs/Grid/JobEmployeeItem#4/square BrewMenu/JobAssignment/Employees/Grid/JobEmployeeItem#4/square", "wait 1" },
-			new[] { "click BrewMenu/NextItemButton", "wait 1" },
-			new[] { kTutorialButton, "wait 1" },
-			new[] { kTutorialButton, "wait 1" },
-			Enumerable.Repeat("click BrewMenu/Review/CraftItemYield/PlusButton", 15).Append("wait 1").ToArray(),
-			new[] { "click BrewMenu/Review/BrewButton", "wait 1" },
-		};
-
-		static readonly string[][] TutorialToItsEnd =
-		{
-			new[] { kTutorialButton, "wait 90", "click TipModal/ButtonContainer/Button", "wait 1" },
-			new[] { "click BatchCompleteModal/MarketButton", "wait 1" },
-			new[] { "click MarketplaceMenu/ResearchButton", "wait 1" },
-			new[] { "click MarketResearchModal/MarketResearchModalContents/OptionGroup3/1", "wait 1" },
-			new[] { "click MarketResearchModal/MarketResearchModalContents/ResearchButton", "wait 3" },
-			new[] { "click MarketplaceMenu/LeftSide/ScrollViewLeftSmall/UITable/ExpandableListItem#1/button", "wait 1" },
-			new[] { "click TermsOfSaleMenu/Wrapper/BeginButton", "wait 1" },
-			new[] { "click BatchDetailModal/X", "wait 1" },
-		};
-
-		static string[] Steps(string[] before, string[][] steps, params string[] after)
-		{
-			return before.Concat(steps.SelectMany(x => x.Append("screen"))).Concat(after).ToArray();
+			return commands.SelectMany((command, i) => i + 1 < commands.Length && commands[i + 1].StartsWith("wait ") ? new[] { command } : new[] { command, "screen" }).ToArray();
 		}
 
 		// The tutorial's titles as they came up, each once.
@@ -71,16 +35,6 @@ namespace Fiz.Tests
 				}
 			}
 			return titles;
-		}
-
-		static int Coins(string screen)
-		{
-			return int.Parse(Regex.Matches(screen, "^TopBarMenu/RightAnchor/Status: .*`(\\d+)$", RegexOptions.Multiline).Last().Groups[1].Value);
-		}
-
-		static MetaPlayer Player(GameSession session)
-		{
-			return session.Saved<DOMetaManager<MetaPlayer>>("metaPlayers.bytes").array.Single();
 		}
 
 		static string Play(GameSession session, string[] commands, out string errors)
@@ -126,20 +80,19 @@ namespace Fiz.Tests
 		{
 			using (var session = new GameSession())
 			{
-				string screen = session.Play(Steps(StartTests.NewGame.Append("screen").ToArray(), TutorialToBrewing));
+				string screen = session.Play(With(NewGame, "screen", LookAfterEachStep(BrewThriftyLager(CraftPointsOnYield, true))));
 				Assert.Equal(new[] { "Welcome to the Garage!", "Main Menu", "Brew Menu", "Purchase Ingredients", "Filled Recipe", "Jobs", "Required Attributes",
 					"Job Assignment", "Job Assigned!", "All Jobs Assigned", "Review", "Craft Points", "Spend Points", "Ready to Brew", "Brewing" }, Titles(screen));
 
 				// left while brewing: the game resumes at that save point; the tutorial's end asks about analytics, and yes gives 1000 coins
-				screen = session.Play(Steps(Continue.Append("screen").ToArray(), TutorialToItsEnd, kTutorialButton, "wait 1", "screen",
-					"click AnalyticsPermissionModal/ButtonContainer/Button#1", "wait 1", "screen", "click AnalyticsGrantedModal/ButtonContainer/Button", "wait 1"));
+				screen = session.Play(With(Continue, "screen", LookAfterEachStep(With(TheTutorialsBrewToTheTermsOfSale, BeginTheSaleAndAnswerTheAnalyticsQuestion(true)))));
 				Assert.Equal(new[] { "Brewing", "Batch Complete", "Marketplaces", "Market Research", "Sell Batch", "Terms of Sale", "Batch Details", "End of Tutorial" }, Titles(screen));
 				Assert.Contains("AnalyticsGrantedModal/Title: Woot!", screen);
-				int coins = Coins(screen.Substring(0, screen.IndexOf("AnalyticsPermissionModal/Title: One More Thing...")));
-				Assert.InRange(Player(session).softCash - coins, 999f, 1050f);
-				Assert.Equal(ETutorialStep.DoneNewUserTutorial, Player(session).tutorialStep);
+				int coins = Coins(ScreenWith(screen, "AnalyticsPermissionModal/Title: One More Thing..."));
+				Assert.InRange(session.SavedPlayer().softCash - coins, 999f, 1050f);
+				Assert.Equal(ETutorialStep.DoneNewUserTutorial, session.SavedPlayer().tutorialStep);
 
-				screen = session.Play(Continue.Concat(OpenExtras).Concat(new[] { "click ExtrasMenu/Grid/SubMenuOption#1", "wait 1", "screen" }).ToArray());
+				screen = session.Play(With(Continue, OpenMenu(TopBarItem.Extras), "click ExtrasMenu/Grid/SubMenuOption#1", "wait 1", "screen"));
 				Assert.Empty(Titles(screen));
 				Assert.Contains("StatsMenu/Scrollview/UIGrid/StatsLineItem#4/AmountLabel: 1", screen);
 				Assert.DoesNotContain("StatsMenu/Scrollview/UIGrid/StatsLineItem#3/AmountLabel: 0", screen);
@@ -147,20 +100,23 @@ namespace Fiz.Tests
 		}
 
 		[Fact]
-		public void OptionsAreKeptInTheSlotsOptionsFileAcrossARestart()
+		public void OptionsAreKeptInTheSlotsOptionsFileAcrossARestartAndFastModeShortensTheMonths()
 		{
 			using (var session = new GameSession())
 			{
-				session.Play(StartTests.NewGame);
+				// Past the tutorial, so that the clock runs, with analytics refused (its option off, for its checkbox to turn on);
 				// Fast Mode is offered once a career is complete: the save is given that unlock here.
-				var dom = session.Saved<DOMetaManager<MetaPlayer>>("metaPlayers.bytes");
-				dom.array[0].quickModeOptionEnabled = true;
-				session.Save("metaPlayers.bytes", dom);
+				session.Play(PastTutorial(false));
+				session.EditSavedPlayer(x => x.quickModeOptionEnabled = true);
 
-				session.Play(Continue.Concat(OpenOptions).Concat(new[] { "click " + kOption + "1/Slider", "key LeftArrow", "key LeftArrow", "click " + kOption + "2/Slider", "key RightArrow" })
-					.Concat(Enumerable.Range(3, 7).Select(i => "click " + kOption + i + "/Checkbox")).Concat(new[] { "click TopBarMenu/LeftAnchor/BackButton", "wait 1" }).ToArray());
-				string screen = session.Play(Continue.Concat(OpenOptions).Append("screen").ToArray());
+				string[] screens = Screens(session.Play(With(Continue, OpenMenu(TopBarItem.Options), "click " + kOption + "1/Slider", "key LeftArrow", "key LeftArrow", "click " + kOption + "2/Slider", "key RightArrow",
+					Enumerable.Range(3, 7).Select(i => "click " + kOption + i + "/Checkbox").ToArray(), "screen", "click TopBarMenu/LeftAnchor/BackButton", "wait 1", "screen", "wait 75", "screen")));
+				Assert.Contains(kOption + "9/NameLabel: Fast Mode", screens[0]);
+				Assert.DoesNotContain("(Paused)", screens[1]);
+				// 75 seconds: 3 months of 25 seconds, where 40-second months would be 1 or 2.
+				Assert.InRange(Month(screens[2]) - Month(screens[1]), 3, 4);
 
+				string screen = session.Play(With(Continue, OpenMenu(TopBarItem.Options), "screen"));
 				Assert.Contains(kOption + "1/Slider: 0.25", screen);
 				Assert.Contains(kOption + "2/Slider: 0.93", screen);
 				foreach (int i in new[] { 3, 4, 5 })
@@ -172,7 +128,7 @@ namespace Fiz.Tests
 					Assert.Contains(kOption + i + "/Checkbox: [x]", screen);
 				}
 				Assert.Contains(kOption + "9/NameLabel: Fast Mode", screen);
-				Assert.Equal(25f, Player(session).monthInSeconds);
+				Assert.Equal(25f, session.SavedPlayer().monthInSeconds);
 				Assert.True(File.Exists(Path.Combine(session.Folder, "Nothing here", "-2-options.bytes")));
 			}
 		}
@@ -183,9 +139,9 @@ namespace Fiz.Tests
 			using (var session = new GameSession())
 			{
 				string errors;
-				string screen = Play(session, StartTests.NewGame.Concat(OpenExtras).Concat(new[] { "click ExtrasMenu/Grid/SubMenuOption#2", "click ExtrasMenu/Grid/SubMenuOption#5",
+				string screen = Play(session, With(NewGame, OpenMenu(TopBarItem.Extras), "click ExtrasMenu/Grid/SubMenuOption#2", "click ExtrasMenu/Grid/SubMenuOption#5",
 					"click ExtrasMenu/Grid/SubMenuOption#6", "click ExtrasMenu/Grid/SubMenuOption#7", "click ExtrasMenu/Grid/SubMenuOption#1", "wait 1", "screen",
-					"click TopBarMenu/LeftAnchor/BackButton", "wait 1" }).Concat(OpenExtras).Concat(new[] { "click ExtrasMenu/Grid/SubMenuOption#4", "wait 1", "screen", "wait 20", "screen" }).ToArray(), out errors);
+					"click TopBarMenu/LeftAnchor/BackButton", "wait 1", OpenMenu(TopBarItem.Extras), "click ExtrasMenu/Grid/SubMenuOption#4", "wait 1", "screen", "wait 20", "screen"), out errors);
 
 				string[] opened = Regex.Matches(errors, "^OpenURL: (.*)$", RegexOptions.Multiline).Select(x => x.Groups[1].Value.Trim()).ToArray();
 				Assert.Equal(new[] { "http://support.lanternforge.example/", "http://fiz.gamepedia.com/", "http://twitter.com/lanternforge", "http://facebook.com/lanternforge" }, opened);
@@ -206,16 +162,16 @@ namespace Fiz.Tests
 			using (var session = new GameSession())
 			{
 				string enter = "click ExtrasMenu/Grid/SubMenuOption#3";
-				string screen = session.Play(StartTests.NewGame.Concat(OpenExtras).Concat(new[] {
+				string screen = session.Play(With(NewGame, OpenMenu(TopBarItem.Extras),
 					enter, "wait 1", "type EnterTextModal/EnterTextModalContents fizlaunch", "wait 1", "screen", "click ValidPromoCodeModal/ButtonContainer/Button",
 					enter, "wait 1", "type EnterTextModal/EnterTextModalContents NOSUCHCODE", "wait 1", "screen", "click InvalidPromoCodeModal/ButtonContainer/Button",
-					enter, "wait 1", "type EnterTextModal/EnterTextModalContents", "wait 1", "screen" }).ToArray());
+					enter, "wait 1", "type EnterTextModal/EnterTextModalContents", "wait 1", "screen"));
 
 				Assert.Contains("ValidPromoCodeModal/Message: You received [e79e00]Launch Bonus[-]:\\n\\n500 coins to celebrate the launch.", screen);
 				Assert.Contains("InvalidPromoCodeModal/Title: Invalid Code: NOSUCHCODE", screen);
 				Assert.Matches("(?m)^InvalidPromoCodeModal/Title: Invalid Code: $", screen);
 				Assert.Equal(2, Regex.Matches(screen, "InvalidPromoCodeModal/Message: This code is not valid.  Please check it and try again.").Count);
-				MetaPlayer player = Player(session);
+				MetaPlayer player = session.SavedPlayer();
 				Assert.Equal(1500f, player.softCash);
 				Assert.EndsWith(",FIZLAUNCH", player.promoCodesUsed);
 			}
@@ -226,8 +182,8 @@ namespace Fiz.Tests
 		{
 			using (var session = new GameSession())
 			{
-				session.Play(StartTests.NewGame);
-				string[] title = { "wait 3", "click TitleScreen/Panel/Titles/TapToBeginLabel", "wait 1", "screen", "click TitleScreen/Panel/Buttons/MessageLabel", "wait 1" };
+				session.Play(NewGame);
+				string[] title = With(OpenTheSaveSlots, "screen", "click TitleScreen/Panel/Buttons/MessageLabel", "wait 1");
 				string errors;
 
 				// no server set: the game goes on as it does with no network
@@ -255,10 +211,7 @@ namespace Fiz.Tests
 			Directory.SetCurrentDirectory(folder);
 			try
 			{
-				if (FizMain.Instance == null)
-				{
-					FizHost.MainScene.Build();
-				}
+				GameSession.InProcessPlayer();
 				Directory.CreateDirectory(SerializationUtils.GetInternalStoragePath());
 
 				// no file yet: the defaults
