@@ -171,7 +171,7 @@ namespace Fiz.Tests
 				screens = Screens(session.Play(With(Continue, Marketplaces, "screen")));
 				Assert.Equal("Jacqueline's Taproom", Label(screens[0], "MarketplaceMenu/LeftSide/ScrollViewLeft/UITable/ExpandableListItem#3/nameLabel"));
 				Assert.DoesNotContain("ExpandableListItem#3/statusLabel", screens[0]);
-				Assert.Equal(Coins(screens[0]), 200);
+				Assert.Equal(200, Coins(screens[0]));
 			}
 		}
 

@@ -43,6 +43,8 @@ namespace Fiz.Tests
 				Assert.Contains("TitleScreen/Panel/Buttons/Game1/Label: Fizzco", screen);
 				Assert.Contains("TopBarMenu/LeftAnchor/Name: Fizzco", screen);
 				Assert.Equal(4, screen.Split('\n').Count(x => x.StartsWith("UI Root/CharacterContainer/") && x.Contains("/sprite:")));
+				// the end of the input quits the program, which saves the game
+				Assert.True(session.SavedPlayer().timePlayedSeconds >= player.timePlayedSeconds + 4);
 			}
 		}
 
