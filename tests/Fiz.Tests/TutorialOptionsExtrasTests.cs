@@ -116,7 +116,11 @@ namespace Fiz.Tests
 				// 75 seconds: 3 months of 25 seconds, where 40-second months would be 1 or 2.
 				Assert.InRange(Month(screens[2]) - Month(screens[1]), 3, 4);
 
-				string screen = session.Play(With(Continue, OpenMenu(TopBarItem.Options), "screen"));
+				// With its option off, the back button steps back (from the stats to the extras) instead of going home.
+				screens = Screens(session.Play(With(Continue, OpenMenu(TopBarItem.Options), "screen", OpenMenu(TopBarItem.Extras), "click ExtrasMenu/Grid/SubMenuOption#1", "wait 1",
+					"click TopBarMenu/LeftAnchor/BackButton", "wait 1", "screen")));
+				Assert.Contains("ExtrasMenu/Grid/SubMenuOption#1", screens[1]);
+				string screen = screens[0];
 				Assert.Contains(kOption + "1/Slider: 0.25", screen);
 				Assert.Contains(kOption + "2/Slider: 0.93", screen);
 				foreach (int i in new[] { 3, 4, 5 })

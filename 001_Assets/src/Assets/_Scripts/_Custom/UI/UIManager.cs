@@ -11,7 +11,8 @@ public class UIManager
 	private const float kModalDepthStep = 10f;
 	private static readonly string[] kMenuAnimations = { "SlideInLeft", "SlideInRight", "SlideOutLeft", "SlideOutRight" };
 
-	private Stack<MenuBase> _history = new Stack<MenuBase>();
+	private Stack<KeyValuePair<MenuBase, bool>> _history = new Stack<KeyValuePair<MenuBase, bool>>();
+	private bool _backReturnsToPrevious;
 	private List<ModalBase> _modals = new List<ModalBase>();
 	private Camera _uiCamera;
 
@@ -56,41 +57,49 @@ public class UIManager
 	}
 
 	/// <summary>
-	/// rememberCurrent: put the current menu on the history so that going back returns to it;
-	/// otherwise the history is cleared and going back leads to the game view (NoMenu).
+	/// The current menu goes on the history, so that PreviousMenu steps back to it. backReturnsHere: the back button
+	/// returns to the current menu even where the options send it home (a view opened from a menu: outfits, a batch picker).
 	/// </summary>
-	public void ChangeMenu(MenuBase menu, bool rememberCurrent)
+	public void ChangeMenu(MenuBase menu, bool backReturnsHere)
 	{
-		ChangeMenu(menu, EAnimationStyle.None, EAnimationStyle.None, rememberCurrent);
+		ChangeMenu(menu, EAnimationStyle.None, EAnimationStyle.None, backReturnsHere);
 	}
 
-	public void ChangeMenu(MenuBase menu, EAnimationStyle hideStyle, EAnimationStyle showStyle, bool rememberCurrent)
+	public void ChangeMenu(MenuBase menu, EAnimationStyle hideStyle, EAnimationStyle showStyle, bool backReturnsHere)
 	{
 		// already shown: a menu that repopulated itself stays (HireMenu keeps the pending hire or fire)
 		if (menu == CurrentMenu)
 			return;
 
-		if (rememberCurrent && CurrentMenu != null)
-			_history.Push(CurrentMenu);
-		else if (!rememberCurrent)
+		if (menu == NoMenu.Instance)
 			_history.Clear();
+		else if (CurrentMenu != null && CurrentMenu != TitleScreenMenu.Instance)
+			_history.Push(new KeyValuePair<MenuBase, bool>(CurrentMenu, _backReturnsToPrevious));
 
+		_backReturnsToPrevious = backReturnsHere;
 		ShowMenu(menu, hideStyle, showStyle);
 	}
 
 	/// <summary>
-	/// The back button: the current menu decides (MenuBase.GoBack goes to the previous menu, NoMenu ignores it).
+	/// The back button: home to the game view where the options say so, else the current menu decides
+	/// (MenuBase.GoBack steps back to the previous menu, NoMenu ignores it).
 	/// </summary>
 	public void GoBack()
 	{
-		if (CurrentMenu != null)
+		if (CurrentMenu == null)
+			return;
+
+		if (OptionsManager.Instance.backButtonGoesHome && !_backReturnsToPrevious)
+			ChangeMenu(NoMenu.Instance);
+		else
 			CurrentMenu.GoBack();
 	}
 
 	public void PreviousMenu()
 	{
-		MenuBase previous = _history.Count > 0 ? _history.Pop() : NoMenu.Instance;
-		ShowMenu(previous, EAnimationStyle.None, EAnimationStyle.None);
+		KeyValuePair<MenuBase, bool> previous = _history.Count > 0 ? _history.Pop() : new KeyValuePair<MenuBase, bool>(NoMenu.Instance, false);
+		_backReturnsToPrevious = previous.Value;
+		ShowMenu(previous.Key, EAnimationStyle.None, EAnimationStyle.None);
 	}
 
 	public void GoToTitleScreenMenu()
