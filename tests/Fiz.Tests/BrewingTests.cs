@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using MetaFiz;
 using Talbedex;
 using UnityEngine;
@@ -126,6 +127,98 @@ namespace Fiz.Tests
 			}
 		}
 
+		[Fact]
+		public void LowFundsOfferGivesThriftyLagersIngredientsAndLeadsToItsBrew()
+		{
+			using (var session = new GameSession())
+			{
+				// The Copper Kettle (1200) takes every coin but the few the tutorial's sale brings in, fewer than Thrifty Lager's ingredients cost (27).
+				session.Play(PastTutorial(true));
+				session.EditSavedPlayer(x => x.softCash = 1200);
+				string[] screens = Screens(session.Play(With(Continue, "click TopBarMenu/RightAnchor/PauseButton", OpenManageMenu(ManageItem.Equipment),
+					"click EquipmentMenu/Scrollview/Table/ExpandableListItem#2/button", "wait 1", "screen", "click LowFundsModal/ButtonContainer/Button#1", "wait 1", "screen")));
+				Assert.Contains("LowFundsModal/Title: Low On Funds!", screens[0]);
+				Assert.Contains("LowFundsModal/ButtonContainer/Button#1/Label: Go Now", screens[0]);
+				Assert.InRange(Coins(screens[0]), 0, 26);
+				// Go Now: the missing Pale Malt and Ale Yeast given (3 Spring Water were left over), Thrifty Lager filled with them
+				Assert.Contains("TopBarMenu/LeftAnchor/Name: Brew Thrifty Lager    1 / 3", screens[1]);
+				Assert.Contains("BrewMenu/NextItemButton/Label: NEXT", screens[1]);
+				Assert.Equal(Coins(screens[0]), Coins(screens[1]));
+				List<MetaItem> items = session.Saved<DOMetaManager<MetaItem>>("-2-metaItems.bytes").array;
+				Assert.Equal(new[] { 1, 1, 3 }, new[] { 1, 3, 4 }.Select(id => items.Single(x => x.id == id).quantityOwned));
+			}
+		}
+
+		[Fact]
+		public void BatchSentToStorageGoesIntoASlotBoughtForIt()
+		{
+			using (var session = new GameSession())
+			{
+				string[] screens = Screens(session.Play(With(PastTutorial(true), BrewAgain, "wait 120", "click BatchCompleteModal/StorageButton", "wait 1", CloseTheTip, "wait 1",
+					"click TopBarMenu/RightAnchor/PauseButton", "screen", "click StorageMenu/Grid/z_PurchaseTile", "wait 1", "screen", "click PurchaseStorageModal/ButtonContainer/Button#1", "wait 1", "screen",
+					"click StorageMenu/Grid/StorageTile2", "wait 1", "click TransferBatchModal/ButtonContainer/Button#1", "wait 1", "screen")));
+				Assert.Contains("StorageMenu/Grid/HoldingTile/Name: 002-A - Thrifty Lager", screens[1]);
+				Assert.Contains("StorageMenu/Grid/z_PurchaseTile/Date: [ffffff]`[-]1000", screens[1]);
+				Assert.DoesNotContain("StorageTile2", screens[1]);
+				Assert.Contains("PurchaseStorageModal/ButtonContainer/Button#1/Label: Buy [ffffff]`[-]1000", screens[2]);
+				// bought: a second slot, the next one twice the price
+				Assert.Equal(Coins(screens[2]) - 1000, Coins(screens[3]));
+				Assert.Contains("StorageMenu/Grid/StorageTile2/Label: Slot 2", screens[3]);
+				Assert.Contains("StorageMenu/Grid/z_PurchaseTile/Date: [ffffff]`[-]2000", screens[3]);
+				Assert.Contains("StorageMenu/Grid/HoldingTile/Name: Vacant", screens[4]);
+				Assert.Contains("StorageMenu/Grid/StorageTile2/Name: 002-A - Thrifty Lager", screens[4]);
+				Assert.Equal(2, session.SavedPlayer().storageSlots);
+				Assert.Equal(2, session.Saved<DOMetaManager<MetaBeerBatch>>("-2-metaBeerBatches.bytes").array.Single(x => x.Name == "002-A").storageSlot);
+			}
+		}
+
+		[Fact]
+		public void RecipesAreStarredFilteredByFavouritesAndSorted()
+		{
+			const string Recipes = "BrewMenu/RecipesScrollview/UITable/RecipeListItem";
+			using (var session = new GameSession())
+			{
+				string[] screens = Screens(session.Play(With(PastTutorial(true), OpenMenu(TopBarItem.Brew), "click " + Recipes + "000/iconBg",
+					"click BrewMenu/EditorButtons/StarButton", "wait 1", "screen", "click BrewMenu/EditorButtons/StarButton", "wait 1",
+					"click BrewMenu/EditorButtons/SortButton/bg", "click BrewMenu/EditorButtons/SortButton/bg", "wait 1", "screen")));
+				// favourites: the starred Thrifty Lager and the recipes still to buy
+				Assert.Contains(Recipes + "000/iconBg: [star_filled]", screens[0]);
+				Assert.Contains("BrewMenu/EditorButtons/StarSprite: [star_filled]", screens[0]);
+				Assert.Equal(new[] { "Thrifty Lager", "Midnight Stout" }, RecipeNames(screens[0]));
+				// all of them again, by name: those to buy still last
+				Assert.Contains("BrewMenu/EditorButtons/SortButton/Label: Name\\nA->Z", screens[1]);
+				Assert.Equal(new[] { "Garage Pale Ale", "Thrifty Lager", "Midnight Stout" }, RecipeNames(screens[1]));
+				Assert.True(SavedRecipe(session, 1).favorited);
+			}
+		}
+
+		// The names in the brew menu's list of recipes, in order.
+		static IEnumerable<string> RecipeNames(string screen)
+		{
+			return screen.Split('\n').Where(x => x.StartsWith("BrewMenu/RecipesScrollview/UITable/RecipeListItem") && x.Contains("/nameLabel: ")).Select(x => x.Substring(x.IndexOf(": ") + 2));
+		}
+
+		[Fact]
+		public void MouseCaughtWhileBrewingGivesCoinsOrARecipeScrap()
+		{
+			using (var session = new GameSession())
+			{
+				// A batch brewing (then saved), a mouse at each of its quality rolls instead of one in twenty.
+				session.Play(With(PastTutorial(true), BrewAgain));
+				var batches = session.Saved<DOMetaManager<MetaBeerBatch>>("-2-metaBeerBatches.bytes");
+				batches.array.Single(x => x.state != EBatchState.AtMarket).chanceToSpawnMice = 1;
+				session.Save("-2-metaBeerBatches.bytes", batches);
+				string screen = session.Play(With(Continue, "wait 3", "click UI Root/CharacterContainer/Mouse/spriteContainer/sprite", "screen"));
+				Assert.Contains("Brewing:[-] Thrifty Lager (", screen);
+				Assert.Contains("UI Root/CharacterContainer/Mouse#1/speech/label: Eek!", screen);
+				// before month 36 the rare recipe is 200 coins; Mousetrap Maibock's scraps come from scrap set 0
+				string reward = Regex.Match(screen, @"/FloatingText(#\d+)?/Label: (`\d+!|Recipe #\d+ Scrap!)").Groups[2].Value;
+				Assert.Contains(reward, new[] { "`25!", "`50!", "`200!", "Recipe #81 Scrap!" });
+				Assert.Equal(1, session.SavedPlayer().miceCaught);
+				Assert.Equal(reward == "Recipe #81 Scrap!" ? 1 : 0, SavedRecipe(session, 81).numScraps);
+			}
+		}
+
 		#endregion
 
 		#region rules
@@ -158,12 +251,12 @@ namespace Fiz.Tests
 			return batch;
 		}
 
-		// The batch brewed to its end (every quality roll) by four brewers on the scene, all attributes at `stat`, who then leave.
+		// The batch brewed to its end (every quality roll) by four brewers on the scene, paid 100 a month, all attributes at `stat`, who then leave.
 		static void Brew(MetaBeerBatch batch, int stat)
 		{
 			for (int job = 0; job < 4; job++)
 			{
-				var employee = new MetaEmployee { id = 9510 + job, Name = "Brewer", outfitId = 9505, attributes = new EmployeeAttributes { patience = stat, intelligence = stat, dexterity = stat } };
+				var employee = new MetaEmployee { id = 9510 + job, Name = "Brewer", outfitId = 9505, monthlySalaryBase = 100, attributes = new EmployeeAttributes { patience = stat, intelligence = stat, dexterity = stat } };
 				MetaEmployeeManager.Instance.Add(employee);
 				FizMain.staff.Add(new CharacterBase(employee));
 				batch.workers[job].InitWorker(employee.id);
@@ -213,6 +306,40 @@ namespace Fiz.Tests
 			batch.triggeredEffectIds = new[] { 9504, 9503 };
 			batch.FinalizeBatch();
 			Assert.Equal(200, batch.quality);
+		}
+
+		[Fact]
+		public void CraftPointsForYieldAreTheStaffsIngenuity()
+		{
+			MetaPlayer user = GameSession.InProcessPlayer();
+			int[] staff = user.staffIds;
+			MetaEmployeeManager.Instance.Add(new MetaEmployee { id = 9570, Name = "Tinkerer", attributes = new EmployeeAttributes { ingenuity = 3, dexterity = 9 } });
+			MetaEmployeeManager.Instance.Add(new MetaEmployee { id = 9571, Name = "Inventor", attributes = new EmployeeAttributes { ingenuity = 8, patience = 9 } });
+			user.staffIds = new[] { 9570, 9571 };
+			Assert.Equal(11, user.GetTeamCraftTotal());
+			user.staffIds = staff;
+			MetaEmployeeManager.Instance.Remove(MetaEmployeeManager.Instance.Get(9570));
+			MetaEmployeeManager.Instance.Remove(MetaEmployeeManager.Instance.Get(9571));
+		}
+
+		[Fact]
+		public void BatchCostsItsRecipesIngredientsAndTheSalariesOfTheMonthsItBrewed()
+		{
+			MetaBeerBatch batch = Batch();
+			if (MetaRecipeManager.Instance.Get(9560) == null)
+			{
+				MetaRewardManager.Instance.Add(new MetaReward { id = 9561, Name = "Malt", softPrice = 10 });
+				MetaRewardManager.Instance.Add(new MetaReward { id = 9562, Name = "Hops", softPrice = 15 });
+				MetaItemManager.Instance.Add(new MetaItem { id = 9563, Name = "Malt", rewardId = 9561 });
+				MetaItemManager.Instance.Add(new MetaItem { id = 9564, Name = "Hops", rewardId = 9562 });
+				MetaRecipeManager.Instance.Add(new MetaRecipe { id = 9560, Name = "Costed Ale", requiredIngredients = new[] { 9563, 0, 0, 9564, 9563, 0, 0, 0, 0 } });
+			}
+			batch.metaRecipeId = 9560;
+			batch.monthsAtBrewStart = FizMain.User.GetMonths() - 2;
+			Brew(batch, 5);
+			// each slot's ingredient at its price, the wildcard slots free; four brewers at 100 a month for two months
+			Assert.Equal(35, batch.supplyCost);
+			Assert.Equal(800, batch.laborCost);
 		}
 
 		[Fact]
