@@ -482,6 +482,13 @@ namespace Fiz.Tests
 				Assert.InRange(c.qualityRangeMax, 100f, 150f);
 			}
 			Assert.Equal(now + FizMain.User.marketplaceRestockIntervalMonths, m.nextCompetitorRestockMonths);
+
+			// A market with no competitor styles (as Your Bodega) restocks none, and waits for its next month all the same.
+			m.weightedPossibleCompetitionBatches = new MetaStyleQuantityPair[0];
+			m.nextCompetitorRestockMonths = now;
+			m.UpdateClient();
+			Assert.Empty(m.competitiveBatches);
+			Assert.Equal(now + FizMain.User.marketplaceRestockIntervalMonths, m.nextCompetitorRestockMonths);
 		}
 
 		[Fact]

@@ -8,8 +8,8 @@ namespace MetaFiz
 {
 	public static class MetaMarketplaceExtensionsClient
 	{
-		internal static List<MetaBeerBatch> _expiredBatches = new List<MetaBeerBatch>();
-		internal static List<MetaBeerBatch> _soldOutBatches = new List<MetaBeerBatch>();
+		private static List<MetaBeerBatch> _expiredBatches = new List<MetaBeerBatch>();
+		private static List<MetaBeerBatch> _soldOutBatches = new List<MetaBeerBatch>();
 		public static MetaCustomer tempCustomer = new MetaCustomer();
 
 		public static bool ShouldBeOpen(this MetaMarketplace m, float currentYearMonths)
@@ -62,6 +62,77 @@ namespace MetaFiz
 				return m.closeMonth - currentMonth;
 			}
 
+		}
+
+		public static void Close(this MetaMarketplace m)
+		{
+			m.isOpen = false;
+
+			foreach (MetaBeerBatch batch in m.GetBatchesForSale().ToList())
+			{
+				m.RemoveBatch(batch, EBatchState.Expired); //unsold units are discarded when the marketplace closes.
+			}
+
+			m.competitiveBatches = new MarketplaceCompetitorBatch[0];
+			MetaMarketplaceManager.Instance.Dirty = true;
+		}
+
+		public static void UpdateClient(this MetaMarketplace m)
+		{
+			float months = FizMain.User.GetMonths();
+
+			if (months >= m.nextCompetitorRestockMonths)
+			{
+				m.SpawnCompetitors();
+				MarketplaceManager.Instance.SaveAtEndOfUpdate();
+			}
+
+			if ((m.pendingResearchLevel != 0) && (months >= m.pendingResearchCompletionMonths))
+			{
+				m.DoPendingResearch();
+			}
+
+			if (m.customersPerMonth > 0)
+			{
+				m.accumulatedTime += Time.deltaTime / FizMain.User.monthInSeconds;
+				float monthsPerCustomer = 1.0f / m.customersPerMonth;
+
+				while (m.accumulatedTime >= monthsPerCustomer)
+				{
+					m.accumulatedTime -= monthsPerCustomer;
+					m.PopulateCustomerData(tempCustomer);
+
+					if (!tempCustomer.Shop(m))
+					{
+						break; //nothing left for sale here.
+					}
+				}
+			}
+
+			foreach (MetaBeerBatch batch in m.GetBatchesForSale())
+			{
+				if (batch.unitsRemaining <= 0)
+				{
+					_soldOutBatches.Add(batch);
+				}
+				else if (batch.GetSaleTimeMonths() >= batch.shelfLifeMonths)
+				{
+					_expiredBatches.Add(batch);
+				}
+			}
+
+			foreach (MetaBeerBatch batch in _soldOutBatches)
+			{
+				m.RemoveBatch(batch, EBatchState.SoldOut);
+			}
+
+			foreach (MetaBeerBatch batch in _expiredBatches)
+			{
+				m.RemoveBatch(batch, EBatchState.Expired);
+			}
+
+			_soldOutBatches.Clear();
+			_expiredBatches.Clear();
 		}
 
 		public static void DoPendingResearch(this MetaMarketplace m)

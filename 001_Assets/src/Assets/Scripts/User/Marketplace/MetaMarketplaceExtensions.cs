@@ -61,63 +61,6 @@ namespace MetaFiz {
             }
         }
 
-        public static void Close(this MetaMarketplace m) {
-            m.isOpen = false;
-
-            foreach (MetaBeerBatch batch in m.GetBatchesForSale().ToList()) {
-                m.RemoveBatch(batch, EBatchState.Expired); //unsold units are discarded when the marketplace closes.
-            }
-
-            m.competitiveBatches = new MarketplaceCompetitorBatch[0];
-            MetaMarketplaceManager.Instance.Dirty = true;
-        }
-
-        public static void UpdateClient(this MetaMarketplace m) {
-            float months = FizMain.User.GetMonths();
-
-            if (months >= m.nextCompetitorRestockMonths) {
-                m.SpawnCompetitors();
-                MarketplaceManager.Instance.SaveAtEndOfUpdate();
-            }
-
-            if ((m.pendingResearchLevel != 0) && (months >= m.pendingResearchCompletionMonths)) {
-                m.DoPendingResearch();
-            }
-
-            if (m.customersPerMonth > 0) {
-                m.accumulatedTime += Time.deltaTime / FizMain.User.monthInSeconds;
-                float monthsPerCustomer = 1.0f / m.customersPerMonth;
-
-                while (m.accumulatedTime >= monthsPerCustomer) {
-                    m.accumulatedTime -= monthsPerCustomer;
-                    m.PopulateCustomerData(MetaMarketplaceExtensionsClient.tempCustomer);
-
-                    if (!MetaMarketplaceExtensionsClient.tempCustomer.Shop(m)) {
-                        break; //nothing left for sale here.
-                    }
-                }
-            }
-
-            foreach (MetaBeerBatch batch in m.GetBatchesForSale()) {
-                if (batch.unitsRemaining <= 0) {
-                    MetaMarketplaceExtensionsClient._soldOutBatches.Add(batch);
-                } else if (batch.GetSaleTimeMonths() >= batch.shelfLifeMonths) {
-                    MetaMarketplaceExtensionsClient._expiredBatches.Add(batch);
-                }
-            }
-
-            foreach (MetaBeerBatch batch in MetaMarketplaceExtensionsClient._soldOutBatches) {
-                m.RemoveBatch(batch, EBatchState.SoldOut);
-            }
-
-            foreach (MetaBeerBatch batch in MetaMarketplaceExtensionsClient._expiredBatches) {
-                m.RemoveBatch(batch, EBatchState.Expired);
-            }
-
-            MetaMarketplaceExtensionsClient._soldOutBatches.Clear();
-            MetaMarketplaceExtensionsClient._expiredBatches.Clear();
-        }
-
         public static void SpawnCompetitors(this MetaMarketplace m) {
             List<MarketplaceCompetitorBatch> competitorBatches = new List<MarketplaceCompetitorBatch>();
 
@@ -182,6 +125,8 @@ namespace MetaFiz {
                 }
 
                 m.nextCompetitorRestockMonths += FizMain.User.marketplaceRestockIntervalMonths;
+            } else {
+                m.nextCompetitorRestockMonths += FizMain.User.marketplaceRestockIntervalMonths; //no competitors here, but the next restock is due all the same.
             }
 
             m.competitiveBatches = competitorBatches.ToArray();
