@@ -293,7 +293,10 @@ namespace Fiz.Tests
 			Completes(new MetaChallengeCurrency { softCashGreaterThanOrEqualTo = (int)user.softCash + 100 }, () => user.softCash += 100, user);
 			Completes(new MetaChallengeEmployee { numHiresIsGreaterThanOrEqualTo = user.numHires + 1 }, () => user.numHires++, user);
 			Completes(new MetaChallengeMarketplace { marketplaceIdIsUnlocked = 9220 }, () => MetaMarketplaceManager.Instance.Get(9220).Locked = false);
+			// A misc challenge without a tutorial step is met past the tutorial.
+			user.tutorialStep = ETutorialStep.DoneNewUserTutorial;
 			Completes(new MetaChallengeMisc { numStorageSlotsGreaterThanOrEqualTo = user.storageSlots + 1 }, () => user.storageSlots++, user);
+			user.tutorialStep = ETutorialStep.NotBegun;
 			int recipes = MetaRecipeManager.Instance.Data.Count(x => !x.Locked && !x.PlayerCreated);
 			Completes(new MetaChallengeRecipe { numRecipesUnlockedGreaterThanOrEqualTo = recipes + 1 }, () => MetaRecipeManager.Instance.Add(discovered));
 			Completes(new MetaChallengeSale { batchRecipeIdIsEqualTo = 9206, sumUnitsSoldInAllBatchesIsGreaterThanOrEqualTo = 5 }, () =>

@@ -146,9 +146,13 @@ namespace Fiz.Tests
 				Assert.Equal("Pull Remaining Stock?", Label(screens[0], "RecycleBatchModal/Title"));
 				Assert.Contains("DetailsContentsLabel: 200\\n40\\nRemoved\\n", screens[1]);
 				Assert.Equal("Recycle This Batch?", Label(screens[2], "RecycleBatchModal/Title"));
-				string message = Label(screens[2], "RecycleBatchModal/Message");
-				int refund = int.Parse(message.Substring(message.IndexOf("[00610c]") + 8).Split('[')[0]);
-				Assert.InRange(Coins(screens[3]) - Coins(screens[2]) - refund, -1, 1);
+				// each modal's refund is paid
+				foreach (int i in new[] { 0, 2 })
+				{
+					string message = Label(screens[i], "RecycleBatchModal/Message");
+					int refund = int.Parse(message.Substring(message.IndexOf("[00610c]") + 8).Split('[')[0]);
+					Assert.InRange(Coins(screens[i + 1]) - Coins(screens[i]) - refund, -1, 1);
+				}
 				Assert.Contains("DetailsContentsLabel: 200\\n26\\nRemoved\\n", screens[3]);
 				Assert.Contains("001-B Removed", Rows(screens[4]));
 				Assert.Contains("001-A Removed", Rows(screens[4]));

@@ -39,6 +39,7 @@ namespace Fiz.Tests
 				Assert.Contains("FireAndHireModal/Title: Firing: Otto Brauer", screens[4]);
 				Assert.Contains("UI Root/CharacterContainer/Bea Bottleby/", screens[5]);
 				Assert.DoesNotContain("UI Root/CharacterContainer/Otto Brauer/", screens[5]);
+				Assert.Contains("NotificationBanner/Wrapper/Label: Fired Otto Brauer.", screens[5]);
 				Assert.Equal(Coins(screens[4]) - 300, Coins(screens[5]));
 			}
 		}

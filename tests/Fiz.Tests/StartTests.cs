@@ -60,6 +60,8 @@ namespace Fiz.Tests
 					"click DeleteGameModal/ButtonContainer/Button#1", "wait 1", "screen"));
 				Assert.Contains("TitleScreen/Panel/Buttons/Game1/Label: New Game", screen);
 				Assert.Equal(new[] { "metaPlayers.bytes", "metaPlayers_bak.bytes" }, Directory.GetFiles(Path.Combine(session.Folder, "Nothing here")).Select(Path.GetFileName).OrderBy(x => x, System.StringComparer.Ordinal));
+				// the players' backup lists the deleted game no more
+				Assert.Equal(File.ReadAllBytes(Path.Combine(session.Folder, "Nothing here", "metaPlayers.bytes")), File.ReadAllBytes(Path.Combine(session.Folder, "Nothing here", "metaPlayers_bak.bytes")));
 			}
 		}
 	}

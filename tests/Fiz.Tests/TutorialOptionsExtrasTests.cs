@@ -80,8 +80,12 @@ namespace Fiz.Tests
 		{
 			using (var session = new GameSession())
 			{
-				string screen = session.Play(With(NewGame, "screen", LookAfterEachStep(BrewThriftyLager(CraftPointsOnYield, true))));
-				Assert.Equal(new[] { "Welcome to the Garage!", "Main Menu", "Brew Menu", "Purchase Ingredients", "Filled Recipe", "Jobs", "Required Attributes",
+				string screen = session.Play(With(NewGame, "screen", LookAfterEachStep(ThriftyLagerToItsJobs())));
+				Assert.Equal(new[] { "Welcome to the Garage!", "Main Menu", "Brew Menu", "Purchase Ingredients", "Filled Recipe", "Jobs" }, Titles(screen));
+
+				// left after buying the ingredients, before the next save point: the tutorial starts again, and its Fill, with nothing to buy, moves on
+				screen = session.Play(With(Continue, "screen", LookAfterEachStep(BrewThriftyLager(CraftPointsOnYield, true))));
+				Assert.Equal(new[] { "Welcome to the Garage!", "Main Menu", "Brew Menu", "Filled Recipe", "Jobs", "Required Attributes",
 					"Job Assignment", "Job Assigned!", "All Jobs Assigned", "Review", "Craft Points", "Spend Points", "Ready to Brew", "Brewing" }, Titles(screen));
 
 				// left while brewing: the game resumes at that save point; the tutorial's end asks about analytics, and yes gives 1000 coins

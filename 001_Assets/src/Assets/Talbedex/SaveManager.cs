@@ -215,6 +215,7 @@ namespace Talbedex {
 				MetaPlayerManager.Instance.Remove(player);
 			}
 			MetaPlayerManager.Instance.Save();
+			MetaPlayerManager.Instance.Backup();
 		}
 	}
 }

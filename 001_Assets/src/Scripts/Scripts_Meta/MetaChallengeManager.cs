@@ -372,7 +372,7 @@ namespace MetaFiz
 					.Count() < c.numEquipmentUnlockedGreaterThanOrEqualTo)
 				return false;
 			
-			if(c.tutorialStepEqualTo != ETutorialStep.Invalid && 
+			if(c.tutorialStepEqualTo != ETutorialStep.NotBegun && 
 			   player.tutorialStep != c.tutorialStepEqualTo)
 				return false;
 			

@@ -117,6 +117,7 @@ public class NotificationBanner
       return;
     } // if
 
+    NGUITools.SetActive(_prefabGo, true);
     _anchor.side = OptionsManager.Instance.notificationsOnBottom ? UIAnchor.Side.Bottom : UIAnchor.Side.Top;
     _anchor.ForceUpdate();
 

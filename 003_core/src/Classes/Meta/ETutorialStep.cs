@@ -31,7 +31,6 @@ namespace MetaFiz
 		ClickSellBatch,
 		ClickBeginSale,
 		ClickBatchDetailX,
-		DoneNewUserTutorial,
-		Invalid = -1
+		DoneNewUserTutorial
 	}
 }

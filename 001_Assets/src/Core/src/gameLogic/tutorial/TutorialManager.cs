@@ -209,6 +209,11 @@ public class TutorialManager
                     UIAnchor.Side.Bottom, 0.2f, 0.25f);
                 break;
             case ETutorialStep.ClickPurchaseIngredientsBuy:
+                if (!PurchaseIngredientsModal.Instance.Visible)
+                {
+                    Advance();
+                    break;
+                }
                 Instance.ShowText("Purchase Ingredients",
                     "If you don't own all of the ingredients, this screen allows you to buy them all at once.\n\n[e79e00]Tap Buy.[-]",
                     UIAnchor.Side.Right, -0.29f, -0.08f);
