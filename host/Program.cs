@@ -93,6 +93,11 @@ namespace FizHost
 				case "screen":
 					Screen(output);
 					break;
+				case "pause":
+					// The app goes to the background and comes back: no frame runs in between.
+					Engine.Pause(true);
+					Engine.Pause(false);
+					break;
 				case "quit":
 					return false;
 				default:

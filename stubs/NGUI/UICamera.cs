@@ -18,6 +18,9 @@ public class UICamera : MonoBehaviour
 	static GameObject mPressed;
 	static bool mDragged;
 
+	/// <summary>Whether a touch is down (from Press to Release).</summary>
+	public static bool isTouching { get; private set; }
+
 	void Awake()
 	{
 		currentCamera = GetComponent<Camera>();
@@ -84,6 +87,7 @@ public class UICamera : MonoBehaviour
 	public static void Press(GameObject go, Vector2 screenPos)
 	{
 		lastTouchPosition = screenPos;
+		isTouching = true;
 		mPressed = go;
 		mDragged = false;
 		SetHover(go);
@@ -123,6 +127,7 @@ public class UICamera : MonoBehaviour
 			Notify(over, "OnDrop", pressed);
 		}
 		mPressed = null;
+		isTouching = false;
 		Notify(pressed, "OnPress", false);
 		if (!mDragged || over == pressed)
 		{

@@ -33,13 +33,15 @@ public class UICheckbox : MonoBehaviour
 	public delegate void OnStateChange(UICheckbox checkbox);
 
 	public OnStateChange onStateChange;
+	/// <summary>Radio group: checking this box unchecks the others under the root that share it; a tap doesn't uncheck it.</summary>
+	public Transform radioButtonRoot;
 
 	bool mChecked;
 
 	public bool isChecked
 	{
 		get { return mChecked; }
-		set { Set(value); }
+		set { if (radioButtonRoot == null || value) Set(value); }
 	}
 
 	/// <summary>Local edit: the public face of Set.</summary>
@@ -53,6 +55,13 @@ public class UICheckbox : MonoBehaviour
 		if (mChecked == state)
 		{
 			return;
+		}
+		if (radioButtonRoot != null && state)
+		{
+			foreach (UICheckbox cb in radioButtonRoot.GetComponentsInChildren<UICheckbox>(true))
+			{
+				if (cb != this && cb.radioButtonRoot == radioButtonRoot) cb.Set(false);
+			}
 		}
 		mChecked = state;
 		if (onStateChange != null) onStateChange(this);

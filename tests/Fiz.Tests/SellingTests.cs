@@ -46,7 +46,8 @@ namespace Fiz.Tests
 				string[] screens = Screens(session.Play(With(TermsOfSale, "screen",
 					"type TermsOfSaleMenu/Wrapper/AmountInput 500", "type TermsOfSaleMenu/Wrapper/PriceInput -4", "screen", "type TermsOfSaleMenu/Wrapper/AmountInput 40", "screen",
 					"click TermsOfSaleMenu/Wrapper/BeginButton", "wait 1", "screen", "click BatchDetailModal/X", "wait 1", Dismiss, "screen", "wait 20", Dismiss, "wait 10", Batches, "screen",
-					"click BatchesMenu/Wrapper/IdLabel", "wait 1", "click BatchesMenu/Wrapper/Scrollview/Grid/0001", "wait 1", "click BatchDetailModal/BatchDetailModalContents/RightTab", "wait 1", "screen")));
+					"click BatchesMenu/Wrapper/IdLabel", "wait 1", "click BatchesMenu/Wrapper/Scrollview/Grid/0000", "wait 1",
+					"drag BatchDetailModal/BatchDetailModalContents/DetailsLabel BatchDetailModal/BatchDetailModalContents/DetailsLabel", "wait 1", "click BatchDetailModal/BatchDetailModalContents/RightTab", "wait 1", "screen")));
 				// The suggested price breaks even: the cost per unit (stock fee included) over what the commission leaves.
 				Assert.Contains("TermsOfSaleMenu/Wrapper/AmountInput: 66", screens[0]);
 				string info = Label(screens[0], "TermsOfSaleMenu/Wrapper/PriceInfoLabel");
@@ -62,7 +63,7 @@ namespace Fiz.Tests
 				Assert.True(Coins(screens[5]) > Coins(screens[4]));
 				Assert.Contains("001-B In Storage", Rows(screens[5]));
 
-				// Customers came and bought: units sold, customers, sales and commission fill in.
+				// Customers came and bought (001-A, a leftward swipe from 001-B): units sold, customers, sales and commission fill in.
 				string[] sales = Label(screens[6], "BatchDetailModal/BatchDetailModalContents/DetailsContentsLabel").Split("\\n");
 				Assert.Equal("Eddy's Bodega", sales[5]);
 				Assert.True(int.Parse(sales[8].Split(' ')[0]) > 0);
@@ -183,9 +184,12 @@ namespace Fiz.Tests
 				string[] screens = Screens(session.Play(With(Sold, "click TopBarMenu/RightAnchor/PauseButton", Marketplaces, "click MarketplaceMenu/ResearchButton", "wait 1",
 					"click MarketResearchModal/MarketResearchModalContents/OptionGroup1/2", "click MarketResearchModal/MarketResearchModalContents/OptionGroup2/3",
 					"click MarketResearchModal/MarketResearchModalContents/OptionGroup3/3", "wait 1", "screen", "click MarketResearchModal/MarketResearchModalContents/ResearchButton", "wait 2", "screen",
-					"click TopBarMenu/RightAnchor/PauseButton", "wait 45", Dismiss, "wait 10", Dismiss, "click MarketplaceMenu/MiddleTab", "wait 1", "screen", "click MarketplaceMenu/RightTab", "wait 1", "screen")));
+					"click UI Root/Camera/PauseButton", "wait 45", Dismiss, "wait 10", Dismiss, "click MarketplaceMenu/MiddleTab", "wait 1", "screen", "click MarketplaceMenu/RightTab", "wait 1", "screen")));
 				Assert.Equal("Over 4 weeks, sample 12 customers and competitors' beers to learn everything there is to know.", Label(screens[0], "MarketResearchModal/MarketResearchModalContents/SummaryLabel"));
 				Assert.Equal("Research `500", Label(screens[0], "MarketResearchModal/MarketResearchModalContents/ResearchButton/Label"));
+				// Radio groups: the default unchecks the tutorial's Instant, and a tap on the checked box leaves it checked.
+				Assert.Equal("[ ]", Label(screens[0], "MarketResearchModal/MarketResearchModalContents/OptionGroup3/1"));
+				Assert.Equal("[x]", Label(screens[0], "MarketResearchModal/MarketResearchModalContents/OptionGroup3/3"));
 				Assert.Equal(Coins(screens[0]) - 500, Coins(screens[1]));
 				Assert.StartsWith("Researching Until M", Label(screens[1], "MarketplaceMenu/ResearchButton/Label"));
 

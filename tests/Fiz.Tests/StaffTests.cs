@@ -23,8 +23,8 @@ namespace Fiz.Tests
 		{
 			using (var session = new GameSession())
 			{
-				// Paused, so that no sale or salary moves the coins.
-				string[] screens = Screens(session.Play(With(PastTutorial(true), "click TopBarMenu/RightAnchor/PauseButton", OpenManageMenu(ManageItem.HireStaff), "screen", "click HireMenu/NextItemButton", "wait 1",
+				// Paused, so that no sale or salary moves the coins; the first page turned by a leftward swipe.
+				string[] screens = Screens(session.Play(With(PastTutorial(true), "click TopBarMenu/RightAnchor/PauseButton", OpenManageMenu(ManageItem.HireStaff), "screen", "drag HireMenu/DescriptionText HireMenu/DescriptionText", "wait 1",
 					"click HireMenu/HireButton", "wait 1", "screen", "click InsufficientFundsModal/ButtonContainer/Button", "click HireMenu/NextItemButton", "wait 1",
 					"click HireMenu/HireButton", "wait 1", "screen", "click MustFireBeforeHiringModal/ButtonContainer/Button#1", "wait 1",
 					"click HireMenu/NextItemButton", "wait 1", "screen", "click HireMenu/HireButton", "wait 1", "screen",

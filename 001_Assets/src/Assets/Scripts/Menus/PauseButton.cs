@@ -13,6 +13,11 @@ public class PauseButton : MonoBehaviour
 		_label = transform.Find("Label").GetComponent<UILabel>();
 	}
 
+	void OnClick()
+	{
+		TopBarMenu.Instance.PauseButtonClicked(gameObject);
+	}
+
 	public bool Visible
 	{
 		set { NGUITools.SetActive(gameObject, value); }

@@ -10,7 +10,7 @@ namespace Talbedex
 	public class VCTouchController : MonoBehaviour
 	{
 		/// <summary>
-		/// A list of handlers that `+=` adds to.
+		/// A list of handlers that `+=` adds to, each once (the batch details add theirs again on each page).
 		/// </summary>
 		public class SwipeHandlers
 		{
@@ -18,7 +18,10 @@ namespace Talbedex
 
 			public static SwipeHandlers operator +(SwipeHandlers handlers, Action handler)
 			{
-				handlers._handlers.Add(handler);
+				if (!handlers._handlers.Contains(handler))
+				{
+					handlers._handlers.Add(handler);
+				}
 				return handlers;
 			}
 
@@ -41,9 +44,40 @@ namespace Talbedex
 		public SwipeHandlers OnLeftSwipe = new SwipeHandlers();
 		public SwipeHandlers OnRightSwipe = new SwipeHandlers();
 
+		/// <summary>
+		/// How far (screen pixels) a touch moves sideways, more across than up or down, to be a swipe.
+		/// </summary>
+		private const float SwipeDistance = 100f;
+
+		private Vector2? _touchOrigin;
+		private bool _swiped;
+
 		void Awake()
 		{
 			Instance = this;
+		}
+
+		/// <summary>
+		/// Follows the touch once a frame while enabled (a modal disables it): one swipe a touch, leftward or rightward.
+		/// </summary>
+		void Update()
+		{
+			if (!UICamera.isTouching)
+			{
+				_touchOrigin = null;
+				return;
+			}
+			if (_touchOrigin == null)
+			{
+				_touchOrigin = UICamera.lastTouchPosition;
+				_swiped = false;
+			}
+			Vector2 swipe = UICamera.lastTouchPosition - _touchOrigin.Value;
+			if (!_swiped && Mathf.Abs(swipe.x) > SwipeDistance && Mathf.Abs(swipe.x) > Mathf.Abs(swipe.y))
+			{
+				_swiped = true;
+				(swipe.x < 0f ? OnLeftSwipe : OnRightSwipe).Invoke();
+			}
 		}
 	}
 }
