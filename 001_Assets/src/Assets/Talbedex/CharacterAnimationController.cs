@@ -5,12 +5,7 @@ using UnityEngine;
 using Talbedex;
 using MetaFiz;
 
-/// <summary>
-/// Walks a character along the scene's path nodes (A*) to its target, animates it, lets idle staff wander
-/// between the idle locations, and hands the brewing stages from worker to worker (DoWork / FinishWork).
-/// </summary>
-public class CharacterAnimationController : MonoBehaviour
-{
+public class CharacterAnimationController : MonoBehaviour {
 	private const float kMinWanderDelay = 3f;
 	private const float kMaxWanderDelay = 8f;
 
@@ -33,8 +28,7 @@ public class CharacterAnimationController : MonoBehaviour
 	public CharacterSpriteAnimation SpriteAnimation { get; private set; }
 
 	#region Setup
-	public void Init(CharacterBase owner, float speed)
-	{
+	public void Init(CharacterBase owner, float speed) {
 		_owner = owner;
 		_speed = speed;
 		_acceleration = speed;
@@ -45,42 +39,30 @@ public class CharacterAnimationController : MonoBehaviour
 		SpriteAnimation.PopulateCharacter(owner);
 	}
 
-	public void SetMovementCapabilities(float speed, float acceleration)
-	{
+	public void SetMovementCapabilities(float speed, float acceleration) {
 		_speed = speed;
 		_acceleration = acceleration;
 	}
 
-	/// <summary>
-	/// Puts the character on the spot at once.
-	/// </summary>
-	public void AlignTo(Transform t)
-	{
+	public void AlignTo(Transform t) {
 		transform.SetLocalPositionX(t.localPosition.x);
 		transform.SetLocalPositionY(t.localPosition.y);
 	}
 	#endregion
 
 	#region Movement
-	/// <summary>
-	/// wander: the move is part of wandering (otherwise wandering stops); occupyNode: reserve the target node
-	/// so that other idle characters pick another; ignorePathNodes: go in a straight line.
-	/// </summary>
-	public void MoveTo(Transform target, bool wander, Action onArrive, bool occupyNode = false, bool ignorePathNodes = false)
-	{
+	public void MoveTo(Transform target, bool wander, Action onArrive, bool occupyNode = false, bool ignorePathNodes = false) {
 		targetPos = target;
 		Vector3 destination = new Vector3(target.localPosition.x, target.localPosition.y, transform.localPosition.z);
 		StartMove(destination, target.GetComponent<CharacterPathNode>(), wander, onArrive, occupyNode, ignorePathNodes);
 	}
 
-	public void MoveTo(Vector3 target, bool wander, Action onArrive, bool occupyNode = false, bool ignorePathNodes = false)
-	{
+	public void MoveTo(Vector3 target, bool wander, Action onArrive, bool occupyNode = false, bool ignorePathNodes = false) {
 		targetPos = null;
 		StartMove(target, null, wander, onArrive, occupyNode, ignorePathNodes);
 	}
 
-	public void MoveToIdleLocation()
-	{
+	public void MoveToIdleLocation() {
 		SceneBase scene = FizMain.Instance.CurrentScene;
 		if (scene == null)
 			return;
@@ -95,17 +77,14 @@ public class CharacterAnimationController : MonoBehaviour
 		MoveTo(free[Utils.RandomRange(0, free.Count - 1)], true, null, true, false);
 	}
 
-	public void ClearOccupiedNode()
-	{
-		if (_occupiedNode != null)
-		{
+	public void ClearOccupiedNode() {
+		if (_occupiedNode != null) {
 			_occupiedNode.occupied = false;
 			_occupiedNode = null;
 		}
 	}
 
-	private void StartMove(Vector3 destination, CharacterPathNode targetNode, bool wander, Action onArrive, bool occupyNode, bool ignorePathNodes)
-	{
+	private void StartMove(Vector3 destination, CharacterPathNode targetNode, bool wander, Action onArrive, bool occupyNode, bool ignorePathNodes) {
 		if (!wander)
 			wanderEnabled = false;
 
@@ -115,21 +94,18 @@ public class CharacterAnimationController : MonoBehaviour
 		_waypoints.Clear();
 
 		SceneBase scene = FizMain.Instance.CurrentScene;
-		if (!ignorePathNodes && scene != null)
-		{
+		if (!ignorePathNodes && scene != null) {
 			bool mouse = _owner is CharacterMouse;
 			CharacterPathNode start = scene.GetNearestNode(transform.localPosition, false, mouse);
 			CharacterPathNode end = targetNode != null ? targetNode : scene.GetNearestNode(destination, false, mouse);
-			if (start != null && end != null)
-			{
+			if (start != null && end != null) {
 				foreach (CharacterPathNode node in FindPath(start, end))
 					_waypoints.Add(new Vector3(node.transform.localPosition.x, node.transform.localPosition.y, destination.z));
 			}
 		}
 		_waypoints.Add(destination);
 
-		if (occupyNode && targetNode != null)
-		{
+		if (occupyNode && targetNode != null) {
 			_occupiedNode = targetNode;
 			_occupiedNode.occupied = true;
 		}
@@ -138,22 +114,16 @@ public class CharacterAnimationController : MonoBehaviour
 		SpriteAnimation.ChangeState(EAnimationState.Walking);
 	}
 
-	/// <summary>
-	/// A* over the connected path nodes; empty when the target can't be reached.
-	/// </summary>
-	private List<CharacterPathNode> FindPath(CharacterPathNode start, CharacterPathNode end)
-	{
+	private List<CharacterPathNode> FindPath(CharacterPathNode start, CharacterPathNode end) {
 		var open = new List<CharacterPathNode> { start };
 		var closed = new HashSet<CharacterPathNode>();
 		start.gCost = 0;
 		start.hCost = Vector3.Distance(start.transform.localPosition, end.transform.localPosition);
 		start.parent = null;
 
-		while (open.Count > 0)
-		{
+		while (open.Count > 0) {
 			CharacterPathNode node = open.OrderBy(x => x.FCost).ThenBy(x => x.hCost).First();
-			if (node == end)
-			{
+			if (node == end) {
 				var path = new List<CharacterPathNode>();
 				for (CharacterPathNode n = end; n != null; n = n.parent)
 					path.Insert(0, n);
@@ -163,14 +133,12 @@ public class CharacterAnimationController : MonoBehaviour
 			open.Remove(node);
 			closed.Add(node);
 
-			foreach (CharacterPathNode next in node.connectedNodes ?? new CharacterPathNode[0])
-			{
+			foreach (CharacterPathNode next in node.connectedNodes ?? new CharacterPathNode[0]) {
 				if (next == null || closed.Contains(next))
 					continue;
 
 				float g = node.gCost + Vector3.Distance(node.transform.localPosition, next.transform.localPosition);
-				if (!open.Contains(next) || g < next.gCost)
-				{
+				if (!open.Contains(next) || g < next.gCost) {
 					next.gCost = g;
 					next.hCost = Vector3.Distance(next.transform.localPosition, end.transform.localPosition);
 					next.parent = node;
@@ -183,35 +151,29 @@ public class CharacterAnimationController : MonoBehaviour
 		return new List<CharacterPathNode>();
 	}
 
-	void Update()
-	{
+	void Update() {
 		if (!FizMain.Instance.GameClockEnabled && !allowMovementWhenPaused)
 			return;
 
-		if (_moving)
-		{
+		if (_moving) {
 			Step();
 		}
-		else if (wanderEnabled)
-		{
+		else if (wanderEnabled) {
 			_wanderDelay -= Time.deltaTime;
 			if (_wanderDelay <= 0)
 				MoveToIdleLocation();
 		}
 	}
 
-	private void Step()
-	{
+	private void Step() {
 		_currentSpeed = Mathf.Min(_speed, _currentSpeed + _acceleration * Time.deltaTime);
 		float step = _currentSpeed * Time.deltaTime;
 
-		while (_waypoints.Count > 0)
-		{
+		while (_waypoints.Count > 0) {
 			Vector3 pos = transform.localPosition;
 			Vector3 delta = _waypoints[0] - pos;
 			float distance = delta.magnitude;
-			if (distance > step)
-			{
+			if (distance > step) {
 				Face(delta);
 				transform.localPosition = pos + delta * (step / distance);
 				return;
@@ -225,21 +187,17 @@ public class CharacterAnimationController : MonoBehaviour
 		Arrive();
 	}
 
-	private void Face(Vector3 direction)
-	{
-		if (rotateTowardMovementDirection)
-		{
+	private void Face(Vector3 direction) {
+		if (rotateTowardMovementDirection) {
 			float angle = (float)(Math.Atan2(direction.y, direction.x) * 180.0 / Math.PI);
 			_owner.spriteContainer.localEulerAngles = new Vector3(0, 0, angle);
 		}
-		else if (Mathf.Abs(direction.x) > 1f)
-		{
+		else if (Mathf.Abs(direction.x) > 1f) {
 			_owner.spriteContainer.localEulerAngles = new Vector3(0, direction.x < 0 ? 180 : 0, 0);
 		}
 	}
 
-	private void Arrive()
-	{
+	private void Arrive() {
 		_moving = false;
 		_currentSpeed = 0;
 		_wanderDelay = Utils.RandomRange(kMinWanderDelay, kMaxWanderDelay);
@@ -253,28 +211,18 @@ public class CharacterAnimationController : MonoBehaviour
 	#endregion
 
 	#region Work
-	/// <summary>
-	/// Arrived at the work station: the worker of the current brewing stage starts working.
-	/// </summary>
-	public void DoWork()
-	{
+	public void DoWork() {
 		inPlace = true;
 		wanderEnabled = false;
 
 		BrewingManager bm = BrewingManager.Instance;
-		if (bm.currentBatch != null && GetCurrentWorkerId(bm.currentBatch) == _owner.metaEmployee.id)
-		{
+		if (bm.currentBatch != null && GetCurrentWorkerId(bm.currentBatch) == _owner.metaEmployee.id) {
 			SpriteAnimation.ChangeState(EAnimationState.Working);
 			bm.currentWorkerInPlace = true;
 		}
 	}
 
-	/// <summary>
-	/// The worker's part is done: the masher moves on to the boiler within the same stage; any other worker
-	/// ends the stage (the next worker is sent to work) and goes to his next station, or back to idling.
-	/// </summary>
-	public void FinishWork()
-	{
+	public void FinishWork() {
 		BrewingManager bm = BrewingManager.Instance;
 		EWorkStation station = _owner.metaEmployee.station;
 		EWorkStation next = bm.GetNextStation(_owner.metaEmployee.id, station);
@@ -282,15 +230,14 @@ public class CharacterAnimationController : MonoBehaviour
 		inPlace = false;
 		bm.currentWorkerInPlace = false;
 
+		// the masher goes on to the boiler within the same stage
 		if (station != EWorkStation.Mashing)
 			bm.BeginNextState();
 
-		if (next == EWorkStation.Cleaning || next == EWorkStation.Mashing || next == EWorkStation.Boiling || next == EWorkStation.Fermenting || next == EWorkStation.Packaging)
-		{
+		if (next == EWorkStation.Cleaning || next == EWorkStation.Mashing || next == EWorkStation.Boiling || next == EWorkStation.Fermenting || next == EWorkStation.Packaging) {
 			_owner.GoToWork(next, false);
 		}
-		else
-		{
+		else {
 			_owner.metaEmployee.station = EWorkStation.Idle;
 			MetaEmployeeManager.Instance.Dirty = true;
 			wanderEnabled = true;
@@ -302,10 +249,8 @@ public class CharacterAnimationController : MonoBehaviour
 			bm.currentWorkerInPlace = true;
 	}
 
-	private static int GetCurrentWorkerId(MetaBeerBatch b)
-	{
-		switch (b.state)
-		{
+	private static int GetCurrentWorkerId(MetaBeerBatch b) {
+		switch (b.state) {
 		case EBatchState.WaitingToBegin:
 		case EBatchState.Cleaning:			return b.GetCleaner().metaEmployeeId;
 		case EBatchState.MashingBoiling:	return b.GetMasherBoiler().metaEmployeeId;

@@ -1,8 +1,4 @@
-/// <summary>
-/// The animations of a character's outfit (CharacterSpriteAnimation).
-/// </summary>
-public enum EAnimationState
-{
+public enum EAnimationState {
 	Unknown,
 	Idle,
 	Walking,

@@ -1,10 +1,5 @@
-namespace Talbedex
-{
-	/// <summary>
-	/// Something SaveManager loads, saves, backs up and deletes with each game.
-	/// </summary>
-	public interface ISaveable
-	{
+namespace Talbedex {
+	public interface ISaveable {
 		bool Load();
 		bool Load(string name);
 		bool Save();

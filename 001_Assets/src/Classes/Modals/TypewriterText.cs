@@ -1,12 +1,8 @@
 using System;
 using UnityEngine;
 
-/// <summary>
-/// Types a label's text out a character at a time; NGUI colour tags ([e79e00] ... [-]) appear whole.
-/// </summary>
-public class TypewriterText : MonoBehaviour
-{
-	public float charactersPerSecond = 60f;
+public class TypewriterText : MonoBehaviour {
+	const float charactersPerSecond = 60f;
 	public Action onFinish;
 
 	private UILabel _label;
@@ -14,14 +10,12 @@ public class TypewriterText : MonoBehaviour
 	private int _shown;
 	private float _accumulation;
 
-	void Awake()
-	{
+	void Awake() {
 		_label = GetComponent<UILabel>();
 		enabled = false;
 	}
 
-	public void Play(string text)
-	{
+	public void Play(string text) {
 		_text = text;
 		_shown = 0;
 		_accumulation = 0;
@@ -29,38 +23,28 @@ public class TypewriterText : MonoBehaviour
 		enabled = true;
 	}
 
-	public void Skip()
-	{
+	public void Skip() {
 		_shown = _text.Length;
 		Finish();
 	}
 
-	void Update()
-	{
+	void Update() {
 		_accumulation += Time.deltaTime * charactersPerSecond;
-		while (_accumulation >= 1 && _shown < _text.Length)
-		{
+		while (_accumulation >= 1 && _shown < _text.Length) {
 			_accumulation -= 1;
 			_shown = NextCharacterEnd(_shown);
 		}
 
-		if (_shown >= _text.Length)
-		{
+		if (_shown >= _text.Length) {
 			Finish();
-		}
-		else
-		{
+		} else {
 			_label.text = _text.Substring(0, _shown);
 		}
 	}
 
-	/// <summary>
-	/// The end of the next visible character after pos, taking colour tags along with it.
-	/// </summary>
-	private int NextCharacterEnd(int pos)
-	{
-		while (pos < _text.Length && _text[pos] == '[')
-		{
+	// NGUI colour tags ([e79e00] ... [-]) come whole with the character after them
+	private int NextCharacterEnd(int pos) {
+		while (pos < _text.Length && _text[pos] == '[') {
 			int close = _text.IndexOf(']', pos);
 			if (close == -1)
 				break;
@@ -69,12 +53,10 @@ public class TypewriterText : MonoBehaviour
 		return Mathf.Min(pos + 1, _text.Length);
 	}
 
-	private void Finish()
-	{
+	private void Finish() {
 		_label.text = _text;
 		enabled = false;
-		if (onFinish != null)
-		{
+		if (onFinish != null) {
 			onFinish();
 		}
 	}

@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 
 namespace MetaFiz {
-    /// <summary>
-    /// What MetaFactory needs of every MetaManager&lt;T&gt;.
-    /// </summary>
     public interface IMetaManager {
         bool Load();
         bool Save();
@@ -14,9 +11,6 @@ namespace MetaFiz {
         IEnumerable<Meta> RawData { get; }
     }
 
-    /// <summary>
-    /// Marks a MetaPointer&lt;T&gt;.
-    /// </summary>
     public interface IMetaPointer {
     }
 

@@ -1,53 +1,44 @@
 using System;
 using UnityEngine;
 
-/// <summary>
-/// Scrolls the credits (its object's children) up the screen; when they have passed, calls onFinish once.
-/// The special ending (career won with a legendary batch) adds the "SpecialEnding" part.
-/// </summary>
-public class CreditsScroller : MonoBehaviour
-{
-	public static bool showSpecialEnding;
+public class CreditsScroller : MonoBehaviour {
+    // career won with a legendary batch
+    public static bool showSpecialEnding;
 
-	public float speed = 60f;
-	public Action onFinish;
+    const float speed = 60f;
+    public Action onFinish;
 
-	private float _startY;
-	private float _endY;
+    private float _startY;
+    private float _endY;
 
-	void Awake()
-	{
-		_startY = transform.localPosition.y;
-	}
+    void Awake() {
+        _startY = transform.localPosition.y;
+    }
 
-	public void Reset()
-	{
-		NGUITools.SetActive(transform.Find("SpecialEnding").gameObject, showSpecialEnding);
+    public void Reset() {
+        NGUITools.SetActive(transform.Find("SpecialEnding").gameObject, showSpecialEnding);
 
-		Vector3 pos = transform.localPosition;
-		pos.y = _startY;
-		transform.localPosition = pos;
+        Vector3 pos = transform.localPosition;
+        pos.y = _startY;
+        transform.localPosition = pos;
 
-		// scrolled far enough once the top of the credits has left the screen
-		Bounds bounds = NGUIMath.CalculateRelativeWidgetBounds(transform);
-		_endY = _startY + bounds.size.y + FizMain.Instance.uiRoot.manualHeight;
-	}
+        // scrolled far enough once the top of the credits has left the screen
+        Bounds bounds = NGUIMath.CalculateRelativeWidgetBounds(transform);
+        _endY = _startY + bounds.size.y + FizMain.Instance.uiRoot.manualHeight;
+    }
 
-	void Update()
-	{
-		Vector3 pos = transform.localPosition;
-		pos.y += speed * Time.deltaTime;
-		transform.localPosition = pos;
+    void Update() {
+        Vector3 pos = transform.localPosition;
+        pos.y += speed * Time.deltaTime;
+        transform.localPosition = pos;
 
-		if (pos.y >= _endY)
-		{
-			enabled = false;
-			Action finish = onFinish;
-			onFinish = null;
-			if (finish != null)
-			{
-				finish();
-			}
-		}
-	}
+        if (pos.y >= _endY) {
+            enabled = false;
+            Action finish = onFinish;
+            onFinish = null;
+            if (finish != null) {
+                finish();
+            }
+        }
+    }
 }

@@ -1,6 +1,5 @@
 using Talbedex;
 
-public partial class RecipeMenu
-{
-	public override string PrefabPath { get { return "RecipeMenu"; } }
+public partial class RecipeMenu {
+    public override string PrefabPath { get { return "RecipeMenu"; } }
 }

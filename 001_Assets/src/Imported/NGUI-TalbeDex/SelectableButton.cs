@@ -1,8 +1,4 @@
 using UnityEngine;
 
-/// <summary>
-/// A button of RecipeMenu's prefab.
-/// </summary>
-public class SelectableButton : MonoBehaviour
-{
+public class SelectableButton : MonoBehaviour {
 }

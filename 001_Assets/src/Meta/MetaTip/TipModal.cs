@@ -2,9 +2,6 @@ using UnityEngine;
 using Talbedex;
 using MetaFiz;
 
-/// <summary>
-/// Shows a tip once; tips asked for while one is shown wait in MetaTipManager's queue.
-/// </summary>
 public class TipModal : Talbedex.ModalBase
 {
 	public static TipModal Instance { get { return Singleton<TipModal>.Instance; } }

@@ -1,8 +1,5 @@
 namespace MetaFiz
 {
-	/// <summary>
-	/// MetaItem ids the code refers to (Fiz's special ingredients); the other ids are consts in MetaItemManager.
-	/// </summary>
 	public enum EMetaItemId
 	{
 		Nachos = 58,

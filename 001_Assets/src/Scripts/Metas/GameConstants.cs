@@ -2,9 +2,7 @@ namespace MetaFiz
 {
 	public static class GameConstants
 	{
-		/// <summary>
-		/// Slots in a recipe: the brew menu's 3x3 grid.
-		/// </summary>
+		// the brew menu's 3x3 grid
 		public const int numAllowedIngredients = 9;
 	}
 }

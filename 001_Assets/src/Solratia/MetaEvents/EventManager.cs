@@ -5,10 +5,6 @@ using UnityEngine;
 using Talbedex;
 using MetaFiz;
 
-/// <summary>
-/// Runs the events calendar (opening and closing events by month, dynamic events) and shows
-/// the story messages of events and challenges one set after another in the MessageModal.
-/// </summary>
 public class EventManager
 {
 	private class MessageSet
@@ -27,15 +23,9 @@ public class EventManager
 
 	public static EventManager Instance { get { return Singleton<EventManager>.Instance; } }
 
-	/// <summary>
-	/// Message sets waiting behind the one being shown.
-	/// </summary>
 	public int QueueCount { get { return _queue.Count; } }
 
 	#region Messages
-	/// <summary>
-	/// An event's opening messages; the reward for its first opening "after messages" follows them.
-	/// </summary>
 	public void ShowMessages(RewardableMeta m)
 	{
 		MetaEvent e = m as MetaEvent;
@@ -127,10 +117,6 @@ public class EventManager
 	#endregion
 
 	#region Events calendar
-	/// <summary>
-	/// Per frame while the game clock runs: reveals events whose time has come, opens and closes events
-	/// by their month window, and makes sure a dynamic event comes up at least every maxPeriodBetweenEventsMonths.
-	/// </summary>
 	public void Update()
 	{
 		MetaPlayer user = FizMain.User;
@@ -175,9 +161,7 @@ public class EventManager
 		}
 	}
 
-	/// <summary>
-	/// A live dynamic event keeps the player's values through a data patch; if no reward survived the patch, give it a fresh one.
-	/// </summary>
+	// a live dynamic event keeps its values through a data patch; if no reward survived the patch, it gets a fresh one
 	public void UpdateDynamicEventAfterPatching(MetaEvent e)
 	{
 		if (e.dynamicGoldRewardFactor <= 0)
@@ -191,9 +175,6 @@ public class EventManager
 		});
 	}
 
-	/// <summary>
-	/// Moves the window of a visible dynamic event to start now, so that it opens on the next update.
-	/// </summary>
 	private void ScheduleDynamicEvent(MetaPlayer user)
 	{
 		float years = user.GetYears();
@@ -215,10 +196,6 @@ public class EventManager
 		MetaEventManager.Instance.Dirty = true;
 	}
 
-	/// <summary>
-	/// Scales an opening dynamic event to the player's brewery: units from the best batch's yield, the winning score from its quality,
-	/// fee and prize from the supply cost of its recipe; a random style if asked; the window from dynamicOpenDurationMonths.
-	/// </summary>
 	private void SetupDynamicEvent(MetaEvent e)
 	{
 		MetaBeerBatch best = MetaBeerBatchManager.Instance.HighestQualityBatch;
@@ -263,9 +240,7 @@ public class EventManager
 		MetaEventManager.Instance.Dirty = true;
 	}
 
-	/// <summary>
-	/// Months of the year run from 1 to 13 (exclusive); a window past the year's end wraps around.
-	/// </summary>
+	// months of the year run from 1 to 13 (exclusive); a window past the year's end wraps around
 	private void SetWindowFromNow(MetaEvent e)
 	{
 		e.openMonth = FizMain.User.GetCurrentYearMonths();

@@ -1,8 +1,6 @@
 namespace MetaFiz
 {
-	/// <summary>
-	/// The four brewing jobs, in the order of MetaBeerBatch.workers.
-	/// </summary>
+	// in the order of MetaBeerBatch.workers
 	public enum EBatchJob
 	{
 		Cleaner,

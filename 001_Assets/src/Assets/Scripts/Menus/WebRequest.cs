@@ -4,14 +4,9 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using Talbedex;
 
-/// <summary>
-/// HTTP GET/POST to the game's web server; the answer text reaches onSuccess (or the error onFailure) on the main thread,
-/// on the frame after the request (the host's frames run faster than the network, so that frame waits for the answer).
-/// The environment variable FIZ_SERVER_URL names the server that takes the place of the URL's scheme and host;
-/// without it no outside host is contacted and the request fails as it does without a network.
-/// </summary>
-public class WebRequest
-{
+// The environment variable FIZ_SERVER_URL names the server that takes the place of the URL's scheme and host;
+// without it no outside host is contacted and the request fails as it does without a network.
+public class WebRequest {
 	public const string kServerUrlVariable = "FIZ_SERVER_URL";
 
 	private static readonly HttpClient _client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
@@ -25,22 +20,18 @@ public class WebRequest
 
 	public static WebRequest Instance { get { return Singleton<WebRequest>.Instance; } }
 
-	public void Send(string url, Action<string> onSuccess, Action<string> onFailure)
-	{
+	public void Send(string url, Action<string> onSuccess, Action<string> onFailure) {
 		Send(url, null, onSuccess, onFailure);
 	}
 
-	public void Send(string url, Dictionary<string, string> form, Action<string> onSuccess, Action<string> onFailure)
-	{
-		if (!_pumping)
-		{
+	public void Send(string url, Dictionary<string, string> form, Action<string> onSuccess, Action<string> onFailure) {
+		if (!_pumping) {
 			FizMain.Instance.onUpdate += DeliverFinished;
 			_pumping = true;
 		}
 
 		string server = Environment.GetEnvironmentVariable(kServerUrlVariable);
-		if (string.IsNullOrEmpty(server))
-		{
+		if (string.IsNullOrEmpty(server)) {
 			Finish(onFailure, "Could not resolve host: no server configured (" + kServerUrlVariable + ")");
 			return;
 		}
@@ -50,10 +41,8 @@ public class WebRequest
 		Log.Info("WebRequest: " + target);
 
 		var task = form == null ? _client.GetAsync(target) : _client.PostAsync(target, new FormUrlEncodedContent(form));
-		_running.Add(task.ContinueWith(t =>
-		{
-			if (t.IsFaulted || t.IsCanceled)
-			{
+		_running.Add(task.ContinueWith(t => {
+			if (t.IsFaulted || t.IsCanceled) {
 				Finish(onFailure, t.IsFaulted ? t.Exception.GetBaseException().Message : "Request canceled");
 				return;
 			}
@@ -67,28 +56,22 @@ public class WebRequest
 		}));
 	}
 
-	private void Finish(Action<string> callback, string text)
-	{
+	private void Finish(Action<string> callback, string text) {
 		if (callback == null)
 			return;
 
-		lock (_lock)
-		{
+		lock (_lock) {
 			_finished.Add(() => callback(text));
 		}
 	}
 
-	/// <summary>
-	/// Runs the callbacks of finished requests on the main thread (FizMain.onUpdate).
-	/// </summary>
-	private void DeliverFinished()
-	{
+	private void DeliverFinished() {
+		// the host's frames run faster than the network: the frame after a request waits for its answer
 		Task.WaitAll(_running.ToArray());
 		_running.Clear();
 
 		List<Action> ready;
-		lock (_lock)
-		{
+		lock (_lock) {
 			if (_finished.Count == 0)
 				return;
 

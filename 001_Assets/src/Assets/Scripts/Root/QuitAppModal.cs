@@ -1,9 +1,6 @@
 using UnityEngine;
 using Talbedex;
 
-/// <summary>
-/// Asks whether to quit the app (Escape on the title screen).
-/// </summary>
 public class QuitAppModal : Talbedex.ModalBase
 {
 	public static QuitAppModal Instance { get { return Singleton<QuitAppModal>.Instance; } }

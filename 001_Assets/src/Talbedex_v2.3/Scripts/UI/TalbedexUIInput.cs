@@ -1,8 +1,5 @@
 using System;
 
-/// <summary>
-/// UIInput that tells its owner when it gains or loses the focus (onFocus), e.g. to clear and restore a default text.
-/// </summary>
 public class TalbedexUIInput : UIInput
 {
 	public Action<bool> onFocus;

@@ -1,13 +1,7 @@
 namespace MetaFiz
 {
-    /// <summary>
-    /// The client side of MetaPlayer (003_core holds the saved part).
-    /// </summary>
     public partial class MetaPlayer
     {
-        /// <summary>
-        /// Whether a Lifestyle equipment is in use.
-        /// </summary>
         public LifestyleType LifestyleType
         {
             get

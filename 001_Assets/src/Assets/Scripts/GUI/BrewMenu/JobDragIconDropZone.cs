@@ -1,9 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// An employee's square on the Brew Menu's jobs page: a job dropped on it is assigned to the employee.
-/// While a job hovers over it, it glows in that job's colour.
-/// </summary>
 public class JobDragIconDropZone : DragIconDropZoneBase
 {
 	private BrewMenuEmployeeItem _employeeItem;

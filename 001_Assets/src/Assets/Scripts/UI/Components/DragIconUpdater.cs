@@ -1,9 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// Moves a drag icon with the touch that drags it, marks the drop zone under the touch (the object NGUI's camera
-/// reports under it, UICamera.hoveredObject) as the icon's active zone, and drops the icon when the touch lifts.
-/// </summary>
 public class DragIconUpdater : MonoBehaviour
 {
 	public DragIconBase dragIcon;

@@ -2,13 +2,8 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace Talbedex
-{
-	/// <summary>
-	/// Plays sound effects and the music track through AudioSources on one object.
-	/// </summary>
-	public class Audio
-	{
+namespace Talbedex {
+	public class Audio {
 		private const string kSfxPath = "Audio/Sfx/";
 		private const string kMusicPath = "Audio/Music/";
 
@@ -19,27 +14,19 @@ namespace Talbedex
 		private float _sfxVolume;
 		private float _musicVolume;
 
-		public static Audio Instance
-		{
+		public static Audio Instance {
 			get { return Singleton<Audio>.Instance; }
 		}
 
-		private Audio()
-		{
+		private Audio() {
 			_go = new GameObject("Audio");
 			_sfxVolume = OptionsManager.Instance.sfxVolume;
 			_musicVolume = OptionsManager.Instance.musicVolume;
 		}
 
-		/// <summary>
-		/// Plays a sound effect. The pitch varies randomly by up to pitchVariance (a negative pitch plays it backwards);
-		/// a volume below 0 means the sound effects volume from the options.
-		/// </summary>
-		public void PlaySfx(string clipName, float pitch = 1, float pitchVariance = 0, bool loop = false, float volume = -1)
-		{
+		public void PlaySfx(string clipName, float pitch = 1, float pitchVariance = 0, bool loop = false, float volume = -1) {
 			AudioSource source = _sfxSources.FirstOrDefault(x => !x.isPlaying);
-			if (source == null)
-			{
+			if (source == null) {
 				source = _go.AddComponent<AudioSource>();
 				_sfxSources.Add(source);
 			}
@@ -51,13 +38,8 @@ namespace Talbedex
 			source.Play();
 		}
 
-		/// <summary>
-		/// Switches the music to the track, looping.
-		/// </summary>
-		public AudioSourceWrapper PlayMusic(string track)
-		{
-			if (_music == null)
-			{
+		public AudioSourceWrapper PlayMusic(string track) {
+			if (_music == null) {
 				GameObject go = new GameObject("Music");
 				go.transform.parent = _go.transform;
 				_musicSource = go.AddComponent<AudioSource>();
@@ -71,12 +53,10 @@ namespace Talbedex
 			return _music;
 		}
 
-		public void UpdateVolume(float sfx, float music)
-		{
+		public void UpdateVolume(float sfx, float music) {
 			_sfxVolume = sfx;
 			_musicVolume = music;
-			if (_musicSource != null)
-			{
+			if (_musicSource != null) {
 				_musicSource.volume = music;
 			}
 		}

@@ -1,43 +1,33 @@
 using UnityEngine;
 
-namespace Talbedex
-{
-	/// <summary>
-	/// Extension methods for transforms, game objects, sprites and numbers.
-	/// </summary>
-	public static class Extensions
-	{
+namespace Talbedex {
+	public static class Extensions {
 		#region Transform
-		public static void SetLocalPositionX(this Transform t, float x)
-		{
+		public static void SetLocalPositionX(this Transform t, float x) {
 			Vector3 p = t.localPosition;
 			p.x = x;
 			t.localPosition = p;
 		}
 
-		public static void SetLocalPositionY(this Transform t, float y)
-		{
+		public static void SetLocalPositionY(this Transform t, float y) {
 			Vector3 p = t.localPosition;
 			p.y = y;
 			t.localPosition = p;
 		}
 
-		public static void SetLocalPositionZ(this Transform t, float z)
-		{
+		public static void SetLocalPositionZ(this Transform t, float z) {
 			Vector3 p = t.localPosition;
 			p.z = z;
 			t.localPosition = p;
 		}
 
-		public static void SetLocalScaleX(this Transform t, float x)
-		{
+		public static void SetLocalScaleX(this Transform t, float x) {
 			Vector3 s = t.localScale;
 			s.x = x;
 			t.localScale = s;
 		}
 
-		public static void SetLocalScaleY(this Transform t, float y)
-		{
+		public static void SetLocalScaleY(this Transform t, float y) {
 			Vector3 s = t.localScale;
 			s.y = y;
 			t.localScale = s;
@@ -45,32 +35,23 @@ namespace Talbedex
 		#endregion
 
 		#region GameObject
-		public static void SetVisible(this GameObject go, bool visible)
-		{
+		public static void SetVisible(this GameObject go, bool visible) {
 			NGUITools.SetActive(go, visible);
 		}
 		#endregion
 
 		#region UISprite
-		/// <summary>
-		/// Scales the sprite to its pixel size times scale, capped at maximumHeightPercentage of the screen height (if above 0).
-		/// With point filtering, a scale above 1 is rounded down to a whole number so that pixels stay square.
-		/// Returns the sprite's unscaled height.
-		/// </summary>
-		public static float ScaleAbsolute(this UISprite sprite, float scale, bool adjustForPointFiltering = false, float maximumHeightPercentage = -1)
-		{
+		public static float ScaleAbsolute(this UISprite sprite, float scale, bool adjustForPointFiltering = false, float maximumHeightPercentage = -1) {
 			Rect outer = sprite.sprite.outer;
-			if (maximumHeightPercentage > 0)
-			{
+			if (maximumHeightPercentage > 0) {
 				float maxHeight = FizMain.Instance.uiRoot.manualHeight * maximumHeightPercentage;
-				if (outer.height * scale > maxHeight)
-				{
+				if (outer.height * scale > maxHeight) {
 					scale = maxHeight / outer.height;
 				}
 			}
 
-			if (adjustForPointFiltering && scale > 1)
-			{
+			// with point filtering only a whole scale keeps the pixels square
+			if (adjustForPointFiltering && scale > 1) {
 				scale = Mathf.Floor(scale);
 			}
 
@@ -80,8 +61,7 @@ namespace Talbedex
 		#endregion
 
 		#region numbers
-		public static float Clamp(this float value, float min, float max)
-		{
+		public static float Clamp(this float value, float min, float max) {
 			return Mathf.Clamp(value, min, max);
 		}
 		#endregion

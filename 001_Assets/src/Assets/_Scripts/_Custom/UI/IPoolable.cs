@@ -1,10 +1,5 @@
-namespace Talbedex
-{
-	/// <summary>
-	/// An item that an InstancePool hands out again once it is released.
-	/// </summary>
-	public interface IPoolable
-	{
+namespace Talbedex {
+	public interface IPoolable {
 		bool Available { get; }
 		void Release();
 	}

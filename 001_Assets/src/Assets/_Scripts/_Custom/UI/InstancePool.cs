@@ -2,57 +2,37 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace Talbedex
-{
-	/// <summary>
-	/// Reuses released items instead of building new ones (each item builds its own prefab).
-	/// </summary>
-	public class InstancePool<T> where T : class, IPoolable
-	{
+namespace Talbedex {
+	public class InstancePool<T> where T : class, IPoolable {
 		private List<T> _items = new List<T>();
 
-		/// <summary>
-		/// The first available item, or a new one.
-		/// </summary>
-		public T GetItem()
-		{
+		public T GetItem() {
 			T item = _items.FirstOrDefault(x => x.Available);
-			if (item == null)
-			{
+			if (item == null) {
 				item = Activator.CreateInstance<T>();
 				_items.Add(item);
 			}
 			return item;
 		}
 
-		/// <summary>
-		/// The first pooled item that matches, or null.
-		/// </summary>
-		public T GetItem(Func<T, bool> predicate)
-		{
+		public T GetItem(Func<T, bool> predicate) {
 			return _items.FirstOrDefault(predicate);
 		}
 
-		public void ReleaseAll()
-		{
-			foreach (T item in _items)
-			{
+		public void ReleaseAll() {
+			foreach (T item in _items) {
 				item.Release();
 			}
 		}
 
-		public void ForEach(Action<T> action)
-		{
-			foreach (T item in _items.ToArray())
-			{
+		public void ForEach(Action<T> action) {
+			foreach (T item in _items.ToArray()) {
 				action(item);
 			}
 		}
 
-		public void ForEachUnavailable(Action<T> action)
-		{
-			foreach (T item in _items.Where(x => !x.Available).ToArray())
-			{
+		public void ForEachUnavailable(Action<T> action) {
+			foreach (T item in _items.Where(x => !x.Available).ToArray()) {
 				action(item);
 			}
 		}

@@ -2,11 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Talbedex;
 
-/// <summary>
-/// Menu flow controller: the current menu, the way back, and the stack of shown modals.
-/// </summary>
-public class UIManager
-{
+public class UIManager {
 	private const float kBaseModalDepth = -100f;
 	private const float kModalDepthStep = 10f;
 	private static readonly string[] kMenuAnimations = { "SlideInLeft", "SlideInRight", "SlideOutLeft", "SlideOutRight" };
@@ -25,23 +21,12 @@ public class UIManager
 
 	public bool ModalShown { get { return _modals.Count > 0; } }
 
-	/// <summary>
-	/// Z position for the next modal shown; each shown modal sits kModalDepthStep in front of the one below it.
-	/// </summary>
 	public float NextModalDepth { get { return kBaseModalDepth - kModalDepthStep * _modals.Count; } }
 
-	/// <summary>
-	/// Screen pixels per UI unit (the UI is laid out for the UIRoot's manual height).
-	/// </summary>
 	public float HeightScale { get { return (float)Screen.height / FizMain.Instance.uiRoot.manualHeight; } }
 
-	/// <summary>
-	/// The camera under the scene's UIRoot; its parent holds the scene, character and tutorial containers.
-	/// </summary>
-	public Camera UICameraComponent
-	{
-		get
-		{
+	public Camera UICameraComponent {
+		get {
 			if (_uiCamera == null)
 				_uiCamera = FizMain.Instance.uiRoot.GetComponentInChildren<Camera>();
 
@@ -51,22 +36,17 @@ public class UIManager
 	#endregion
 
 	#region Menus
-	public void ChangeMenu(MenuBase menu)
-	{
+	public void ChangeMenu(MenuBase menu) {
 		ChangeMenu(menu, false);
 	}
 
-	/// <summary>
-	/// The current menu goes on the history, so that PreviousMenu steps back to it. backReturnsHere: the back button
-	/// returns to the current menu even where the options send it home (a view opened from a menu: outfits, a batch picker).
-	/// </summary>
-	public void ChangeMenu(MenuBase menu, bool backReturnsHere)
-	{
+	// backReturnsHere: the back button returns to the current menu even where the options send it home
+	// (a view opened from a menu: outfits, a batch picker)
+	public void ChangeMenu(MenuBase menu, bool backReturnsHere) {
 		ChangeMenu(menu, EAnimationStyle.None, EAnimationStyle.None, backReturnsHere);
 	}
 
-	public void ChangeMenu(MenuBase menu, EAnimationStyle hideStyle, EAnimationStyle showStyle, bool backReturnsHere)
-	{
+	public void ChangeMenu(MenuBase menu, EAnimationStyle hideStyle, EAnimationStyle showStyle, bool backReturnsHere) {
 		// already shown: a menu that repopulated itself stays (HireMenu keeps the pending hire or fire)
 		if (menu == CurrentMenu)
 			return;
@@ -80,12 +60,7 @@ public class UIManager
 		ShowMenu(menu, hideStyle, showStyle);
 	}
 
-	/// <summary>
-	/// The back button: home to the game view where the options say so, else the current menu decides
-	/// (MenuBase.GoBack steps back to the previous menu, NoMenu ignores it).
-	/// </summary>
-	public void GoBack()
-	{
+	public void GoBack() {
 		if (CurrentMenu == null)
 			return;
 
@@ -95,15 +70,13 @@ public class UIManager
 			CurrentMenu.GoBack();
 	}
 
-	public void PreviousMenu()
-	{
+	public void PreviousMenu() {
 		KeyValuePair<MenuBase, bool> previous = _history.Count > 0 ? _history.Pop() : new KeyValuePair<MenuBase, bool>(NoMenu.Instance, false);
 		_backReturnsToPrevious = previous.Value;
 		ShowMenu(previous.Key, EAnimationStyle.None, EAnimationStyle.None);
 	}
 
-	public void GoToTitleScreenMenu()
-	{
+	public void GoToTitleScreenMenu() {
 		_history.Clear();
 		TitleScreenMenu.Instance.Populate();
 		ShowMenu(TitleScreenMenu.Instance, EAnimationStyle.None, EAnimationStyle.None);
@@ -111,8 +84,7 @@ public class UIManager
 		TitleScreenMenu.Instance.ShowButtons(null);
 	}
 
-	private void ShowMenu(MenuBase menu, EAnimationStyle hideStyle, EAnimationStyle showStyle)
-	{
+	private void ShowMenu(MenuBase menu, EAnimationStyle hideStyle, EAnimationStyle showStyle) {
 		if (CurrentMenu != null)
 			CurrentMenu.Hide(hideStyle);
 
@@ -123,11 +95,7 @@ public class UIManager
 		menu.Show(showStyle);
 	}
 
-	/// <summary>
-	/// Gives a menu prefab the slide clips played by MenuBase.Show/Hide.
-	/// </summary>
-	public void AddMenuAnimations(GameObject prefabGo)
-	{
+	public void AddMenuAnimations(GameObject prefabGo) {
 		Animation anim = prefabGo.GetComponent<Animation>();
 		if (anim == null)
 			anim = prefabGo.AddComponent<Animation>();
@@ -138,14 +106,12 @@ public class UIManager
 	#endregion
 
 	#region Modals
-	public void AddModal(ModalBase modal)
-	{
+	public void AddModal(ModalBase modal) {
 		if (!_modals.Contains(modal))
 			_modals.Add(modal);
 	}
 
-	public void RemoveModal(ModalBase modal)
-	{
+	public void RemoveModal(ModalBase modal) {
 		_modals.Remove(modal);
 	}
 	#endregion

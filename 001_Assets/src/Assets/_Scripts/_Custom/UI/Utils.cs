@@ -4,32 +4,23 @@ using System.Collections.Generic;
 using System.Linq;
 using MetaFiz;
 
-namespace Talbedex
-{
-	/// <summary>
-	/// Helpers used all over the game: prefabs, delayed calls, random numbers, dates.
-	/// </summary>
-	public static class Utils
-	{
+namespace Talbedex {
+	public static class Utils {
 		#region prefabs
-		public static GameObject InstantiateGameObject(string resourcePath)
-		{
+		public static GameObject InstantiateGameObject(string resourcePath) {
 			return InstantiateGameObject(resourcePath, null);
 		}
 
-		public static GameObject InstantiateGameObject(string resourcePath, Transform parent)
-		{
+		public static GameObject InstantiateGameObject(string resourcePath, Transform parent) {
 			GameObject prefab = Resources.Load(resourcePath) as GameObject;
-			if (prefab == null)
-			{
+			if (prefab == null) {
 				Log.Error("Cannot load prefab " + resourcePath);
 				return null;
 			}
 
 			GameObject go = UnityEngine.Object.Instantiate(prefab) as GameObject;
 			go.name = prefab.name;
-			if (parent != null)
-			{
+			if (parent != null) {
 				go.transform.parent = parent;
 				go.transform.localPosition = prefab.transform.localPosition;
 				go.transform.localRotation = prefab.transform.localRotation;
@@ -40,45 +31,29 @@ namespace Talbedex
 		#endregion
 
 		#region delayed calls
-		private class DelayedCall
-		{
+		private class DelayedCall {
 			public Action action;
 			public float secondsLeft;
 		}
 
 		private static List<DelayedCall> _delayedCalls = new List<DelayedCall>();
 
-		/// <summary>
-		/// Calls the action on the next Update.
-		/// </summary>
-		public static void CallLater(Action action)
-		{
+		public static void CallLater(Action action) {
 			CallLater(action, 0);
 		}
 
-		/// <summary>
-		/// Calls the action once delaySeconds of game time have passed.
-		/// </summary>
-		public static void CallLater(Action action, float delaySeconds)
-		{
+		public static void CallLater(Action action, float delaySeconds) {
 			_delayedCalls.Add(new DelayedCall { action = action, secondsLeft = delaySeconds });
 		}
 
-		/// <summary>
-		/// Runs the delayed calls that are due; FizMain calls it every frame.
-		/// </summary>
-		public static void Update()
-		{
-			if (_delayedCalls.Count == 0)
-			{
+		public static void Update() {
+			if (_delayedCalls.Count == 0) {
 				return;
 			}
 
-			foreach (DelayedCall call in _delayedCalls.ToArray())
-			{
+			foreach (DelayedCall call in _delayedCalls.ToArray()) {
 				call.secondsLeft -= Time.deltaTime;
-				if (call.secondsLeft <= 0)
-				{
+				if (call.secondsLeft <= 0) {
 					_delayedCalls.Remove(call);
 					call.action();
 				}
@@ -87,50 +62,34 @@ namespace Talbedex
 		#endregion
 
 		#region random
-		/// <summary>
-		/// A random int from min to max, both included.
-		/// </summary>
-		public static int RandomRange(int min, int max)
-		{
+		// max included
+		public static int RandomRange(int min, int max) {
 			return UnityEngine.Random.Range(min, max + 1);
 		}
 
-		public static float RandomRange(float min, float max)
-		{
+		public static float RandomRange(float min, float max) {
 			return UnityEngine.Random.Range(min, max);
 		}
 
-		/// <summary>
-		/// A random float from 0 to 1.
-		/// </summary>
-		public static float RandomValue
-		{
+		public static float RandomValue {
 			get { return UnityEngine.Random.value; }
 		}
 
-		/// <summary>
-		/// Picks one item, each with a chance proportional to its quantity; null if none has any weight.
-		/// </summary>
-		public static T SelectWeightedItem<T>(IEnumerable<MetaQuantityPair<T>> weightedItems) where T : Meta
-		{
-			if (weightedItems == null)
-			{
+		public static T SelectWeightedItem<T>(IEnumerable<MetaQuantityPair<T>> weightedItems) where T : Meta {
+			if (weightedItems == null) {
 				return null;
 			}
 
 			MetaQuantityPair<T>[] pairs = weightedItems.Where(x => x.quantity > 0).ToArray();
 			float total = pairs.Sum(x => x.quantity);
-			if (total <= 0)
-			{
+			if (total <= 0) {
 				return null;
 			}
 
 			float pick = RandomValue * total;
-			foreach (MetaQuantityPair<T> pair in pairs)
-			{
+			foreach (MetaQuantityPair<T> pair in pairs) {
 				pick -= pair.quantity;
-				if (pick <= 0)
-				{
+				if (pick <= 0) {
 					return pair.GetMetaItem();
 				}
 			}
@@ -139,39 +98,27 @@ namespace Talbedex
 		#endregion
 
 		#region math
-		public static bool Approx(float a, float b)
-		{
+		public static bool Approx(float a, float b) {
 			return Mathf.Approximately(a, b);
 		}
 
-		public static int Clamp(int value, int min, int max)
-		{
+		public static int Clamp(int value, int min, int max) {
 			return Mathf.Clamp(value, min, max);
 		}
 
-		public static float Clamp(float value, float min, float max)
-		{
+		public static float Clamp(float value, float min, float max) {
 			return Mathf.Clamp(value, min, max);
 		}
 		#endregion
 
 		#region dates
-		/// <summary>
-		/// Game time (in months since the start) as "Y1 M1".
-		/// </summary>
-		public static string GetPrettyDateString(float months)
-		{
+		public static string GetPrettyDateString(float months) {
 			int wholeMonths = Mathf.FloorToInt(months);
 			return string.Format("Y{0} M{1}", wholeMonths / 12 + 1, wholeMonths % 12 + 1);
 		}
 
-		/// <summary>
-		/// Whether a month of the year lies from open up to close; a range past the end of the year wraps around.
-		/// </summary>
-		public static bool MonthsIsWithinMonthsRange(float months, float openMonth, float closeMonth)
-		{
-			if (openMonth <= closeMonth)
-			{
+		public static bool MonthsIsWithinMonthsRange(float months, float openMonth, float closeMonth) {
+			if (openMonth <= closeMonth) {
 				return months >= openMonth && months < closeMonth;
 			}
 			return months >= openMonth || months < closeMonth;
@@ -179,13 +126,8 @@ namespace Talbedex
 		#endregion
 
 		#region labels
-		/// <summary>
-		/// Scales the label down from its original scale so that its text fits maxLines lines of lineWidth.
-		/// </summary>
-		public static void ShrinkLabelToFit(this UILabel label, int maxLines = 1)
-		{
-			if (label.originalScale == Vector3.zero)
-			{
+		public static void ShrinkLabelToFit(this UILabel label, int maxLines = 1) {
+			if (label.originalScale == Vector3.zero) {
 				label.originalScale = label.cachedTransform.localScale;
 			}
 

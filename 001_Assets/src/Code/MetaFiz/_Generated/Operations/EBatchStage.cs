@@ -1,8 +1,6 @@
 namespace MetaFiz
 {
-	/// <summary>
-	/// The four brewing stages, in the order of MetaBeerBatch.workers (the same order as EBatchJob).
-	/// </summary>
+	// in the order of MetaBeerBatch.workers, as EBatchJob
 	public enum EBatchStage
 	{
 		CLEAN,

@@ -1,10 +1,8 @@
 namespace Talbedex
 {
-	public static class Security
-	{
-		/// <summary>
-		/// Form key sent with promo code requests; the server's key is not part of the project.
-		/// </summary>
-		public const string kFormKey = "";
-	}
+    public static class Security
+    {
+        // the server's key is not part of the project
+        public const string kFormKey = "";
+    }
 }

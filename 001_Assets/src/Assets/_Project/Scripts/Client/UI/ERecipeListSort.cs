@@ -1,6 +1,4 @@
-/// <summary>
-/// The brew menu's recipe list orders, in the order the sort button steps through them.
-/// </summary>
+// in the order the sort button steps through them
 public enum ERecipeListSort
 {
 	DateAsc,

@@ -2,10 +2,6 @@ using UnityEngine;
 using Talbedex;
 using MetaFiz;
 
-/// <summary>
-/// A square of the Brew Menu's recipe grid: holds the ingredient placed on it, shows the recipe's template ingredient,
-/// and lets a placed ingredient be dragged off to another square (or out of the grid).
-/// </summary>
 public class IngredientDragIconDropZone : DragIconDropZoneBase
 {
 	public int gridNumber;
@@ -51,22 +47,17 @@ public class IngredientDragIconDropZone : DragIconDropZoneBase
 		Item = item;
 		chosenSprite.enabled = item != null;
 		label.enabled = item != null;
-		if (item != null)
-		{
+		if (item != null) {
 			chosenSprite.spriteName = item.GetAdjustedSpriteName();
 			chosenSprite.ScaleAbsolute(2f);
 			label.text = item.GetIdentifier();
 		}
 	}
 
-	/// <summary>
-	/// The ingredient the viewed recipe wants here; a locked recipe keeps its ingredients secret.
-	/// </summary>
 	public void SetTemplateItem(MetaItem item, bool locked)
 	{
 		templateSprite.enabled = item != null && !locked;
-		if (item != null)
-		{
+		if (item != null) {
 			templateSprite.spriteName = item.GetAdjustedSpriteName();
 			templateSprite.ScaleAbsolute(2f);
 		}
@@ -77,8 +68,7 @@ public class IngredientDragIconDropZone : DragIconDropZoneBase
 		if (Item == null || _dragIcon.Dragging || TutorialManager.Instance.SessionTutorialStep != ETutorialStep.DoneNewUserTutorial)
 			return;
 
-		if ((vcb.TouchWrapper.swipeOrigin - vcb.TouchWrapper.position).sqrMagnitude > 100f)
-		{
+		if ((vcb.TouchWrapper.swipeOrigin - vcb.TouchWrapper.position).sqrMagnitude > 100f) {
 			MetaItem item = Item;
 			SetItem(null);
 			_dragIcon.StartDrag(item, vcb.TouchWrapper, this);

@@ -5,9 +5,6 @@ using UnityEngine;
 using Talbedex;
 using MetaFiz;
 
-/// <summary>
-/// Lists the ingredients a recipe still needs and buys them all at once, through each ingredient's reward.
-/// </summary>
 public class PurchaseIngredientsModal : Talbedex.ModalBase
 {
 	private GameObject _subPrefabGo;
@@ -31,8 +28,7 @@ public class PurchaseIngredientsModal : Talbedex.ModalBase
 		_itemsTable = _subPrefabGo.transform.Find("IngredientsScrollview/UITable").GetComponent<UITable>();
 
 		_buyButton = AddButton("Buy", BuyClicked);
-		AddButton("Cancel", delegate(GameObject go)
-		{
+		AddButton("Cancel", delegate(GameObject go) {
 			Hide();
 		});
 
@@ -46,8 +42,7 @@ public class PurchaseIngredientsModal : Talbedex.ModalBase
 		_recipe = recipe;
 
 		_itemPool.ReleaseAll();
-		foreach (var pair in missingIngredients)
-		{
+		foreach (var pair in missingIngredients) {
 			var listItem = _itemPool.GetItem();
 			listItem.Init(_itemsTable.transform, _itemsTable);
 			listItem.ParentTo(_itemsTable.transform, _itemsTable);
@@ -60,8 +55,7 @@ public class PurchaseIngredientsModal : Talbedex.ModalBase
 		_dragPanel.ResetPositionAlt();
 
 		string message = string.Format("You don't own all of the ingredients for {0}.  Buy the missing ones for [ffffff]`[-]{1}?", recipe.Name, GetTotalPrice());
-		if (missingIngredients.Keys.Any(x => !CanBePurchased(x)))
-		{
+		if (missingIngredients.Keys.Any(x => !CanBePurchased(x))) {
 			message += "\n\nSome of them can't be bought here.";
 		}
 		SetText("Purchase Ingredients", message);
@@ -83,9 +77,6 @@ public class PurchaseIngredientsModal : Talbedex.ModalBase
 		return item.canPurchasedFromBrewMenu && item.GetReward() != null;
 	}
 
-	/// <summary>
-	/// How many times the item's reward must be bought to get the quantity needed.
-	/// </summary>
 	private int GetNumPurchases(MetaItem item, int quantity)
 	{
 		MetaReward reward = item.GetReward();
@@ -97,8 +88,7 @@ public class PurchaseIngredientsModal : Talbedex.ModalBase
 	private int GetTotalPrice()
 	{
 		int total = 0;
-		foreach (var pair in _missingIngredients.Where(x => CanBePurchased(x.Key)))
-		{
+		foreach (var pair in _missingIngredients.Where(x => CanBePurchased(x.Key))) {
 			total += pair.Key.GetReward().softPrice * GetNumPurchases(pair.Key, pair.Value);
 		}
 		return total;
@@ -106,23 +96,19 @@ public class PurchaseIngredientsModal : Talbedex.ModalBase
 
 	private void BuyClicked(GameObject go)
 	{
-		if (FizMain.User.softCash < GetTotalPrice())
-		{
+		if (FizMain.User.softCash < GetTotalPrice()) {
 			InsufficientFundsModal.Instance.Show("You don't have enough coins to buy these ingredients!  Please try again once you have more funds.");
 			return;
 		}
 
 		var purchases = new List<int>();
-		foreach (var pair in _missingIngredients.Where(x => CanBePurchased(x.Key)))
-		{
-			for (int i = GetNumPurchases(pair.Key, pair.Value); i > 0; i--)
-			{
+		foreach (var pair in _missingIngredients.Where(x => CanBePurchased(x.Key))) {
+			for (int i = GetNumPurchases(pair.Key, pair.Value); i > 0; i--) {
 				purchases.Add(pair.Key.rewardId);
 			}
 		}
 
-		for (int i = 0; i < purchases.Count; i++)
-		{
+		for (int i = 0; i < purchases.Count; i++) {
 			// only the last purchase may warn about low funds
 			MetaRewardManager.Instance.skipLowFundsOnNextGetReward = i < purchases.Count - 1;
 			MetaRewardManager.Instance.GetReward(purchases[i], null, null);
@@ -132,8 +118,7 @@ public class PurchaseIngredientsModal : Talbedex.ModalBase
 		Hide();
 		BrewMenu.Instance.FillRecipe(recipe);
 
-		if (TutorialManager.Instance.SessionTutorialStep == ETutorialStep.ClickPurchaseIngredientsBuy)
-		{
+		if (TutorialManager.Instance.SessionTutorialStep == ETutorialStep.ClickPurchaseIngredientsBuy) {
 			TutorialManager.Instance.Advance();
 		}
 	}

@@ -1,8 +1,5 @@
 namespace Talbedex
 {
-	/// <summary>
-	/// How a menu slides in or out (None: no animation).
-	/// </summary>
 	public enum EAnimationStyle
 	{
 		None,
