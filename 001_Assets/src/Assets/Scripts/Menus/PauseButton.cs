@@ -1,30 +1,23 @@
 using UnityEngine;
 using Talbedex;
 
-/// <summary>
-/// The scene's pause button (FizMain.pauseButton); its child "Label" tells whether tapping pauses or resumes the game clock.
-/// </summary>
-public class PauseButton : MonoBehaviour
-{
+// The scene's pause button (FizMain.pauseButton).
+public class PauseButton : MonoBehaviour {
 	private UILabel _label;
 
-	void Awake()
-	{
+	void Awake() {
 		_label = transform.Find("Label").GetComponent<UILabel>();
 	}
 
-	void OnClick()
-	{
+	void OnClick() {
 		TopBarMenu.Instance.PauseButtonClicked(gameObject);
 	}
 
-	public bool Visible
-	{
+	public bool Visible {
 		set { NGUITools.SetActive(gameObject, value); }
 	}
 
-	public void UpdateLabel()
-	{
+	public void UpdateLabel() {
 		_label.text = FizMain.Instance.GameClockEnabled ? "Pause" : "Play";
 	}
 }

@@ -4,14 +4,9 @@ using System.Collections.Generic;
 
 namespace Talbedex
 {
-	/// <summary>
-	/// Swipe handlers for the touch controls: menus add theirs while shown and clear them when hidden.
-	/// </summary>
 	public class VCTouchController : MonoBehaviour
 	{
-		/// <summary>
-		/// A list of handlers that `+=` adds to, each once (the batch details add theirs again on each page).
-		/// </summary>
+		// Each handler once: the batch details add theirs again on each page.
 		public class SwipeHandlers
 		{
 			private List<Action> _handlers = new List<Action>();
@@ -44,9 +39,6 @@ namespace Talbedex
 		public SwipeHandlers OnLeftSwipe = new SwipeHandlers();
 		public SwipeHandlers OnRightSwipe = new SwipeHandlers();
 
-		/// <summary>
-		/// How far (screen pixels) a touch moves sideways, more across than up or down, to be a swipe.
-		/// </summary>
 		private const float SwipeDistance = 100f;
 
 		private Vector2? _touchOrigin;
@@ -57,9 +49,7 @@ namespace Talbedex
 			Instance = this;
 		}
 
-		/// <summary>
-		/// Follows the touch once a frame while enabled (a modal disables it): one swipe a touch, leftward or rightward.
-		/// </summary>
+		// Runs only while enabled: a modal disables it. One swipe a touch.
 		void Update()
 		{
 			if (!UICamera.isTouching)
