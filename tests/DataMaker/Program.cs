@@ -67,7 +67,7 @@ static class Program
 			// Item 0 is the wildcard slot of recipes ("any ingredient"); never listed.
 			new MetaItem { id = 0, Name = "Any Ingredient", type = EItemType.Unknown, description = "Any ingredient fits here.", canPurchasedFromBrewMenu = false, Visible = false, Locked = false },
 			new MetaItem { id = 1, Name = "Pale Malt", type = EItemType.Grain, description = "The backbone of most beers.", rewardId = 101, Visible = false, Locked = true },
-			new MetaItem { id = 2, Name = "Cascade Hops", type = EItemType.Hop, description = "Bright, citrusy hops.", rewardId = 102, effectIds = new[] { 5 }, Visible = false, Locked = true },
+			new MetaItem { id = 2, Name = "Cascade Hops", type = EItemType.Hop, description = "Bright, citrusy hops.", rewardId = 102, effectIds = new[] { 5 }, Visible = true, Locked = false },
 			new MetaItem { id = 3, Name = "Ale Yeast", type = EItemType.Yeast, description = "A reliable, clean yeast.", rewardId = 103, Visible = false, Locked = true },
 			new MetaItem { id = 4, Name = "Spring Water", type = EItemType.Water, description = "Soft water from the hills.", rewardId = 104, Visible = false, Locked = true },
 			new MetaItem { id = 5, Name = "Roasted Barley", type = EItemType.Grain, description = "Gives dark beers their color.", rewardId = 105, Visible = true, Locked = false },
@@ -76,14 +76,15 @@ static class Program
 
 		Write("metaRecipes",
 			new MetaRecipe { id = 1, Name = "Thrifty Lager", styleId = 1, requiredIngredients = new[] { 1, 3, 4, 0, 0, 0, 0, 0, 0 }, overrideDescription = "The cheapest beer you can brew.", Visible = false, Locked = true },
+			// The tutorial's recipe (kTutorialRecipeId): never unlocked, as MatchRecipe passes over it after the tutorial; SkipTutorial's batch names it.
 			new MetaRecipe { id = 25, Name = "Garage Pale Ale", styleId = 2, requiredIngredients = new[] { 1, 2, 3, 4, 0, 0, 0, 0, 0 }, overrideDescription = "Your very first recipe.", Visible = false, Locked = true },
 			new MetaRecipe { id = 2, Name = "Midnight Stout", styleId = 3, requiredIngredients = new[] { 5, 1, 3, 4, 2, 0, 0, 0, 0 }, overrideDescription = "Buy it, or discover it on the grid.", rewardId = 201, Visible = true, Locked = true },
 			new MetaRecipe { id = 81, Name = "Mousetrap Maibock", styleId = 1, requiredIngredients = new[] { 1, 5, 3, 4, 0, 0, 0, 0, 0 }, overrideDescription = "Pieced together from recipe scraps the mice drag in.", Visible = false, Locked = true });
 
 		Write("metaRewards",
 			new MetaReward { id = 0, Name = "Free" },
-			new MetaReward { id = 26, Name = "New Brewery", softCash = 1000, storageAdded = 1, recipesUnlocked = new[] { 1, 25 }, equipmentsUnlocked = new[] { 1 }, metaItemIds = new[] { 4 }, metaItemQuantities = new[] { 4 } },
-			new MetaReward { id = 74, Name = "Tutorial Complete", overrideDescription = "A new hire, the Garage Brew-Off and a visit from Z.", showNotification = true, special = ESpecialRewardType.SameJobsButton, employeesUnlocked = new[] { 3 }, itemShopSetsVisible = new[] { 0 }, eventsVisible = new[] { 1 } },
+			new MetaReward { id = 26, Name = "New Brewery", softCash = 1000, storageAdded = 1, recipesUnlocked = new[] { 1 }, equipmentsUnlocked = new[] { 1 }, metaItemIds = new[] { 4 }, metaItemQuantities = new[] { 4 } },
+			new MetaReward { id = 74, Name = "Tutorial Complete", overrideDescription = "A move Downtown, a new hire, the Garage Brew-Off and a visit from Z.", showNotification = true, setSceneTo = EScene.Downtown, special = ESpecialRewardType.SameJobsButton, employeesUnlocked = new[] { 3 }, itemShopSetsVisible = new[] { 0 }, eventsVisible = new[] { 1 } },
 			new MetaReward { id = 101, Name = "Pale Malt", softPrice = 10, metaItemIds = new[] { 1 }, metaItemQuantities = new[] { 1 } },
 			new MetaReward { id = 102, Name = "Cascade Hops", softPrice = 15, metaItemIds = new[] { 2 }, metaItemQuantities = new[] { 1 } },
 			new MetaReward { id = 103, Name = "Ale Yeast", softPrice = 12, metaItemIds = new[] { 3 }, metaItemQuantities = new[] { 1 } },
@@ -97,9 +98,9 @@ static class Program
 			new MetaReward { id = 203, Name = "Hire Hank", softPrice = 2000 },
 			new MetaReward { id = 204, Name = "Jacqueline's Taproom Rights", softPrice = 800, marketplacesUnlocked = new[] { 32 } },
 			new MetaReward { id = 205, Name = "Copper Kettle", softPrice = 1200, equipmentsUnlocked = new[] { 2 } },
-			new MetaReward { id = 206, Name = "Brew-Off Prize", overrideDescription = "500 coins.", showNotification = true, softCash = 500 },
+			new MetaReward { id = 206, Name = "Brew-Off Prize", overrideDescription = "500 coins and the Brewers' Guild Cup.", showNotification = true, softCash = 500, special = ESpecialRewardType.EnableDynamicEvents, eventsVisible = new[] { 2 } },
 			new MetaReward { id = 207, Name = "Great White Ale Prize", overrideDescription = "2000 coins and a place in brewing history.", softCash = 2000 },
-			new MetaReward { id = 208, Name = "Quality Control", overrideDescription = "300 coins and an invitation to the Great White Ale.", showNotification = true, softCash = 300, eventsVisible = new[] { 15 } },
+			new MetaReward { id = 208, Name = "Quality Control", overrideDescription = "300 coins, a move to Slick and an invitation to the Great White Ale.", showNotification = true, softCash = 300, setSceneTo = EScene.Sleek, eventsVisible = new[] { 15 } },
 			// The promo code FIZLAUNCH (stubs/FizServer/server.txt) points here.
 			new MetaReward { id = 329, Name = "Launch Bonus", overrideDescription = "500 coins to celebrate the launch.", showNotification = true, softCash = 500 },
 			// Looked up by every Misc challenge (its equipment is left out of the equipment count).
@@ -189,6 +190,20 @@ static class Program
 				availableMessages = new[] { "The neighborhood [key]Garage Brew-Off[-] is open!  Enter 10 units of any beer from Menu > Events." },
 				successMessages = new[] { "The judges loved it!  You win the Garage Brew-Off." },
 				failureMessages = new[] { "The judges were not impressed.  Better luck next time." },
+				Visible = false, Locked = false,
+			},
+			// Dynamic: opens as soon as reward 206 enables dynamic events, then again at most 9 months after the last event opened,
+			// each time for 2 months with its units, winning Quality, fee and prize scaled to the best batch (EventManager.SetupDynamicEvent).
+			new MetaEvent
+			{
+				id = 2, Name = "Brewers' Guild Cup", description = "The guild sets its bar by your best batch: bring as good a beer, and enough of it.",
+				isDynamicEvent = true, numTimesWinnable = -1, judgesTasteProfileIds = new[] { 39 }, judgingType = EJudgingType.AverageScore,
+				dynamicOpenDurationMonths = 2, dynamicUnitsRequiredFactor = 0.25f, dynamicQualityRangeMinFactor = 0.9f, dynamicQualityRangeMaxFactor = 1.1f,
+				dynamicEntryFeeFactor = 2, dynamicGoldRewardFactor = 10,
+				overrideRewardDescription = "Coins: ten times the cost of your best batch's ingredients.", messageTitle = "Brewers' Guild Cup",
+				availableMessages = new[] { "The [key]Brewers' Guild Cup[-] is open for two months!  The guild has heard of your best batch and expects as much." },
+				successMessages = new[] { "The guild is impressed.  The Brewers' Guild Cup is yours!" },
+				failureMessages = new[] { "The guild expected better.  Try again next time." },
 				Visible = false, Locked = false,
 			},
 			new MetaEvent

@@ -16,7 +16,7 @@ namespace Fiz.Tests
 	{
 		#region jobs
 
-		const string Stout = "BrewMenu/RecipesScrollview/UITable/RecipeListItem002";
+		const string Stout = "BrewMenu/RecipesScrollview/UITable/RecipeListItem001";
 		const string Ingredients = "BrewMenu/IngredientsScrollview/UITable/ExpandableListItem#";
 
 		// The tutorial's brew: Thrifty Lager filled (buying what's missing), each job dragged onto the employee below it,
@@ -37,6 +37,8 @@ namespace Fiz.Tests
 				Assert.Contains("Brewing:[-] Thrifty Lager (3", screens[0]);
 				Assert.Contains("UI Root/CharacterContainer/Iris Foam/spriteContainer/sprite: [overalls_work_", screens[0]);
 				Assert.Contains("UI Root/CharacterContainer/Dana Maltby/spriteContainer/sprite: [overalls_idle_", screens[0]);
+				// in the garage, the brewery's first scene
+				Assert.Contains("UI Root/SceneContainer/SceneGarage/progressBar: [progress_bar]", screens[0]);
 				// 11 craft points on yield: 65 + 12 * 12 / 2 units; quality well over the garage kit's cap of 200
 				Assert.Contains("BatchCompleteModal/TitleLabel: Batch 001-A Complete!", screens[1]);
 				Assert.Contains("BatchCompleteModal/YieldLabel: Yield: 137 Units", screens[1]);
@@ -178,16 +180,18 @@ namespace Fiz.Tests
 			const string Recipes = "BrewMenu/RecipesScrollview/UITable/RecipeListItem";
 			using (var session = new GameSession())
 			{
-				string[] screens = Screens(session.Play(With(PastTutorial(true), OpenMenu(TopBarItem.Brew), "click " + Recipes + "000/iconBg",
+				// Midnight Stout bought, Thrifty Lager starred
+				string[] screens = Screens(session.Play(With(PastTutorial(true), OpenMenu(TopBarItem.Brew), "click " + Stout, "wait 1", "click " + Stout + "/button", "wait 1",
+					"click " + Stout + "/button", "wait 3", "click " + Recipes + "000", "wait 1", "click " + Recipes + "000/iconBg",
 					"click BrewMenu/EditorButtons/StarButton", "wait 1", "screen", "click BrewMenu/EditorButtons/StarButton", "wait 1",
 					"click BrewMenu/EditorButtons/SortButton/bg", "click BrewMenu/EditorButtons/SortButton/bg", "wait 1", "screen")));
-				// favourites: the starred Thrifty Lager and the recipes still to buy
+				// favourites: the starred Thrifty Lager only
 				Assert.Contains(Recipes + "000/iconBg: [star_filled]", screens[0]);
 				Assert.Contains("BrewMenu/EditorButtons/StarSprite: [star_filled]", screens[0]);
-				Assert.Equal(new[] { "Thrifty Lager", "Midnight Stout" }, RecipeNames(screens[0]));
-				// all of them again, by name: those to buy still last
+				Assert.Equal(new[] { "Thrifty Lager" }, RecipeNames(screens[0]));
+				// all of them again, by name
 				Assert.Contains("BrewMenu/EditorButtons/SortButton/Label: Name\\nA->Z", screens[1]);
-				Assert.Equal(new[] { "Garage Pale Ale", "Thrifty Lager", "Midnight Stout" }, RecipeNames(screens[1]));
+				Assert.Equal(new[] { "Midnight Stout", "Thrifty Lager" }, RecipeNames(screens[1]));
 				Assert.True(SavedRecipe(session, 1).favorited);
 			}
 		}
@@ -210,6 +214,8 @@ namespace Fiz.Tests
 				session.Save("-2-metaBeerBatches.bytes", batches);
 				string screen = session.Play(With(Continue, "wait 3", "click UI Root/CharacterContainer/Mouse/spriteContainer/sprite", "screen"));
 				Assert.Contains("Brewing:[-] Thrifty Lager (", screen);
+				// in the scene that the tutorial's reward moved the brewery to, kept by the continue
+				Assert.Contains("UI Root/SceneContainer/SceneDowntown/progressBar: [progress_bar]", screen);
 				Assert.Contains("UI Root/CharacterContainer/Mouse#1/speech/label: Eek!", screen);
 				// before month 36 the rare recipe is 200 coins; Mousetrap Maibock's scraps come from scrap set 0
 				string reward = Regex.Match(screen, @"/FloatingText(#\d+)?/Label: (`\d+!|Recipe #\d+ Scrap!)").Groups[2].Value;

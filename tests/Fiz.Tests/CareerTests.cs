@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using MetaFiz;
 using Talbedex;
@@ -31,26 +32,42 @@ namespace Fiz.Tests
 		static readonly string[] StoreHeldBatch = With(OpenManageMenu(ManageItem.Storage), CloseTheTip, "wait 1",
 			"click StorageMenu/Grid/StorageTile1", "wait 1", "click TransferBatchModal/ButtonContainer/Button#1", "wait 1");
 
-		// The Brew-Off won, the Copper Kettle bought, the rest of the batch stored: a brew of Quality 400 meets the Quality Control challenge.
-		static readonly string[] QualityControl = With(Brewed, EnterFirstEvent, "wait 3", CloseTheMessage, "wait 2", BuyCopperKettle, StoreHeldBatch, BrewForQuality, "wait 100", "screen");
+		// The Brew-Off won (the Brewers' Guild Cup's opening message closed), the Copper Kettle bought, the rest of the batch stored: a brew of Quality 400
+		// meets the Quality Control challenge.
+		static readonly string[] QualityControl = With(Brewed, EnterFirstEvent, "wait 3", CloseTheMessage, "wait 2", CloseTheMessage, "wait 1", BuyCopperKettle, StoreHeldBatch,
+			BrewForQuality, "wait 100", "screen");
 
 		[Fact]
 		public void EnteringAnEventPaysTheFeeAndTheJudgesAwardThePrize()
 		{
 			using (var session = new GameSession())
 			{
-				string output = session.Play(With(Brewed, EnterFirstEvent, "wait 3", "screen", CloseTheMessage, "wait 2", "screen", OpenMenu(TopBarItem.Events), "click " + EventItem, "wait 1", "screen"));
+				string output = session.Play(With(Brewed, EnterFirstEvent, "wait 3", "screen", CloseTheMessage, "wait 2", "screen", CloseTheMessage, "wait 1",
+					"click TopBarMenu/LeftAnchor/BackButton", "wait 1", OpenMenu(TopBarItem.Events), "click " + EventItem + "#2", "wait 1", "screen",
+					"click " + EventItem + "#1", "wait 1", "screen", "click " + EventItem + "#1/button", "wait 1", "click BatchesMenu/Wrapper/Scrollview/Grid/0000", "wait 3", "screen"));
 				output = InOrder(output, "BatchCompleteModal/QualityLabel: Quality: 200", "BatchCompleteModal/YieldLabel: Yield: 66 Units",
 					EventItem + "/nameLabel: Garage Brew-Off", EventItem + "/priceLabel: Entry Fee: [ffffff]`[-]25", "Results:[-]\\nNot yet attempted.",
 					"TopBarMenu/LeftAnchor/Name: Select Batch for Garage Brew-Off", "BatchesMenu/Wrapper/Scrollview/Grid/0000/ID: 002-A");
 				int before = Coins(output);
 
-				// 10 of the 66 units go to the judges, the rest stays behind; the judges' verdict, then the prize of 500 coins.
+				// 10 of the 66 units go to the judges, the rest stays behind; the judges' verdict, then the prize of 500 coins (and the Brewers' Guild Cup, below).
 				output = InOrder(output, "Held:[-] 002-B", "MessageModal/Wrapper/Title: Garage Brew-Off",
-					"MessageModal/Wrapper/Message: The judges loved it!  You win the Garage Brew-Off.", "MessageModal/Wrapper/ButtonContainer/Button/Label: Done", "UI Root/");
+					"MessageModal/Wrapper/Message: The judges loved it!  You win the Garage Brew-Off.", "MessageModal/Wrapper/ButtonContainer/Button/Label: Done",
+					"MessageModal/Wrapper/Title: Brewers' Guild Cup", "UI Root/");
 				// (the tutorial's batch still sells at Eddy's Bodega meanwhile)
 				Assert.InRange(Coins(output), before - 25 + 500, before - 25 + 500 + 20);
-				InOrder(output, EventItem + "/priceLabel: Completed", "Results:[-]\\n[22ff22]Success[-]: 002-A Thrifty Lager Quality 200");
+				output = InOrder(output, EventItem + "#2/priceLabel: Completed", "Results:[-]\\n[22ff22]Success[-]: 002-A Thrifty Lager Quality 200");
+
+				// The prize enabled dynamic events: the Brewers' Guild Cup opened by itself, scaled to the best batch, the tutorial's (the first of Quality 200,
+				// 137 units): a quarter of its yield, 90% to 110% of its Quality, and twice and ten times its recipe's ingredients (10 + 12 + 5) as fee and prize.
+				MetaEvent cup = session.Saved<DOMetaManager<MetaEvent>>("-2-metaEvents.bytes").array.Single(x => x.id == 2);
+				Assert.Equal(new[] { 34f, 180f, 220f, 54f }, new[] { cup.unitsRequired, cup.scoreToWinMin, cup.scoreToWinMax, cup.entryFee });
+				Assert.Equal(270, session.Saved<DOMetaManager<MetaReward>>("-2-metaRewards.bytes").array.Single(x => x.id == cup.rewardId).softCash);
+				output = InOrder(output, EventItem + "#1/nameLabel: Brewers' Guild Cup", EventItem + "#1/priceLabel: Entry Fee: [ffffff]`[-]54", "Requires:[-][262626] 34 Units.",
+					"TopBarMenu/LeftAnchor/Name: Events", "MessageModal/Wrapper/Title: Brewers' Guild Cup");
+				// and it can be entered: 34 units of the rest of the Brew-Off's batch go to the guild's judges.
+				MetaBeerBatch entered = session.Saved<DOMetaManager<MetaBeerBatch>>("-2-metaBeerBatches.bytes").array.Single(x => x.id == cup.entries.Single().batchId);
+				Assert.Equal(("002-B", 34f), (entered.Name, entered.units));
 			}
 		}
 
@@ -67,7 +84,7 @@ namespace Fiz.Tests
 					"MessageModal/Wrapper/Title: Garage Brew-Off", "ChallengeAlert/Wrapper/NameLabel: Challenge: Quality Control",
 					"ChallengeAlert/Wrapper/DescriptionLabel: [e79e00]Recommended:[-] Brew a batch with a Quality of 250 or more.");
 				output = InOrder(output, "TopBarMenu/LeftAnchor/Name: Challenges", "TipModal/Title: Challenges", "ChallengeListItem000/nameLabel: Quality Control", "ChallengeListItem000/statusLabel: Recommended Progression Challenge",
-					"Reward:[-][262626] 300 coins and an invitation to the Great White Ale.", "ChallengeListItem001/nameLabel: Open for Business",
+					"Reward:[-][262626] 300 coins, a move to Slick and an invitation to the Great White Ale.", "ChallengeListItem001/nameLabel: Open for Business",
 					"ChallengeListItem001/statusLabel: Completed Story Challenge", "ChallengeListItem002/nameLabel: Brewing Legend");
 
 				// The tip shows once.
@@ -316,7 +333,7 @@ namespace Fiz.Tests
 			MetaRecipe recipe = MetaRecipeManager.Instance.Add(new MetaRecipe { id = 9236, styleId = 1, requiredIngredients = new[] { 9234, 0, 0, 0, 0, 0, 0, 0, 0 }, Locked = true, Visible = false });
 			MetaReward reward = new MetaReward
 			{
-				id = 9237, Name = "Everything", softPrice = 100, softCash = 30, storageAdded = 1, setSceneTo = EScene.Downtown,
+				id = 9237, Name = "Everything", softPrice = 100, softCash = 30, storageAdded = 1,
 				challengesUnlocked = new[] { 9230 }, employeesUnlocked = new[] { 9231 }, equipmentsUnlocked = new[] { 9232 }, eventsVisible = new[] { 9233 },
 				marketplacesUnlocked = new[] { 9235 }, recipesUnlocked = new[] { 9236 }, metaItemIds = new[] { 9234 }, metaItemQuantities = new[] { 3 },
 			};
@@ -342,8 +359,16 @@ namespace Fiz.Tests
 			Assert.True(!recipe.Locked && recipe.Visible);
 			Assert.True(!item.Locked && item.Visible);
 			Assert.Equal(3, item.quantityOwned);
+
+			// The shipped story's rewards move the brewery: Downtown at the tutorial's end (74), then Slick at Quality Control (208).
+			byte[] shipped = new SimpleAES().DecryptBytes(File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "Resources", "Meta", "metaRewards.bytes")));
+			var rewards = ((DOMetaManager<MetaReward>)new MetaFizSerializer().Deserialize(new MemoryStream(shipped), null, typeof(DOMetaManager<MetaReward>))).array;
+			MetaRewardManager.Instance.GetReward(rewards.Single(x => x.id == 74), null);
 			Assert.Equal(EScene.Downtown, user.mainScene);
 			Assert.Equal(SceneBaseSingleton<DowntownScene>.Instance, FizMain.Instance.CurrentScene);
+			MetaRewardManager.Instance.GetReward(rewards.Single(x => x.id == 208), null);
+			Assert.Equal(EScene.Sleek, user.mainScene);
+			Assert.Equal(SceneBaseSingleton<SlickScene>.Instance, FizMain.Instance.CurrentScene);
 		}
 
 		[Fact]

@@ -37,7 +37,7 @@ namespace Fiz.Tests
 				Assert.Equal(new[] { 1 }, player.equipment);
 				Assert.Equal(4, player.staffIds.Length);
 				var recipes = session.Saved<DOMetaManager<MetaRecipe>>("-2-metaRecipes.bytes").array;
-				Assert.Equal(new[] { 1, 25 }, recipes.Where(x => !x.Locked).Select(x => x.id).OrderBy(x => x));
+				Assert.Equal(new[] { 1 }, recipes.Where(x => !x.Locked).Select(x => x.id).OrderBy(x => x));
 
 				screen = session.Play(With(OpenTheSaveSlots, "screen", "click TitleScreen/Panel/Buttons/Game1", "wait 5", "screen"));
 				Assert.Contains("TitleScreen/Panel/Buttons/Game1/Label: Fizzco", screen);

@@ -151,7 +151,7 @@ namespace Fiz.Tests
 				Assert.Equal(new[] { "http://support.lanternforge.example/", "http://fiz.gamepedia.com/", "http://twitter.com/lanternforge", "http://facebook.com/lanternforge" }, opened);
 
 				Assert.Contains("StatsMenu/Scrollview/UIGrid/StatsLineItem#1/NameLabel: Played Time", screen);
-				Assert.Contains("StatsMenu/Scrollview/UIGrid/StatsLineItem#6/AmountLabel: 2", screen);
+				Assert.Contains("StatsMenu/Scrollview/UIGrid/StatsLineItem#6/AmountLabel: 1", screen);
 				Assert.Contains("StatsMenu/Scrollview/UIGrid/StatsLineItem#4/AmountLabel: 0", screen);
 				// the credits roll over the Extras (not on the first look), then return to them (the last)
 				Assert.Single(Regex.Matches(screen, "ExtrasMenu/Grid/SubMenuOption#4/label: Credits"));
