@@ -1,13 +1,11 @@
 // Stand-in for NGUI 2.x layout (UITable, UIGrid, UIPanel, UIDraggablePanel, UIDragPanelContents, UIAnchor, UIRoot), with this game's local edits: simple real layout from widget sizes.
 using UnityEngine;
 
-public class UITable : MonoBehaviour
+/// <summary>What UITable and UIGrid share: each lays out its children on Start and on the LateUpdate after repositionNow is set.</summary>
+public abstract class UIRepositioned : MonoBehaviour
 {
-	public Vector2 padding = Vector2.zero;
 	public bool sorted;
 	public bool repositionNow;
-	/// <summary>Local edit: widgets on objects with this tag are left out of the children's sizes.</summary>
-	public string tagToSkip;
 
 	void Start()
 	{
@@ -23,8 +21,17 @@ public class UITable : MonoBehaviour
 		}
 	}
 
+	public abstract void Reposition();
+}
+
+public class UITable : UIRepositioned
+{
+	public Vector2 padding = Vector2.zero;
+	/// <summary>Local edit: widgets on objects with this tag are left out of the children's sizes.</summary>
+	public string tagToSkip;
+
 	/// <summary>Stacks the active children downwards (sorted by name when sorted), each padded.</summary>
-	public void Reposition()
+	public override void Reposition()
 	{
 		float y = 0f;
 		foreach (Transform t in NGUITools.ActiveChildren(transform, sorted))
@@ -40,29 +47,12 @@ public class UITable : MonoBehaviour
 	}
 }
 
-public class UIGrid : MonoBehaviour
+public class UIGrid : UIRepositioned
 {
 	public float cellWidth = 200f;
-	public float cellHeight = 200f;
-	public bool sorted;
-	public bool repositionNow;
-
-	void Start()
-	{
-		Reposition();
-	}
-
-	void LateUpdate()
-	{
-		if (repositionNow)
-		{
-			repositionNow = false;
-			Reposition();
-		}
-	}
 
 	/// <summary>Places the active children in a row of cells, left to right (sorted by name when sorted).</summary>
-	public void Reposition()
+	public override void Reposition()
 	{
 		int x = 0;
 		foreach (Transform t in NGUITools.ActiveChildren(transform, sorted))

@@ -31,7 +31,6 @@ namespace UnityEngine
 			internal MonoBehaviour owner;
 			internal string methodName;
 			internal float due;
-			internal float repeat;
 			internal bool cancelled;
 		}
 
@@ -110,25 +109,6 @@ namespace UnityEngine
 			HasQuit = true;
 			Broadcast("OnApplicationQuit", null);
 			PlayerPrefs.Save();
-		}
-
-		/// <summary>Destroys the whole scene and resets time, input and PlayerPrefs (reloaded from the working folder), for a fresh start in the same process.</summary>
-		public static void Reset()
-		{
-			foreach (GameObject g in roots.ToArray())
-			{
-				DestroyNow(g);
-			}
-			roots.Clear();
-			behaviours.Clear();
-			coroutines.Clear();
-			timers.Clear();
-			destroyQueue.Clear();
-			HasQuit = false;
-			Time.Reset();
-			Input.Reset();
-			PlayerPrefs.Reload();
-			Resources.ClearCache();
 		}
 
 		static void Broadcast(string message, object arg)
@@ -422,9 +402,9 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void AddInvoke(MonoBehaviour owner, string methodName, float time, float repeatRate)
+		internal static void AddInvoke(MonoBehaviour owner, string methodName, float time)
 		{
-			var t = new Timer { owner = owner, methodName = methodName, due = Time.time + time, repeat = repeatRate };
+			var t = new Timer { owner = owner, methodName = methodName, due = Time.time + time };
 			(owner.invokes ??= new List<Timer>()).Add(t);
 			timers.Add(t);
 		}
@@ -433,25 +413,13 @@ namespace UnityEngine
 		{
 			foreach (Timer t in timers.ToArray())
 			{
-				if (t.cancelled || Time.time < t.due - 1E-5f)
-				{
-					continue;
-				}
-				if (t.owner.destroyed)
+				if (!t.cancelled && Time.time >= t.due - 1E-5f)
 				{
 					t.cancelled = true;
-				}
-				else if (t.owner.liveEnabled || t.repeat < 0f)
-				{
-					Call(t.owner, t.methodName, null);
-					if (t.repeat < 0f)
+					if (!t.owner.destroyed)
 					{
-						t.cancelled = true;
+						Call(t.owner, t.methodName, null);
 					}
-				}
-				if (!t.cancelled)
-				{
-					t.due += t.repeat > 0f ? t.repeat : FrameStep;
 				}
 			}
 			timers.RemoveAll(t => t.cancelled && t.owner.invokes.Remove(t) | true);
@@ -538,25 +506,14 @@ namespace UnityEngine
 		public static float deltaTime { get; private set; }
 		public static float time { get; private set; }
 		public static float timeSinceLevelLoad { get; private set; }
-		public static float realtimeSinceStartup { get; private set; }
 		public static int frameCount { get; private set; }
 
 		internal static void Advance(float step)
 		{
-			realtimeSinceStartup += step;
 			deltaTime = step;
 			time += deltaTime;
 			timeSinceLevelLoad += deltaTime;
 			frameCount++;
-		}
-
-		internal static void Reset()
-		{
-			deltaTime = 0f;
-			time = 0f;
-			timeSinceLevelLoad = 0f;
-			realtimeSinceStartup = 0f;
-			frameCount = 0;
 		}
 	}
 }

@@ -9,18 +9,13 @@ namespace UnityEngine
 	public enum NetworkReachability
 	{
 		NotReachable,
-		ReachableViaCarrierDataNetwork,
 		ReachableViaLocalAreaNetwork
 	}
 
 	public enum ScreenOrientation
 	{
-		Unknown,
-		Portrait,
-		PortraitUpsideDown,
 		LandscapeLeft,
-		LandscapeRight,
-		AutoRotation
+		LandscapeRight
 	}
 
 	public static class Debug
@@ -125,11 +120,6 @@ namespace UnityEngine
 			File.WriteAllLines(FileName, lines);
 		}
 
-		internal static void Reload()
-		{
-			prefs = null;
-		}
-
 		static string Escape(string s) => s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n").Replace("\r", "\\r");
 
 		static string Unescape(string s)
@@ -153,26 +143,11 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		/// <summary>Every URL the game asked to open (also printed to standard error).</summary>
-		public static readonly List<string> OpenedUrls = new List<string>();
-
 		/// <summary>The host may set this to simulate going offline.</summary>
 		public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 
-		/// <summary>./persistent under the working folder (created on first use).</summary>
-		public static string persistentDataPath
-		{
-			get
-			{
-				string path = Path.Combine(Directory.GetCurrentDirectory(), "persistent");
-				Directory.CreateDirectory(path);
-				return path;
-			}
-		}
-
 		public static void OpenURL(string url)
 		{
-			OpenedUrls.Add(url);
 			Console.Error.WriteLine("OpenURL: " + url);
 		}
 

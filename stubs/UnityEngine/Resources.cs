@@ -184,10 +184,5 @@ namespace UnityEngine
 			}
 			return null;
 		}
-
-		internal static void ClearCache()
-		{
-			placeholders.Clear();
-		}
 	}
 }

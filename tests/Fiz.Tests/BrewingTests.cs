@@ -5,7 +5,6 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using MetaFiz;
 using Talbedex;
-using UnityEngine;
 using Xunit;
 using static Fiz.Tests.Commands;
 
@@ -251,12 +250,13 @@ namespace Fiz.Tests
 			return batch;
 		}
 
-		// The batch brewed to its end (every quality roll) by four brewers on the scene, paid 100 a month, all attributes at `stat`, who then leave.
-		static void Brew(MetaBeerBatch batch, int stat)
+		// The batch brewed to its end (every quality roll) by four brewers on the scene, paid 100 a month, with these patience, intelligence and dexterity, who then leave.
+		static void Brew(MetaBeerBatch batch, params int[][] attributes)
 		{
 			for (int job = 0; job < 4; job++)
 			{
-				var employee = new MetaEmployee { id = 9510 + job, Name = "Brewer", outfitId = 9505, monthlySalaryBase = 100, attributes = new EmployeeAttributes { patience = stat, intelligence = stat, dexterity = stat } };
+				int[] a = attributes[job];
+				var employee = new MetaEmployee { id = 9510 + job, Name = "Brewer", outfitId = 9505, monthlySalaryBase = 100, attributes = new EmployeeAttributes { patience = a[0], intelligence = a[1], dexterity = a[2] } };
 				MetaEmployeeManager.Instance.Add(employee);
 				FizMain.staff.Add(new CharacterBase(employee));
 				batch.workers[job].InitWorker(employee.id);
@@ -274,14 +274,17 @@ namespace Fiz.Tests
 		[Fact]
 		public void EachStageAddsQualityByTheAttributesOfItsWorker()
 		{
-			MetaBeerBatch weak = Batch(), strong = Batch();
-			Brew(weak, 1);
-			Brew(strong, 10);
-			// 25 rolls a stage: attributes of 1 add 3 to 4 quality on 17% of them, attributes of 10 add 17 to 43.5 on 93%
-			Assert.All(weak.workers, x => Assert.InRange(x.quality, 0f, 25 * 4f));
-			Assert.All(strong.workers, x => Assert.InRange(x.quality, 17f, 25 * 43.5f));
-			Assert.Equal(Mathf.RoundToInt(weak.workers.Sum(x => x.quality)), weak.quality);
-			Assert.True(strong.quality > 4 * 25 * 4);
+			MetaBeerBatch batch = Batch();
+			// Here a roll comes up only at 6 points of 10 (and then always), and adds ten times its worker's average attribute.
+			float[] tenTimes = Enumerable.Range(1, 10).Select(x => 10f * x).ToArray();
+			FizMain.Instance.qualityFormulae = new DOQualityFormulae
+			{
+				accuracyFactors = Enumerable.Range(1, 10).Select(x => x == 6 ? 2f : 0f).ToArray(), powerLowerBoundFactors = tenTimes, powerUpperBoundFactors = tenTimes,
+			};
+			// 25 rolls a stage, whose chance is the cleaner's patience, the masher's and the fermenter's intelligence and dexterity (out of 20), the packager's dexterity.
+			Brew(batch, new[] { 6, 2, 3 }, new[] { 4, 4, 8 }, new[] { 6, 1, 2 }, new[] { 10, 8, 6 });
+			Assert.Equal(new[] { 25 * 40f, 25 * 50f, 0f, 25 * 80f }, batch.workers.Select(x => x.quality));
+			Assert.Equal(4250, batch.quality);
 		}
 
 		[Fact]
@@ -336,7 +339,7 @@ namespace Fiz.Tests
 			}
 			batch.metaRecipeId = 9560;
 			batch.monthsAtBrewStart = FizMain.User.GetMonths() - 2;
-			Brew(batch, 5);
+			Brew(batch, Enumerable.Repeat(new[] { 5, 5, 5 }, 4).ToArray());
 			// each slot's ingredient at its price, the wildcard slots free; four brewers at 100 a month for two months
 			Assert.Equal(35, batch.supplyCost);
 			Assert.Equal(800, batch.laborCost);

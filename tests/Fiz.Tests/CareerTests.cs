@@ -105,7 +105,8 @@ namespace Fiz.Tests
 		{
 			using (var session = new GameSession())
 			{
-				string output = session.Play(With(PastTutorial(true), BuyCopperKettle, BrewForQuality, "wait 100", "screen"));
+				string output = session.Play(With(PastTutorial(true), BuyCopperKettle, BrewForQuality, "wait 100", "screen", "click BatchCompleteModal/X", "wait 1",
+					OpenEquipment, "click EquipmentMenu/Scrollview/Table/ExpandableListItem#1/button", "wait 1", "screen"));
 				int before = Coins(ScreenWith(output, "ExpandableListItem#2/button/Label: BUY"));
 				output = InOrder(output, "EquipmentMenu/Scrollview/Table/ExpandableListItem#1/nameLabel: Garage Brew Kit", "ExpandableListItem#1/priceLabel: IN USE",
 					"ExpandableListItem#2/nameLabel: Copper Kettle", "ExpandableListItem#2/priceLabel: [ffffff]`[-]1200", "ExpandableListItem#2/button/Label: BUY");
@@ -113,9 +114,18 @@ namespace Fiz.Tests
 				// (give or take the tutorial's batch selling and the top bar's coins catching up)
 				Assert.InRange(Coins(output), before - 1200 - 30, before - 1200 + 30);
 				output = InOrder(output, "TopBarMenu/LeftAnchor/Name: Brew Thrifty Lager    3 / 3", "EffectListItem000/nameLabel: Quality cap 400.  Brewers gain 250 XP per batch.");
-				Assert.DoesNotContain("Quality cap 200", output);
-				InOrder(output, "BatchCompleteModal/QualityLabel: Quality: 400");
+				Assert.DoesNotContain("Quality cap 200", output.Remove(output.IndexOf("BatchCompleteModal")));
+				output = InOrder(output, "BatchCompleteModal/QualityLabel: Quality: 400");
+
+				// The kit used again takes the kettle's place.
+				InOrder(output, "ExpandableListItem#2/priceLabel: IN USE", "ExpandableListItem#1/priceLabel: IN USE", "ExpandableListItem#2/button/Label: USE");
 			}
+
+			// Locked equipment is not taken up.
+			MetaPlayer user = Game();
+			user.equipment = new int[0];
+			user.UseEquipment(MetaEquipmentManager.Instance.Add(new MetaEquipment { id = 9242, type = EWorkStation.Boiling, Locked = true }));
+			Assert.Empty(user.equipment);
 		}
 
 		[Fact]
@@ -347,24 +357,6 @@ namespace Fiz.Tests
 			Assert.Equal(3, item.quantityOwned);
 			Assert.Equal(EScene.Downtown, user.mainScene);
 			Assert.Equal(SceneBaseSingleton<DowntownScene>.Instance, FizMain.Instance.CurrentScene);
-		}
-
-		[Fact]
-		public void EquipmentReplacesThePieceAtItsStation()
-		{
-			MetaPlayer user = Game();
-			MetaEquipment kit = MetaEquipmentManager.Instance.Add(new MetaEquipment { id = 9240, type = EWorkStation.Boiling, Locked = false });
-			MetaEquipment tank = MetaEquipmentManager.Instance.Add(new MetaEquipment { id = 9241, type = EWorkStation.Fermenting, Locked = false });
-			MetaEquipment kettle = MetaEquipmentManager.Instance.Add(new MetaEquipment { id = 9242, type = EWorkStation.Boiling, Locked = true });
-			user.equipment = new[] { 9240, 9241 };
-
-			user.UseEquipment(kettle);
-			Assert.Equal(new[] { 9240, 9241 }, user.equipment);
-			kettle.Locked = false;
-			user.UseEquipment(kettle);
-			Assert.Equal(new[] { 9241, 9242 }, user.equipment);
-			user.UseEquipment(kit);
-			Assert.Equal(new[] { 9241, 9240 }, user.equipment);
 		}
 
 		#endregion

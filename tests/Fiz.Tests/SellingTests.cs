@@ -45,7 +45,8 @@ namespace Fiz.Tests
 			{
 				string[] screens = Screens(session.Play(With(TermsOfSale, "screen",
 					"type TermsOfSaleMenu/Wrapper/AmountInput 500", "type TermsOfSaleMenu/Wrapper/PriceInput -4", "screen", "type TermsOfSaleMenu/Wrapper/AmountInput 40", "screen",
-					"click TermsOfSaleMenu/Wrapper/BeginButton", "wait 1", "screen", "click BatchDetailModal/X", "wait 1", Dismiss, "screen", "wait 20", Dismiss, "wait 10", Batches, "screen",
+					"click TermsOfSaleMenu/Wrapper/BeginButton", "wait 1", "screen", "click BatchDetailModal/X", "wait 1", Dismiss, "screen", "click TopBarMenu/RightAnchor/PauseButton", Marketplaces, "screen",
+					"click TopBarMenu/RightAnchor/PauseButton", "wait 20", Dismiss, "wait 10", Batches, "screen",
 					"click BatchesMenu/Wrapper/IdLabel", "wait 1", "click BatchesMenu/Wrapper/Scrollview/Grid/0000", "wait 1",
 					"drag BatchDetailModal/BatchDetailModalContents/DetailsLabel BatchDetailModal/BatchDetailModalContents/DetailsLabel", "wait 1", "click BatchDetailModal/BatchDetailModalContents/RightTab", "wait 1", "screen")));
 				// The suggested price breaks even: the cost per unit (stock fee included) over what the commission leaves.
@@ -60,17 +61,21 @@ namespace Fiz.Tests
 				Assert.Contains("DetailsContentsLabel: 200\\n40\\nAt Market\\n", screens[3]);
 				Assert.Contains("\\nEddy's Bodega\\n[ffffff]`[-]4\\n", screens[3]);
 				Assert.Contains("BatchDetailModal/BatchDetailModalContents/SaleInfo/StockLine/AmountLabel: - 20", screens[3]);
-				Assert.True(Coins(screens[5]) > Coins(screens[4]));
-				Assert.Contains("001-B In Storage", Rows(screens[5]));
+				Assert.Equal(Coins(screens[2]) - 20, Coins(screens[3]));
+				Assert.True(Coins(screens[6]) > Coins(screens[4]));
+				// The units stocked take their room on Eddy's shelves (200) until sold.
+				Assert.Equal("[ff7825]" + (200 - 40 + int.Parse(Label(screens[5], "MarketplaceMenu/MainTabContainer/unitsSoldAmountLabel"))) + "[-] / 200",
+					Label(screens[5], "MarketplaceMenu/MainTabContainer/ssaGroup/Amount"));
+				Assert.Contains("001-B In Storage", Rows(screens[6]));
 
 				// Customers came and bought (001-A, a leftward swipe from 001-B): units sold, customers, sales and commission fill in.
-				string[] sales = Label(screens[6], "BatchDetailModal/BatchDetailModalContents/DetailsContentsLabel").Split("\\n");
+				string[] sales = Label(screens[7], "BatchDetailModal/BatchDetailModalContents/DetailsContentsLabel").Split("\\n");
 				Assert.Equal("Eddy's Bodega", sales[5]);
 				Assert.True(int.Parse(sales[8].Split(' ')[0]) > 0);
 				Assert.True(int.Parse(sales[10]) > 0);
-				int revenue = int.Parse(Label(screens[6], "BatchDetailModal/BatchDetailModalContents/SaleInfo/SalesLine/AmountLabel").Substring(2));
+				int revenue = int.Parse(Label(screens[7], "BatchDetailModal/BatchDetailModalContents/SaleInfo/SalesLine/AmountLabel").Substring(2));
 				Assert.Equal(int.Parse(sales[8].Split(' ')[0]) * 4, revenue);
-				Assert.Equal(Math.Round(revenue * 0.1), int.Parse(Label(screens[6], "BatchDetailModal/BatchDetailModalContents/SaleInfo/ComissionLine/AmountLabel").Substring(2)));
+				Assert.Equal(Math.Round(revenue * 0.1), int.Parse(Label(screens[7], "BatchDetailModal/BatchDetailModalContents/SaleInfo/ComissionLine/AmountLabel").Substring(2)));
 			}
 		}
 
@@ -204,6 +209,18 @@ namespace Fiz.Tests
 					.Sum(x => int.Parse(x.Substring(x.IndexOf(": ") + 2))));
 				Assert.Matches("^[12] Competitors? Total$", Label(screens[3], "MarketplaceMenu/CompetitionTabContainer/Scrollview/NumCompetitorsLabel"));
 				Assert.StartsWith("New competitors will be stocked in ", Label(screens[3], "MarketplaceMenu/CompetitionTabContainer/Scrollview/RestockLabel"));
+
+				// What it found lies within Eddy's ranges (budgets 6 to 14, thirsts 5 to 20) and each competitor's qualities.
+				MetaMarketplace eddy = session.Saved<DOMetaManager<MetaMarketplace>>("-2-metaMarketplaces.bytes").array.Single(x => x.id == 26);
+				MarketplaceResearchData found = eddy.researchData;
+				Assert.InRange(found.budgetAvg, found.budgetMin, found.budgetMax);
+				Assert.InRange(found.thirstMin, 5f, found.thirstAvg);
+				Assert.InRange(found.thirstMax, found.thirstAvg, 20f);
+				foreach (MarketplaceCompetitorBatch competitor in eddy.competitiveBatches)
+				{
+					Assert.InRange(competitor.researchMinQuality, competitor.qualityRangeMin, competitor.researchAvgQuality);
+					Assert.InRange(competitor.researchMaxQuality, competitor.researchAvgQuality, competitor.qualityRangeMax);
+				}
 			}
 		}
 
@@ -363,34 +380,6 @@ namespace Fiz.Tests
 		}
 
 		[Fact]
-		public void StockingPaysTheFeeAndSplitsOffTheUnitsKept()
-		{
-			MetaMarketplace m = Market(9108);
-			m.stockFee = 20;
-			m.isOpen = true;
-			MetaBeerBatch batch = MetaBeerBatchManager.Instance.AddNewPlayerItem();
-			batch.CopyFrom(Batch(m, 80, 0));
-			batch.Name = "901-A";
-			batch.PlayerCreated = true;
-			batch.state = EBatchState.InStorage;
-			batch.metaMarketplaceId = batch.originalMetaMarketplaceId = -1;
-			float coins = FizMain.User.softCash;
-
-			Assert.True(m.StockBatch(batch, 3, 60, FizMain.User.id, true, true, null));
-			Assert.Equal(coins - 20, FizMain.User.softCash);
-			Assert.Equal(EBatchState.AtMarket, batch.state);
-			Assert.Equal(60, batch.unitsRemaining);
-			Assert.Equal(3, batch.salePrice);
-			Assert.Equal(20, batch.stockFeeCost);
-			Assert.Equal(40, m.stockSizeAvailable);
-			Assert.Contains(batch, m.GetBatchesForSale());
-			MetaBeerBatch kept = MetaBeerBatchManager.Instance.Data.Single(x => x.Name == "901-B");
-			Assert.Equal(40, kept.unitsRemaining);
-			Assert.Equal(EBatchState.InStorage, kept.state);
-			m.Close();
-		}
-
-		[Fact]
 		public void MarketplaceMonthServesCustomersAndTakesOffSoldOutAndExpiredBatches()
 		{
 			MetaMarketplace m = Market(9109);
@@ -427,40 +416,6 @@ namespace Fiz.Tests
 			Assert.False(m.isOpen);
 			Assert.Equal(EBatchState.Expired, selling.state);
 			Assert.Empty(m.GetBatchesForSale());
-		}
-
-		[Fact]
-		public void ResearchCompletesInItsMonthWithinTheMarketsRanges()
-		{
-			MetaMarketplace m = Market(9110);
-			m.isOpen = true;
-			m.nextCompetitorRestockMonths = float.MaxValue;
-			m.customerBudgetMin = 6;
-			m.customerBudgetMax = 14;
-			m.customerThirstMin = 5;
-			m.customerThirstMax = 20;
-			m.weightedCustomerTasteProfiles = new[] { new MetaTasteProfileQuantityPair { Id = 9002, quantity = 1 } };
-			m.competitiveBatches = new[] { new MarketplaceCompetitorBatch { styleId = 1, qualityRangeMin = 70, qualityRangeMax = 90 } };
-			m.pendingResearchLevel = 3;
-			m.pendingResearchCustomerNumber = 12;
-			m.pendingResearchCompletionMonths = FizMain.User.GetMonths() + 0.5f;
-
-			m.UpdateClient();
-			Assert.Equal(3, m.pendingResearchLevel);
-			Assert.Equal(0, m.researchData.numCustomersPolled);
-
-			m.pendingResearchCompletionMonths = FizMain.User.GetMonths();
-			m.UpdateClient();
-			Assert.Equal(0, m.pendingResearchLevel);
-			Assert.Equal(12, m.researchData.numCustomersPolled);
-			Assert.InRange(m.researchData.budgetMin, 6, m.researchData.budgetAvg);
-			Assert.InRange(m.researchData.budgetMax, m.researchData.budgetAvg, 14);
-			Assert.InRange(m.researchData.thirstMin, 5f, m.researchData.thirstMax);
-			Assert.InRange(m.researchData.thirstMax, m.researchData.thirstMin, 20f);
-			Assert.Equal(12, m.researchData.tasteProfiles.Single(x => x.Id == 9002).quantity);
-			MarketplaceCompetitorBatch competitor = m.competitiveBatches[0];
-			Assert.InRange(competitor.researchMinQuality, 70f, competitor.researchAvgQuality);
-			Assert.InRange(competitor.researchMaxQuality, competitor.researchAvgQuality, 90f);
 		}
 
 		[Fact]

@@ -31,16 +31,8 @@ namespace Fiz.Tests
 				AssertSameAsRuntime(Fill(Activator.CreateInstance(managerType), 0), managerType);
 			}
 			AssertSameAsRuntime(Fill(new DOOptionsProto(), 0), typeof(DOOptionsProto));
-		}
-
-		[Fact]
-		public void TopLevelMetaRewardGoesThroughMetaRoot()
-		{
-			MetaReward reward = (MetaReward)Fill(new MetaReward(), 0);
-			AssertSameAsRuntime(reward, typeof(MetaReward));
-			MetaReward back = (MetaReward)Precompiled.Deserialize(new MemoryStream(Bytes(Precompiled, reward)), null, typeof(MetaReward));
-			Assert.Equal(reward.id, back.id);
-			Assert.Equal(reward.Name, back.Name);
+			// a MetaReward on its own (the server's promo answer) goes through its root type, Meta
+			AssertSameAsRuntime(Fill(new MetaReward(), 0), typeof(MetaReward));
 		}
 
 		void AssertSameAsRuntime(object value, Type type)

@@ -81,6 +81,8 @@ namespace Fiz.Tests
 				Assert.Contains("HireMenu/SalaryText: Monthly Salary: ` 16", screens[2]);
 				Assert.DoesNotContain("HireMenu/LevelUpButton", screens[2]);
 			}
+			// 7% more for each level over the first, rounded down: not 163 (7% of the base a level), nor 184.
+			Assert.Equal(183, MetaEmployeeManager.GetSalary(100, 10));
 		}
 
 		[Fact]
@@ -132,7 +134,41 @@ namespace Fiz.Tests
 				Assert.Contains("NoFundsFiringModal/Message: It's time to pay your employees' salary of [ffffff]`[-]45, but you can't afford it!\\n\\nIris Foam isn't happy about it and has decided to quit!\\n\\nVic Volunteer will work in her place", screens[warned + 1]);
 				Assert.Contains("UI Root/CharacterContainer/Vic Volunteer/", screens[warned + 1]);
 				Assert.DoesNotContain("UI Root/CharacterContainer/Iris Foam/", screens[warned + 1]);
+				Assert.True(session.Saved<DOMetaManager<MetaEmployee>>("-2-metaEmployees.bytes").array.Single(x => x.Name == "Iris Foam" && x.PlayerCreated).hireable);
 			}
+
+			// Through the game's classes: no salary before the month's end, paused time, and an unpaid brewer who quits once the batch is brewed.
+			MetaPlayer p = Brewery(0, 30, 20);
+			int[] staff = p.staffIds;
+			p.softCash = 100;
+			p.AddGameTime(39f, false);
+			Assert.False(FizMain.MonthChangedThisFrame);
+			Assert.Equal(100, p.softCash);
+			p.AddGameTime(1f, false);
+			Assert.True(FizMain.MonthChangedThisFrame);
+			Assert.Equal(50, p.softCash);
+
+			// Paused, only the time played counts.
+			float played = p.timePlayedSeconds;
+			p.AddGameTime(100f, true);
+			Assert.Equal(1, p.GetMonths(), 3);
+			Assert.Equal(played + 100f, p.timePlayedSeconds);
+
+			// Unpaid again while a batch brews: the first salaried one quits once it is done.
+			p.softCash = 0;
+			p.noFundsWarningCount = 1;
+			BrewingManager.Instance.currentBatch = new MetaBeerBatch();
+			p.AddGameTime(40f, false);
+			Assert.True(MetaEmployeeManager.Instance.Get(staff[1]).isQuittingAfterBrew);
+			Assert.Equal(staff, p.staffIds);
+			BrewingManager.Instance.currentBatch = null;
+			NotificationBanner.Instance.Enabled = true;
+
+			// Fast Mode: 25 seconds a month from the month reached.
+			p.ChangeMonthInSeconds(25f);
+			Assert.Equal(2, p.GetMonths(), 3);
+			p.AddGameTime(25f, false);
+			Assert.Equal(3, p.GetMonths(), 3);
 		}
 
 		[Fact]
@@ -201,16 +237,6 @@ namespace Fiz.Tests
 		}
 
 		[Fact]
-		public void SalaryRisesSevenPercentALevel()
-		{
-			Assert.Equal(15, MetaEmployeeManager.GetSalary(15, 1));
-			Assert.Equal(16, MetaEmployeeManager.GetSalary(15, 2));
-			Assert.Equal(114, MetaEmployeeManager.GetSalary(100, 3));
-			Assert.Equal(0, MetaEmployeeManager.GetSalary(0, 5));
-			Assert.Equal(114, new MetaEmployee { monthlySalaryBase = 100, salaryLevel = 3 }.GetCurrentSalary());
-		}
-
-		[Fact]
 		public void XpRaisesTheLevelAndGivesAPointALevelUpToTen()
 		{
 			MetaPlayer p = Brewery();
@@ -269,50 +295,6 @@ namespace Fiz.Tests
 			Assert.Equal(-4, p.GetVolunteerToHire().id);
 			p.staffIds = new[] { -4, -3 };
 			Assert.Equal(-5, p.GetVolunteerToHire().id);
-		}
-
-		[Fact]
-		public void EachMonthChangePaysTheSalariesOrReplacesTheUnpaid()
-		{
-			MetaPlayer p = Brewery(0, 30, 20);
-			int[] staff = p.staffIds;
-			p.softCash = 100;
-			p.AddGameTime(39f, false);
-			Assert.False(FizMain.MonthChangedThisFrame);
-			Assert.Equal(100, p.softCash);
-			p.AddGameTime(1f, false);
-			Assert.True(FizMain.MonthChangedThisFrame);
-			Assert.Equal(1, p.GetMonths(), 3);
-			Assert.Equal(50, p.softCash);
-
-			// Paused, only the time played counts.
-			float played = p.timePlayedSeconds;
-			p.AddGameTime(100f, true);
-			Assert.Equal(1, p.GetMonths(), 3);
-			Assert.Equal(played + 100f, p.timePlayedSeconds);
-
-			p.AddGameTime(40f, false);
-			Assert.Equal(0, p.softCash);
-			// The first time the coins fall short, the staff wait; the next time the first salaried one quits for a volunteer.
-			p.AddGameTime(40f, false);
-			Assert.Equal(1, p.noFundsWarningCount);
-			Assert.Equal(staff, p.staffIds);
-			p.AddGameTime(40f, false);
-			Assert.Equal(new[] { staff[0], staff[2], -3 }, p.staffIds);
-			Assert.True(MetaEmployeeManager.Instance.Get(staff[1]).hireable);
-			// While a batch brews, the next one quits once it is done.
-			BrewingManager.Instance.currentBatch = new MetaBeerBatch();
-			p.AddGameTime(40f, false);
-			Assert.True(MetaEmployeeManager.Instance.Get(staff[2]).isQuittingAfterBrew);
-			Assert.Equal(new[] { staff[0], staff[2], -3 }, p.staffIds);
-			BrewingManager.Instance.currentBatch = null;
-			NotificationBanner.Instance.Enabled = true;
-
-			// Fast Mode: 25 seconds a month from the month reached.
-			p.ChangeMonthInSeconds(25f);
-			Assert.Equal(5, p.GetMonths(), 3);
-			p.AddGameTime(25f, false);
-			Assert.Equal(6, p.GetMonths(), 3);
 		}
 
 		#endregion

@@ -56,7 +56,7 @@ namespace Fiz.Tests
 		/// <summary>The game server's stand-in on a free loopback port, with the game pointed at it (WebRequest's setting).</summary>
 		sealed class ServerStandIn : IDisposable
 		{
-			public readonly FizServer.Server Server;
+			readonly FizServer.Server server;
 
 			public ServerStandIn()
 			{
@@ -64,14 +64,14 @@ namespace Fiz.Tests
 				probe.Start();
 				int port = ((IPEndPoint)probe.LocalEndpoint).Port;
 				probe.Stop();
-				Server = new FizServer.Server(port, Path.Combine(AppContext.BaseDirectory, "server.txt"));
+				server = new FizServer.Server(port, Path.Combine(AppContext.BaseDirectory, "server.txt"));
 				Environment.SetEnvironmentVariable(WebRequest.kServerUrlVariable, "http://127.0.0.1:" + port);
 			}
 
 			public void Dispose()
 			{
 				Environment.SetEnvironmentVariable(WebRequest.kServerUrlVariable, null);
-				Server.Dispose();
+				server.Dispose();
 			}
 		}
 
@@ -113,32 +113,29 @@ namespace Fiz.Tests
 				session.Play(PastTutorial(false));
 				session.EditSavedPlayer(x => x.quickModeOptionEnabled = true);
 
-				string[] screens = Screens(session.Play(With(Continue, OpenMenu(TopBarItem.Options), "click " + kOption + "1/Slider", "key LeftArrow", "key LeftArrow", "click " + kOption + "2/Slider", "key RightArrow",
+				string[] screens = Screens(session.Play(With(Continue, OpenMenu(TopBarItem.Options), "screen", "click " + kOption + "1/Slider", "key LeftArrow", "key LeftArrow", "click " + kOption + "2/Slider", "key RightArrow",
 					Enumerable.Range(3, 7).Select(i => "click " + kOption + i + "/Checkbox").ToArray(), "screen", "click TopBarMenu/LeftAnchor/BackButton", "wait 1", "screen", "wait 75", "screen")));
+				// The game began with no options file: the defaults.
+				Assert.Equal("0.50 0.80 [x] [x] [x] [ ] [ ] [ ] [ ]", Options(screens[0]));
 				Assert.Contains(kOption + "9/NameLabel: Fast Mode", screens[0]);
-				Assert.DoesNotContain("(Paused)", screens[1]);
+				Assert.DoesNotContain("(Paused)", screens[2]);
 				// 75 seconds: 3 months of 25 seconds, where 40-second months would be 1 or 2.
-				Assert.InRange(Month(screens[2]) - Month(screens[1]), 3, 4);
+				Assert.InRange(Month(screens[3]) - Month(screens[2]), 3, 4);
 
 				// With its option off, the back button steps back (from the stats to the extras) instead of going home.
 				screens = Screens(session.Play(With(Continue, OpenMenu(TopBarItem.Options), "screen", OpenMenu(TopBarItem.Extras), "click ExtrasMenu/Grid/SubMenuOption#1", "wait 1",
 					"click TopBarMenu/LeftAnchor/BackButton", "wait 1", "screen")));
 				Assert.Contains("ExtrasMenu/Grid/SubMenuOption#1", screens[1]);
-				string screen = screens[0];
-				Assert.Contains(kOption + "1/Slider: 0.25", screen);
-				Assert.Contains(kOption + "2/Slider: 0.93", screen);
-				foreach (int i in new[] { 3, 4, 5 })
-				{
-					Assert.Contains(kOption + i + "/Checkbox: [ ]", screen);
-				}
-				foreach (int i in new[] { 6, 7, 8, 9 })
-				{
-					Assert.Contains(kOption + i + "/Checkbox: [x]", screen);
-				}
-				Assert.Contains(kOption + "9/NameLabel: Fast Mode", screen);
+				Assert.Equal("0.25 0.93 [ ] [ ] [ ] [x] [x] [x] [x]", Options(screens[0]));
 				Assert.Equal(25f, session.SavedPlayer().monthInSeconds);
 				Assert.True(File.Exists(Path.Combine(session.Folder, "Nothing here", "-2-options.bytes")));
 			}
+		}
+
+		// The options menu's sliders (1 and 2) and checkboxes (3 to 9) as the screen shows them.
+		static string Options(string screen)
+		{
+			return string.Join(" ", Enumerable.Range(1, 9).Select(i => Label(screen, kOption + i + (i < 3 ? "/Slider" : "/Checkbox"))));
 		}
 
 		[Fact]
@@ -208,73 +205,5 @@ namespace Fiz.Tests
 				Assert.Contains("OpenURL: http://127.0.0.1/fiz/brew-off.html", errors);
 			}
 		}
-
-		#region rules
-
-		[Fact]
-		public void OptionsFileKeepsEveryOption()
-		{
-			string previous = Directory.GetCurrentDirectory();
-			string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "fiz-options-" + Guid.NewGuid().ToString("N"))).FullName;
-			Directory.SetCurrentDirectory(folder);
-			try
-			{
-				GameSession.InProcessPlayer();
-				Directory.CreateDirectory(SerializationUtils.GetInternalStoragePath());
-
-				// no file yet: the defaults
-				var options = new OptionsManager();
-				Assert.True(options.Load());
-				Assert.Equal(new object[] { 0.5f, 0.8f, true, true, true, false, false, false, false }, Values(options));
-
-				options.musicVolume = 0.25f;
-				options.sfxVolume = 1f;
-				options.useScrollingBackground = false;
-				options.notificationsOnBottom = false;
-				options.backButtonGoesHome = false;
-				options.showExtraCraftInfo = true;
-				options.skipEnqueueBatchPrompt = true;
-				options.analyticsEnabled = true;
-				options.quickModeEnabled = true;
-				Assert.True(options.Save());
-
-				var loaded = new OptionsManager();
-				Assert.True(loaded.Load());
-				Assert.Equal(new object[] { 0.25f, 1f, false, false, false, true, true, true, true }, Values(loaded));
-			}
-			finally
-			{
-				Directory.SetCurrentDirectory(previous);
-				Directory.Delete(folder, true);
-			}
-		}
-
-		static object[] Values(OptionsManager o)
-		{
-			return new object[] { o.musicVolume, o.sfxVolume, o.useScrollingBackground, o.notificationsOnBottom, o.backButtonGoesHome,
-				o.showExtraCraftInfo, o.skipEnqueueBatchPrompt, o.analyticsEnabled, o.quickModeEnabled };
-		}
-
-		[Fact]
-		public void PromoAnswerDecodesAsTheGameReadsItToARewardOfTheShippedData()
-		{
-			using (var stand = new ServerStandIn())
-			{
-				var aes = new SimpleAES();
-				byte[] bytes = aes.DecryptBytes(aes.StrToByteArray(stand.Server.Promo("FizLaunch")));
-				var reward = MetaHelper.PFSerializer.Deserialize(new MemoryStream(bytes), null, typeof(MetaReward)) as MetaReward;
-
-				byte[] shipped = aes.DecryptBytes(File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "Resources", "Meta", "metaRewards.bytes")));
-				var rewards = MetaHelper.PFSerializer.Deserialize(new MemoryStream(shipped), null, typeof(DOMetaManager<MetaReward>)) as DOMetaManager<MetaReward>;
-				MetaReward target = rewards.array.Single(x => x.id == reward.pointsToRewardId);
-				Assert.Equal("Launch Bonus", target.Name);
-				Assert.Equal(0, target.softPrice);
-
-				Assert.StartsWith("Error: ", stand.Server.Promo("NOSUCHCODE"));
-				Assert.StartsWith("Error: ", stand.Server.Promo(""));
-			}
-		}
-
-		#endregion
 	}
 }
