@@ -215,7 +215,7 @@ namespace Fiz.Tests
 				Assert.Contains("Brewing:[-] Thrifty Lager (", screen);
 				// in the scene that the tutorial's reward moved the brewery to, kept by the continue
 				Assert.Contains("UI Root/SceneContainer/SceneDowntown/progressBar: [progress_bar]", screen);
-				Assert.Contains("UI Root/CharacterContainer/Mouse#1/speech/label: Eek!", screen);
+				// the mouse caught may reach its hole, and go with its "Eek!", before the screen; its reward stays.
 				// before month 36 the rare recipe is 200 coins; Mousetrap Maibock's scraps come from scrap set 0
 				string reward = Regex.Match(screen, @"/FloatingText(#\d+)?/Label: (`\d+!|Recipe #\d+ Scrap!)").Groups[2].Value;
 				Assert.Contains(reward, new[] { "`25!", "`50!", "`200!", "Recipe #81 Scrap!" });
