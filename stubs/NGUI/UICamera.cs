@@ -138,11 +138,14 @@ public class UICamera : MonoBehaviour
 
 	/// <summary>
 	/// A drag from `from` to `to` in `steps` moves; run one frame after each yield (the touch-controls kit reads the touch once a frame).
-	/// Press at fromPos; steps moves along the line to toPos (still over `from` until the last, which is over `to`); release over `to`.
+	/// Press at fromPos; a first move of 20 px (as a real touch, the game begins a drag at 10 px before a swipe at 100 px); steps moves along
+	/// the line to toPos (still over `from` until the last, which is over `to`); release over `to`.
 	/// </summary>
 	public static IEnumerable Drag(GameObject from, GameObject to, Vector2 fromPos, Vector2 toPos, int steps)
 	{
 		Press(from, fromPos);
+		yield return null;
+		Move(fromPos + (toPos - fromPos).normalized * 20f, hoveredObject);
 		yield return null;
 		for (int i = 1; i <= steps; i++)
 		{

@@ -51,13 +51,17 @@ namespace Fiz.Tests
 		{
 			using (var session = new GameSession())
 			{
-				string[] screens = Screens(session.Play(With(PastTutorial(true), BrewAgain, BrewAgain,
+				// The jobs dragged crosswise (job 1 onto employee 4, 2 onto 3, 3 onto 2, 4 onto 1): no drag is taken for a swipe that turns the page.
+				string[] screens = Screens(session.Play(With(PastTutorial(true), BrewThriftyLager(CraftPointsOnQuality, false, new[] { 4, 3, 2, 1 }), "wait 30", "screen", BrewAgain,
 					"screen", "click EnqueueBatchModal/ButtonContainer/Button#1", "wait 1", "screen", "wait 120", "screen",
 					"click BatchCompleteModal/StorageButton", "wait 1", CloseTheTip, "wait 1",
 					"click StorageMenu/Grid/StorageTile1", "wait 1", "click TransferBatchModal/ButtonContainer/Button#1", "wait 1", "screen")));
+				// a third of the way: the second job (mashing and boiling, dragged onto Otto Brauer) is being worked
+				Assert.Contains("Brewing:[-] Thrifty Lager (3", screens[0]);
+				Assert.Contains("UI Root/CharacterContainer/Otto Brauer/spriteContainer/sprite: [apron_work_", screens[0]);
 				// "same jobs" gives each employee the job of the last batch
-				Assert.Contains("BrewMenu/JobAssignment/Employees/Grid/JobEmployeeItem#2/sprite: [jobs_mashingboiling]", screens[0]);
-				Assert.Contains("BrewMenu/NextItemButton/Label: NEXT", screens[0]);
+				Assert.Contains("BrewMenu/JobAssignment/Employees/Grid/JobEmployeeItem#2/sprite: [jobs_fermenting]", screens[1]);
+				Assert.Contains("BrewMenu/NextItemButton/Label: NEXT", screens[1]);
 				Assert.Contains("EnqueueBatchModal/Title: Enqueue Batch", screens[2]);
 				Assert.Contains("Brewing:[-] Thrifty Lager (", screens[3]);
 				Assert.Contains("Queued:[-] Thrifty Lager", screens[3]);

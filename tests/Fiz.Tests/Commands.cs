@@ -52,9 +52,12 @@ namespace Fiz.Tests
 		/// <summary>The game in slot 1 continued (the first commands of a restart on the same saves).</summary>
 		public static readonly string[] Continue = With(OpenTheSaveSlots, "click TitleScreen/Panel/Buttons/Game1", "wait 5");
 
-		/// <summary>Each of the four jobs dragged onto the employee below it.</summary>
-		public static readonly string[] DragEachJobOntoItsEmployee = Enumerable.Range(1, 4).Select(i => string.Format(
-			"drag BrewMenu/JobAssignment/Jobs/Grid/JobEmployeeItem#{0}/square BrewMenu/JobAssignment/Employees/Grid/JobEmployeeItem#{0}/square", i)).ToArray();
+		/// <summary>The four jobs dragged in turn onto these employees (by default each onto the employee below it).</summary>
+		public static string[] DragTheJobsOnto(int[] employees = null)
+		{
+			return (employees ?? new[] { 1, 2, 3, 4 }).Select((e, i) => string.Format(
+				"drag BrewMenu/JobAssignment/Jobs/Grid/JobEmployeeItem#{0}/square BrewMenu/JobAssignment/Employees/Grid/JobEmployeeItem#{1}/square", i + 1, e)).ToArray();
+		}
 
 		/// <summary>The message that comes up once the tutorial is over (of the event that its challenge opened), closed.</summary>
 		public static readonly string[] CloseTheTutorialsLastMessage = { "wait 3", CloseTheMessage, "wait 1" };
@@ -92,16 +95,16 @@ namespace Fiz.Tests
 			return Enumerable.Repeat("click BrewMenu/Review/Craft" + craftPointsOn + "/PlusButton", 11).ToArray();
 		}
 
-		/// <summary>Thrifty Lager to the brew menu's review: filled, each job onto the employee below it, the craft points spent; in the tutorial its texts are tapped through.</summary>
-		public static string[] ThriftyLagerToItsReview(string craftPointsOn, bool inTheTutorial)
+		/// <summary>Thrifty Lager to the brew menu's review: filled, the jobs onto the employees (see DragTheJobsOnto), the craft points spent; in the tutorial its texts are tapped through.</summary>
+		public static string[] ThriftyLagerToItsReview(string craftPointsOn, bool inTheTutorial, int[] employees = null)
 		{
 			string[] tutorialTexts = inTheTutorial ? TapThroughTheTutorialTexts : new string[0];
-			return With(ThriftyLagerToItsJobs(), tutorialTexts, DragEachJobOntoItsEmployee, "click BrewMenu/NextItemButton", "wait 1", tutorialTexts, SpendTheCraftPoints(craftPointsOn));
+			return With(ThriftyLagerToItsJobs(), tutorialTexts, DragTheJobsOnto(employees), "click BrewMenu/NextItemButton", "wait 1", tutorialTexts, SpendTheCraftPoints(craftPointsOn));
 		}
 
-		public static string[] BrewThriftyLager(string craftPointsOn, bool inTheTutorial)
+		public static string[] BrewThriftyLager(string craftPointsOn, bool inTheTutorial, int[] employees = null)
 		{
-			return With(ThriftyLagerToItsReview(craftPointsOn, inTheTutorial), "click BrewMenu/Review/BrewButton", "wait 1");
+			return With(ThriftyLagerToItsReview(craftPointsOn, inTheTutorial, employees), "click BrewMenu/Review/BrewButton", "wait 1");
 		}
 
 		/// <summary>
