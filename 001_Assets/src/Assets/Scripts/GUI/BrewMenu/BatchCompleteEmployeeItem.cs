@@ -32,6 +32,7 @@ public class BatchCompleteEmployeeItem
 
 	public void Reset()
 	{
+		FizMain.Instance.onUpdate -= Tween;
 		Employee = null;
 		NGUITools.SetActive(go, false);
 	}
@@ -40,6 +41,7 @@ public class BatchCompleteEmployeeItem
 	
 	public void Populate(int employeeId, float xpToGain, float delay)
 	{
+		FizMain.Instance.onUpdate -= Tween;
 		Employee = MetaEmployeeManager.Instance.Get(employeeId);
 		
 		NGUITools.SetActive(go, Employee != null);
