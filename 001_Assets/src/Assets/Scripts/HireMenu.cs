@@ -555,6 +555,12 @@ public class HireMenu : MenuBaseSingleton<HireMenu>
         }
         else
         {
+            if (FizMain.User.softCash < _pendingHire.GetReward().softPrice)
+            {
+                InsufficientFundsModal.Instance.Show(_pendingHire.GetReward(), null, null);
+                return;
+            }
+
             FizMain.User.FireStaffMember(employee);
 
             _pendingFire = null;
