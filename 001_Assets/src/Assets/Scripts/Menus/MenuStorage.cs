@@ -148,8 +148,10 @@ public class StorageMenu : MenuBaseSingleton<StorageMenu> {
 			PurchaseTile.SetPurchasable(true, MakeReward());
 		}
 
-		foreach(StorageTile tile in _slots) {
-			tile.Update();
+		if (_slots != null) {
+			foreach(StorageTile tile in _slots) {
+				tile.Update();
+			}
 		}
 	
 		if (FizMain.User.storageSlots == FizMain.User.maxStorageSlots) {
