@@ -109,7 +109,7 @@ namespace MetaFiz
 
             foreach (var manager in _managers)
             {
-                result = result && manager.Save();
+                result = manager.Save() && result;
             }
 
             return result;
