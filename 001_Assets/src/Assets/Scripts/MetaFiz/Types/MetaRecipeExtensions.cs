@@ -43,7 +43,7 @@ namespace MetaFiz
                 if (parent == null)
                     return false;
 
-                var ingredientList = r.requiredIngredients.ToList();
+                var ingredientList = parent.requiredIngredients.ToList();
 
                 foreach (var swap in r.ingredientSwaps)
                 {
