@@ -29,6 +29,7 @@ namespace MetaFiz
 
             foreach (var set in VisibleData.Where(x => !x.EntireSetIsFinished()))
             {
+                var unlockIngredients = !set.recipeIngredientsHaveBeenUnlocked;
                 foreach (var pair in set.weightedCollectibleRecipes)
                 {
                     // need this condition to save memory
@@ -37,7 +38,7 @@ namespace MetaFiz
 
                     // if the set is unlocked but the ingredients
                     // have never been added to the players inventory...
-                    if (!set.recipeIngredientsHaveBeenUnlocked)
+                    if (unlockIngredients)
                     {
                         foreach (var ingredient in pair.GetMetaItem<MetaRecipe>().GetIngredientsList())
                             MetaRewardManager.Instance.UnlockMetaItem(ingredient);
@@ -50,9 +51,10 @@ namespace MetaFiz
                     templist.Add(pair);
                 }
 
-                _overallListArray = templist.ToArray();
                 SaveManager.Instance.SaveWhenAppropriate();
             }
+
+            _overallListArray = templist.ToArray();
         }
 
         public void MarkFinished(int recipeId)
