@@ -173,9 +173,11 @@ public class OptionsLineItem : IPoolable
 		
 		_sliderGetValue = null;
 		_sliderSetValue = null;
+		SliderEnabled = false;
 		
 		_checkboxGetValue = null;
 		_checkboxSetValue = null;
+		CheckboxEnabled = false;
 
 
 		_go.transform.parent = null;
