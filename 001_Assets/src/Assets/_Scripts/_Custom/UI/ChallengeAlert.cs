@@ -75,7 +75,7 @@ public class ChallengeAlert {
 
 		_iconWrapper.transform.localScale = Vector3.zero;
 		Visible = true;
-		AddOnQueueEmpty(onFinish);
+		_onQueueEmpty += onFinish;
 
 		ActiveAnimation.Play(_wrapper.animation, kAnimationName, AnimationOrTween.Direction.Forward, 
 									AnimationOrTween.EnableCondition.EnableThenPlay, 
