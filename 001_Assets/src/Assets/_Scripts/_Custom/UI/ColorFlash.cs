@@ -11,6 +11,7 @@ public class ColorFlash : MonoBehaviour {
 	private int _flashCount;
 	private bool _flashing;
 	private float _accumulation;
+	private bool _fading;
 
 	private void Start () {
 		Reset();
@@ -20,6 +21,7 @@ public class ColorFlash : MonoBehaviour {
 		_flashCount = 0;
 		_flashing = false;
 		_accumulation = 0;
+		_fading = false;
 		target.color = fromColor;
 	}
 
@@ -37,9 +39,12 @@ public class ColorFlash : MonoBehaviour {
 				_flashing = !_flashing;
 			}
 		} else {
-			var tween = UITweener.Begin<TweenColor>(target.gameObject, duration);
-			tween.from = fromColor;
-			tween.to = toColor;
+			if (!_fading) {
+				_fading = true;
+				var tween = UITweener.Begin<TweenColor>(target.gameObject, duration);
+				tween.from = fromColor;
+				tween.to = toColor;
+			}
 
 			_accumulation += Time.deltaTime;
 			if (_accumulation > duration) {
