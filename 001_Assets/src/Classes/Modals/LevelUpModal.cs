@@ -174,10 +174,9 @@ namespace Talbedex {
 
 
 		private void SaveClicked(GameObject go) {
-			Hide();
-
 			var totalSpent = _addToDex + _addToIng + _addToInt + _addToPat;
 			if (totalSpent > Employee.pointsToSpend) {
+				Hide();
 				Log.Error("Trying to spend more points than possible on " + Employee.Name);
 				return;
 			}
@@ -188,6 +187,7 @@ namespace Talbedex {
 			Employee.attributes.patience += System.Math.Max(0, _addToPat);
 			Employee.pointsToSpend -= totalSpent;
 			Employee.salaryLevel += totalSpent;
+			Hide();
 
 			MetaEmployeeManager.Instance.Dirty = true;
 			SaveManager.Instance.SaveWhenAppropriate();
