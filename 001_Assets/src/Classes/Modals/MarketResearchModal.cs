@@ -145,6 +145,8 @@ namespace Talbedex {
 			_option3Cb3.PublicSet(true);
 
 			SetText(string.Format("Research {0}", _market.Name), "", resizable: false);
+			NGUITools.SetActive(_subPrefabGo.transform.Find("OptionGroup2/1").gameObject, true);
+			NGUITools.SetActive(_subPrefabGo.transform.Find("OptionGroup2/3").gameObject, true);
 
 			if (market.id == 22) {
 				_option2Cb2.PublicSet(false);
