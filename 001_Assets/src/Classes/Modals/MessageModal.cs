@@ -188,7 +188,9 @@ namespace Talbedex {
 
 
 		private void HideDefault() {
-			base.Hide(EAnimationStyle.None);
+			if (!_visible) {
+				base.Hide(EAnimationStyle.None);
+			}
 		}
 	}
 }
