@@ -371,7 +371,7 @@ public class TutorialManager
                     "Use profit gained from sales to improve your brewery with new Employees, Recipes, Equipment, and Marketplaces.\n\n[e79e00]When unsure what to do next, try checking Menu > Challenges.[-]",
                     UIAnchor.Side.Center, 0, 0, "Okay", () =>
                     {
-                        Instance.HideText();
+                        Instance.HideTextAndSpotlight();
                         PreEndTutorial();
                     });
                 break;
