@@ -344,8 +344,14 @@ namespace MetaFiz {
         }
 
         protected virtual bool SaveToDevice() {
-            Loom.RunAsync(() => SaveProtoToDevice());
-            return true;
+            try {
+                SaveProtoToDevice();
+                return true;
+            }
+            catch (Exception ex) {
+                Log.Error(ex.ToString());
+                return false;
+            }
         }
 
         protected virtual List<T> DataForSaving {
