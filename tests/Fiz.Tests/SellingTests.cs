@@ -377,6 +377,35 @@ namespace Fiz.Tests
 			Assert.Contains(batch.gossipCountsByGossipId.Keys, x => x >= 9 && x <= 17);
 			FizMain.User.gossipChance = 0.08f;
 			MarketplaceManager.Instance.RemoveBatchForSale(m.id, batch);
+
+			m = Market(9110);
+
+			// A batch over the budget, then one within it that scores below zero (another style, poor, marked up): the customer buys the second.
+			MetaBeerBatch dear = Batch(m, 100, 11), poor = Batch(m, 10, 4);
+			MarketplaceManager.Instance.AddBatchForSale(m.id, dear);
+			MarketplaceManager.Instance.AddBatchForSale(m.id, poor);
+			Assert.True(Customer(2, 10, 10).Shop(m));
+			Assert.Equal(1, poor.numTimesChosenByCustomer);
+			Assert.Equal(0, dear.numTimesCouldNotBeAffordedByCustomer);
+
+			// A lager drinker who takes nothing else refuses a stout, then buys the lager beside it.
+			MetaBeerBatch stout = Batch(m, 100, 2), lager = Batch(m, 100, 2);
+			if (MetaRecipeManager.Instance.Get(9004) == null)
+			{
+				MetaRecipeManager.Instance.Add(new MetaRecipe { id = 9004, Name = "Test Stout", styleId = 2 });
+			}
+			stout.metaRecipeId = 9004;
+			MarketplaceManager.Instance.RemoveBatchForSale(m.id, dear);
+			MarketplaceManager.Instance.RemoveBatchForSale(m.id, poor);
+			MarketplaceManager.Instance.AddBatchForSale(m.id, stout);
+			MarketplaceManager.Instance.AddBatchForSale(m.id, lager);
+			MetaCustomer lagerDrinker = Customer(1, 10, 10);
+			lagerDrinker.tasteProfile.requiresStyleToMatch = true;
+			Assert.True(lagerDrinker.Shop(m));
+			Assert.Equal(1, lager.numTimesChosenByCustomer);
+			Assert.Equal(0, lager.numTimesCustomerBoughtNothing);
+			MarketplaceManager.Instance.RemoveBatchForSale(m.id, stout);
+			MarketplaceManager.Instance.RemoveBatchForSale(m.id, lager);
 		}
 
 		[Fact]

@@ -47,16 +47,22 @@ namespace MetaFiz
 
 				refusedAllDueToOtherThings = false;
 				bool wasCouldntAfford = false;
-				float score = EvaluateBatch(metaBatch, market, ref wasCouldntAfford, ref refusedDueToStyle);
-				if (refusedDueToStyle)
+				bool wasRefusedDueToStyle = false;
+				float score = EvaluateBatch(metaBatch, market, ref wasCouldntAfford, ref wasRefusedDueToStyle);
+				if (wasRefusedDueToStyle)
 				{
 					metaBatch.AddGossip(0);
 				}
-				if (score > highestScore)
+				if (wasCouldntAfford || wasRefusedDueToStyle)
+				{
+					score = float.MinValue;
+				}
+				if (score > highestScore || metaBatchChosen == null)
 				{
 					highestScore = score;
 					metaBatchChosen = metaBatch;
 					couldnOtAfford = wasCouldntAfford;
+					refusedDueToStyle = wasRefusedDueToStyle;
 				}
 			}
 			foreach (MetaBeerBatch metaBatch in market.GetBatchesForSale())
