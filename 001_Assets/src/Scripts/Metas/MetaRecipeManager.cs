@@ -41,7 +41,7 @@ namespace MetaFiz
 		{
 			if (_sessionScrapDescriptionsByRecipeId.ContainsKey(recipeId))
 			{
-				_sessionScrapDescriptionsByRecipeId[recipeId] = string.Empty; 
+				_sessionScrapDescriptionsByRecipeId[recipeId] = val; 
 			}
 			else
 			{
