@@ -43,7 +43,7 @@ namespace MetaFiz
 			// statPoints to accurancyFactors
 			float conversionRatio = 10.0f / statPointsPossible;
 			
-			int conversionStatPoints = Mathf.RoundToInt(statPoints * conversionRatio);
+			int conversionStatPoints = Mathf.Max(1, Mathf.RoundToInt(statPoints * conversionRatio));
 			
 			// the formula, stored in the quality formulae
 			return FizMain.Instance.qualityFormulae.accuracyFactors[conversionStatPoints-1];
