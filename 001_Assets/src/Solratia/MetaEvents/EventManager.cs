@@ -177,7 +177,7 @@ public class EventManager
 
 	private void ScheduleDynamicEvent(MetaPlayer user)
 	{
-		float years = user.GetYears();
+		int years = Mathf.FloorToInt(user.GetYears());
 		List<MetaEvent> candidates = MetaEventManager.Instance.VisibleData
 			.Where(x => x.isDynamicEvent && !x.isOpen && x.dynamicOpenDurationMonths > 0 && !x.WinsMaxed() && !x.EntriesMaxed() && !x.OpensMaxed()
 				&& (x.validYearBeginInclusive == -1 || x.validYearBeginInclusive <= years) && (x.validYearEndInclusive == -1 || x.validYearEndInclusive >= years))

@@ -59,7 +59,7 @@ namespace MetaFiz
 		{
 			// Check for during a valid enterable year, if the year is set to not be -1
 			if (e.validYearBeginInclusive != -1 && e.validYearBeginInclusive > FizMain.User.GetYears()) { return false; }
-			if (e.validYearEndInclusive != -1 && e.validYearEndInclusive < FizMain.User.GetYears()) { return false; }
+			if (e.validYearEndInclusive != -1 && e.validYearEndInclusive < Mathf.FloorToInt(FizMain.User.GetYears())) { return false; }
 
 			return Utils.MonthsIsWithinMonthsRange(FizMain.User.GetCurrentYearMonths(), e.openMonth, e.closeMonth);
 		}
