@@ -157,6 +157,7 @@ namespace MetaFiz
 
 		[Category("Rewards - Promo Code Usage")]
 		[BeginExpanded]
+		[DefaultValue(-1)]
 		[ProtoMember(35)]
 		public int pointsToRewardId { get; set; }
 

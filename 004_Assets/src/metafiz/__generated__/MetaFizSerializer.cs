@@ -208,7 +208,7 @@ public sealed partial class MetaFizSerializer : TypeModel {
             }
         }
         int pointsToRewardId = reward.pointsToRewardId;
-        if (pointsToRewardId != 0) {
+        if (pointsToRewardId != -1) {
             ProtoWriter.WriteFieldHeader(35, WireType.Variant, writer);
             ProtoWriter.WriteInt32(pointsToRewardId, writer);
         }
