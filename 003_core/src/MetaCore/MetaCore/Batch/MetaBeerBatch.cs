@@ -29,8 +29,10 @@ namespace MetaFiz
         public EBatchState state { get; set; }
 
         [ProtoBuf.ProtoMember(7)]
+        [DefaultValue(-1)]
         public int originalMetaMarketplaceId { get; set; }
         [ProtoBuf.ProtoMember(8)]
+        [DefaultValue(-1)]
         public int metaMarketplaceId { get; set; }
         [ProtoBuf.ProtoMember(9)]
         public int salePrice { get; set; }

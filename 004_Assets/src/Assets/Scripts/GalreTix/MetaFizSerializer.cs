@@ -82,12 +82,12 @@ public sealed partial class MetaFizSerializer : TypeModel {
             }
         }
         int originalMetaMarketplaceId = batch.originalMetaMarketplaceId;
-        if (originalMetaMarketplaceId != 0) {
+        if (originalMetaMarketplaceId != -1) {
             ProtoWriter.WriteFieldHeader(7, WireType.Variant, writer);
             ProtoWriter.WriteInt32(originalMetaMarketplaceId, writer);
         }
         int metaMarketplaceId = batch.metaMarketplaceId;
-        if (metaMarketplaceId != 0) {
+        if (metaMarketplaceId != -1) {
             ProtoWriter.WriteFieldHeader(8, WireType.Variant, writer);
             ProtoWriter.WriteInt32(metaMarketplaceId, writer);
         }
