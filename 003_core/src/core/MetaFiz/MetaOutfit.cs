@@ -95,6 +95,7 @@ namespace MetaFiz
         {
             exclusiveToEmployeeId = -1;
             isDefault = true;
+            inUse = true;
             idle = new CharacterAnimation();
             walking = new CharacterAnimation();
             working = new CharacterAnimation();
