@@ -61,7 +61,7 @@ namespace FizHost
 					GameObject to = words.Length > 2 ? Find(words[2]) : null;
 					if (from == null || to == null)
 					{
-						output.WriteLine("not found: " + (from == null ? arg : words[2]));
+						output.WriteLine("not found: " + (from == null ? arg : (words.Length > 2 ? words[2] : string.Empty)));
 						break;
 					}
 					// Placeholder art has no layout: where the two ends meet, the touch moves leftward, as from a list onto the grid.
