@@ -425,9 +425,9 @@ public sealed partial class MetaFizSerializer : ProtoBuf.Meta.TypeModel
                             ProtoBuf.ProtoReader.NoteObject(player, reader);
                             obj = player;
                         }
-                        global::MetaFiz.MetaBeerBatch currentBatch = obj.queuedBatch;
+                        global::MetaFiz.MetaBeerBatch queuedBatch = obj.queuedBatch;
                         ProtoBuf.SubItemToken batchToken = ProtoBuf.ProtoReader.StartSubItem(reader);
-                        global::MetaFiz.MetaBeerBatch readBatch = (global::MetaFiz.MetaBeerBatch)Read((global::MetaFiz.Meta)currentBatch, reader);
+                        global::MetaFiz.MetaBeerBatch readBatch = (global::MetaFiz.MetaBeerBatch)Read((global::MetaFiz.Meta)queuedBatch, reader);
                         ProtoBuf.ProtoReader.EndSubItem(batchToken, reader);
                         global::MetaFiz.MetaBeerBatch batch = readBatch;
                         if (batch != null)
