@@ -345,14 +345,14 @@ namespace Talbedex {
         }
 
         public void Update() {
-            if (_currentTab != _feedbackTab.gameObject && (Batch.state == EBatchState.PromptForAction || Batch.state == EBatchState.InStorage) && Batch.metaRecipeId != 96) {
+            if (_currentTab != _feedbackTab.gameObject && (Batch.state == EBatchState.PromptForAction || Batch.state == EBatchState.InStorage) && Batch.metaRecipeId != MetaRecipeManager.kFizRecipeId) {
                 _recycleButton.SetVisible(true);
             }
             else {
                 _recycleButton.SetVisible(false);
             }
             _marketButtonLabel.text = _marketButtonLabel.text = Batch.state == EBatchState.AtMarket ? "Remove from Market" : "Send to Market";
-            if(_currentTab != _feedbackTab.gameObject && (Batch.CanBeSold() || Batch.state == EBatchState.AtMarket) && Batch.metaRecipeId != 96) {
+            if(_currentTab != _feedbackTab.gameObject && (Batch.CanBeSold() || Batch.state == EBatchState.AtMarket) && Batch.metaRecipeId != MetaRecipeManager.kFizRecipeId) {
                 _marketButton.SetVisible(true);
             }
             else {

@@ -75,7 +75,7 @@ namespace Talbedex
 			base.Hide(style);
 			if (skipShowingLowFundsModal)
 				MetaTipManager.Instance.ShowTip("lowFunds");
-            else if (FizMain.User.softCash < MetaRecipeManager.Instance.Get(1).GetEstimatedCost())
+            else if (FizMain.User.softCash < MetaRecipeManager.Instance.Get(MetaRecipeManager.kLowestCostRecipeId).GetEstimatedCost())
 				MetaPlayerManager.ShowLowFundsModal();
 
 			foreach (var go in _buttons)

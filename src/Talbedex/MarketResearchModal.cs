@@ -105,7 +105,7 @@ namespace Talbedex {
 				} else if (_option1 == 3) {
 					_market.pendingResearchCustomerNumber = 50;
 				} 
-				if (_market.id == 22) {
+				if (_market.id == MetaMarketplaceManager.kTwelveBellsId) {
 					_option2 = 2;
 				}
 				_market.pendingResearchLevel = _option2;
@@ -148,7 +148,7 @@ namespace Talbedex {
 			NGUITools.SetActive(_subPrefabGo.transform.Find("OptionGroup2/1").gameObject, true);
 			NGUITools.SetActive(_subPrefabGo.transform.Find("OptionGroup2/3").gameObject, true);
 
-			if (market.id == 22) {
+			if (market.id == MetaMarketplaceManager.kTwelveBellsId) {
 				_option2Cb2.PublicSet(false);
 				_option2Cb2.PublicSet(true);
 				NGUITools.SetActive(_subPrefabGo.transform.Find("OptionGroup2/1").gameObject, false);

@@ -57,9 +57,9 @@ namespace Fiz.Tests
 			{
 				MetaFiz.MetaPlayerManager.Instance.Add(new MetaFiz.MetaPlayer { id = Talbedex.SaveManager.Instance.LoadedPid });
 			}
-			if (MetaFiz.MetaRecipeManager.Instance.Get(1) == null)
+			if (MetaFiz.MetaRecipeManager.Instance.Get(MetaFiz.MetaRecipeManager.kLowestCostRecipeId) == null)
 			{
-				MetaFiz.MetaRecipeManager.Instance.Add(new MetaFiz.MetaRecipe { id = 1, Name = "Thrifty Lager", styleId = 1 });
+				MetaFiz.MetaRecipeManager.Instance.Add(new MetaFiz.MetaRecipe { id = MetaFiz.MetaRecipeManager.kLowestCostRecipeId, Name = "Thrifty Lager", styleId = 1 });
 			}
 			return FizMain.User;
 		}
