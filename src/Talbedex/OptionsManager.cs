@@ -145,8 +145,7 @@ namespace Talbedex {
 		{
 			using (var sr = new MemoryStream()) {
 				MetaHelper.PFSerializer.Serialize(sr, this._options);
-					var b = sr.ToArray();
-					File.WriteAllBytes(FilePath, b);
+					File.WriteAllBytes(FilePath, sr.ToArray());
 			}
 			return true;
 		}
