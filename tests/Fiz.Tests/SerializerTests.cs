@@ -11,7 +11,7 @@ using Xunit;
 namespace Fiz.Tests
 {
 	// The precompiled MetaFizSerializer must write the same bytes as protobuf-net's reflection model built from the
-	// 003 attributes, and decode them to the same values.
+	// src/MetaFiz attributes, and decode them to the same values.
 	public class SerializerTests
 	{
 		static readonly TypeModel Precompiled = new MetaFizSerializer();
