@@ -904,7 +904,7 @@ public class BrewMenu : MenuBaseSingleton<BrewMenu>
 			return "Incomplete Recipe";
 		}
 		if (!_recipe.Visible && _recipe.copiedFromId == -1) {
-			if (_recipe.id == 8) {
+			if (_recipe.id == MetaRecipeManager.kMaltyMagnateRecipeId) {
 				return "Igor's Mystery Recipe";
 			}
 			return string.Format ("Recipe #{0}", _recipe.id);

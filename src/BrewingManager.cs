@@ -208,7 +208,7 @@ public class BrewingManager
 		MetaBeerBatchManager.Instance.Dirty = true;
         MetaItemManager.Instance.Dirty = true;
 		
-        MetaEvent sissyFussAlertEvent = MetaEventManager.Instance.Get(31);
+        MetaEvent sissyFussAlertEvent = MetaEventManager.Instance.Get(MetaEventManager.kSissyFussEventId);
         //enable event 31, if it hasn't been enabled yet, and the user wants to see it (sissyFussEventEnabled)
         //if the same staff are brewing consecutively
         if (sissyFussAlertEvent != null && !sissyFussAlertEvent.Visible && FizMain.User.sissyFussEventEnabled && numInARow)
@@ -337,7 +337,7 @@ public class BrewingManager
 		else if (currentBatch.state == EBatchState.Packaging)
 		{
 			currentBatch.state = EBatchState.PromptForAction;
-            currentBatch.storageSlot = 0;
+            currentBatch.storageSlot = MetaBeerBatch.kStorageSlotHolding;
 		}	
         else
         {

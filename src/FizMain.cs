@@ -307,7 +307,7 @@ public class FizMain : MonoBehaviour
 
 	public void WhenReady ()
 	{
-		if (User.staffIds.Length < 4)
+		if (User.staffIds.Length < MetaPlayerManager.kMaxStaff)
 		{
 			TitleScreenMenu.Instance.Hide(EAnimationStyle.Left);
 			ShowIntro ();
@@ -360,7 +360,7 @@ public class FizMain : MonoBehaviour
 		Audio.Instance.PlaySfx("notification_3", 0.25f);
 
 		MetaEmployee welcomingEntity = new MetaEmployee();
-		welcomingEntity.defaultOutfitId = 37;
+		welcomingEntity.defaultOutfitId = MetaOutfitManager.kCUOutfitId;
 		welcomingEntity.outfitId = welcomingEntity.defaultOutfitId;
 		CharacterBase cb = new CharacterBase(welcomingEntity);
 		cb.go.AddComponent<UIPanel>();
@@ -447,7 +447,7 @@ public class FizMain : MonoBehaviour
 		MetaRecipeManager.Instance.Dirty = true;
 		MetaItemManager.Instance.Dirty = true;
 
-		MetaReward reward = MetaRewardManager.Instance.Get (26);
+		MetaReward reward = MetaRewardManager.Instance.Get (MetaRewardManager.kNewPlayerRewardId);
 		MetaRewardManager.Instance.GetReward (reward, null, () => {
 			Log.Error ("Cannot give new player reward!");
 		});
@@ -513,8 +513,8 @@ public class FizMain : MonoBehaviour
 
 		DOMetaManager<MetaItem> itemManagerCopy = MetaItemManager.Instance.GetDOMetaManagerFromProto(false, oldGame.id);
 		MetaItemManager.Instance.AssignFrom(itemManagerCopy);
-		MetaMarketplaceManager.Instance.Get(52).Visible = true;
-		MetaMarketplaceManager.Instance.Get(52).Locked = false;
+		MetaMarketplaceManager.Instance.Get(MetaMarketplaceManager.kYourBodegaID).Visible = true;
+		MetaMarketplaceManager.Instance.Get(MetaMarketplaceManager.kYourBodegaID).Locked = false;
 
 		// duplicate achievement completions for quest log
 		MetaChallenge[] originalAchievements = MetaChallengeManager.Instance.Data.Where(x => x.resetOnNewGamePlus).ToArray();
@@ -551,10 +551,10 @@ public class FizMain : MonoBehaviour
 				MetaOutfitManager.Instance.Get (legend.outfitId).inUse = false;
 				MetaOutfitManager.Instance.Dirty = true;
 			}
-			legend.defaultOutfitId = 37;
+			legend.defaultOutfitId = MetaOutfitManager.kCUOutfitId;
 			legend.outfitId = legend.defaultOutfitId;
 			legend.description = "The brewing legend was so impressed with your beer in the last Career that he decided he'd rather work for you than retire.";
-			legend.effectId = 168;
+			legend.effectId = MetaEffectManager.kCUEffectId;
 			legend.level = 999;
 			legend.pointsToSpend = 0;
 			legend.pronoun = "he";

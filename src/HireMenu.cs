@@ -598,7 +598,7 @@ public class HireMenu : MenuBaseSingleton<HireMenu>
 			return;
 		}
 
-        if (FizMain.User.staffIds.Length >= 4)
+        if (FizMain.User.staffIds.Length >= MetaPlayerManager.kMaxStaff)
         {
             var mb = new ModalBase();
             mb.PrefabGo.name = "MustFireBeforeHiringModal";

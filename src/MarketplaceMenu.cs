@@ -558,7 +558,7 @@ public class MarketplaceMenu : MenuBaseSingleton<MarketplaceMenu>
 		if (selectedMarketplace.researchData.numCustomersPolled == 0)
 		{
 			_budgetLowLabel.text = _budgetHighLabel.text = _budgetAverageLabel.text = _thirstLowLabel.text = _thirstHighLabel.text = _thirstAverageLabel.text = "?";
-			if (selectedMarketplace.id == 22)
+			if (selectedMarketplace.id == MetaMarketplaceManager.kTwelveBellsId)
 			{
 				_customersNotYetResearchedLabel.text = "Can't research, no customers to question.";
 			}

@@ -61,7 +61,7 @@ public class StatsMenu : MenuBaseSingleton<StatsMenu> {
 		}
 
 		foreach (MetaMarketplace market in MetaMarketplaceManager.Instance.Data) {
-			if (!market.Locked && market.id != 35 && market.parentMarketplaceId == -1) {
+			if (!market.Locked && market.id != MetaMarketplaceManager.kBackersBarId && market.parentMarketplaceId == -1) {
 				count++;
 			}
 		}

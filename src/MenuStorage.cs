@@ -35,7 +35,7 @@ public class StorageMenu : MenuBaseSingleton<StorageMenu> {
 		base.Init();
 		_grid = PrefabGo.transform.Find("Grid").GetComponent<UIGrid>();
 		HoldingTile = new StorageTile(_grid.transform);
-		HoldingTile.slot = 0;
+		HoldingTile.slot = MetaBeerBatch.kStorageSlotHolding;
 		HoldingTile.go.name = "HoldingTile";
 		HoldingTile.LabelText = "Holding Area";
 		HoldingTile.Bg.color = NGUITools.ParseColor("f5d159",0);

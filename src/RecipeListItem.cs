@@ -89,7 +89,7 @@ public class RecipeListItem : ExpandableListItem, IPoolable
 
 		if (!Recipe.Visible)
 		{
-            if (Recipe.id == 8)
+            if (Recipe.id == MetaRecipeManager.kMaltyMagnateRecipeId)
             {
                 _nameLabel.text = string.Format("Igor's Mystery Recipe");
             }
@@ -267,7 +267,7 @@ public class RecipeListItem : ExpandableListItem, IPoolable
 					}, null);
 				}
 			}
-            else if (Recipe.id == 96) //Fiz
+            else if (Recipe.id == MetaRecipeManager.kFizRecipeId) //Fiz
             {
                 ModalBase mb = new ModalBase();
                 mb.DisableGameClockOnShow = true;
@@ -298,7 +298,7 @@ public class RecipeListItem : ExpandableListItem, IPoolable
         {
             BrewMenu.Instance.ViewRecipe(Recipe);
 
-            if ((Recipe.id == 8) && (!Recipe.Visible))
+            if ((Recipe.id == MetaRecipeManager.kMaltyMagnateRecipeId) && (!Recipe.Visible))
             {
                 MetaTipManager.Instance.ShowTip("maltyMagnateViewed");
             }
