@@ -100,7 +100,7 @@ public class FizMain : MonoBehaviour
 			this._gameClockEnabled = value;
 			if (value == false)
 			{
-				if ((ETutorialStep) FizMain.User.tutorialStep == ETutorialStep.DoneNewUserTutorial)
+				if (FizMain.User.tutorialStep == ETutorialStep.DoneNewUserTutorial)
 				{
 					PauseIndicator.Instance.Visible = true;
 				}

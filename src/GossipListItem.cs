@@ -65,10 +65,10 @@ public class GossipListItem : IPoolable
         Num = num;
 
         _messageLabel.text = gossip.message
-            .Replace("[style]", ((Meta)batch.GetRecipe().GetStyle()).Name)
-            .Replace("[name]", ((Meta)FizMain.User).Name)
+            .Replace("[style]", batch.GetRecipe().GetStyle().Name)
+            .Replace("[name]", FizMain.User.Name)
             .Replace("[price]", string.Format("[ffffff]`[-]{0}", batch.salePrice))
-            .Replace("[market]", ((Meta)batch.GetOriginalMarketplace()).Name);
+            .Replace("[market]", batch.GetOriginalMarketplace().Name);
 
         if (gossip.positive)
             _bg.color = NGUITools.ParseColor("5bf481");

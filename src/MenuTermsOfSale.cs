@@ -211,7 +211,7 @@ public class TermsOfSaleMenu : MenuBaseSingleton<TermsOfSaleMenu> {
 		Refresh();
 
 		_showToughMarket = false;
-		if (((MetaFiz.Meta)market).id != MetaMarketplaceManager.kTwelveBellsId && batch.quality < market.competitionScoreMin) {
+		if (market.id != MetaMarketplaceManager.kTwelveBellsId && batch.quality < market.competitionScoreMin) {
 			_showToughMarket = true;
 			MetaTipManager.Instance.ShowTip("toughMarket");
 		}
