@@ -176,23 +176,23 @@ public class BrewingManager
 		BatchWorkerHelper.InitWorker(batch.GetFermenter(), reviewBatch.GetFermenter().metaEmployeeId);
 		BatchWorkerHelper.InitWorker(batch.GetPackager(), reviewBatch.GetPackager().metaEmployeeId);
 
-        //numInARow stays true only if every employee is left at his last job
-        bool numInARow = true;
+        //sameJobsAsLastBatch stays true only if every employee is left at his last job
+        bool sameJobsAsLastBatch = true;
         MetaEmployee employee = null;
         employee = MetaEmployeeManager.Instance.Get(reviewBatch.GetCleaner().metaEmployeeId);
-        if (employee.lastJob != EBatchState.Cleaning) { numInARow = false; }
+        if (employee.lastJob != EBatchState.Cleaning) { sameJobsAsLastBatch = false; }
         employee.lastJob = EBatchState.Cleaning;
 
         employee = MetaEmployeeManager.Instance.Get(reviewBatch.GetMasherBoiler().metaEmployeeId);
-        if (employee.lastJob != EBatchState.MashingBoiling) { numInARow = false; }
+        if (employee.lastJob != EBatchState.MashingBoiling) { sameJobsAsLastBatch = false; }
         employee.lastJob = EBatchState.MashingBoiling;
 
         employee = MetaEmployeeManager.Instance.Get(reviewBatch.GetFermenter().metaEmployeeId);
-        if (employee.lastJob != EBatchState.Fermenting) { numInARow = false; }
+        if (employee.lastJob != EBatchState.Fermenting) { sameJobsAsLastBatch = false; }
         employee.lastJob = EBatchState.Fermenting;
 
         employee = MetaEmployeeManager.Instance.Get(reviewBatch.GetPackager().metaEmployeeId);
-        if (employee.lastJob != EBatchState.Packaging) { numInARow = false; }
+        if (employee.lastJob != EBatchState.Packaging) { sameJobsAsLastBatch = false; }
         employee.lastJob = EBatchState.Packaging;
 
 		batch.state = EBatchState.WaitingToBegin;
@@ -211,7 +211,7 @@ public class BrewingManager
         MetaEvent sissyFussAlertEvent = MetaEventManager.Instance.Get(MetaEventManager.kSissyFussEventId);
         //enable event 31, if it hasn't been enabled yet, and the user wants to see it (sissyFussEventEnabled)
         //if the same staff are brewing consecutively
-        if (sissyFussAlertEvent != null && !sissyFussAlertEvent.Visible && FizMain.User.sissyFussEventEnabled && numInARow)
+        if (sissyFussAlertEvent != null && !sissyFussAlertEvent.Visible && FizMain.User.sissyFussEventEnabled && sameJobsAsLastBatch)
         {
              _numTimesSameJobsAssignedThisSession++;
 

@@ -56,23 +56,23 @@ public class EventsMenu : MenuBaseSingleton<EventsMenu> {
     public void PopulateList() {
         _itemPool.ReleaseAll();
 
-        var recipes = MetaEventManager.Instance.VisibleData.Where( x => x.isOpen && !x.WinsMaxed() && !x.EntriesMaxed() ).ToList();
+        var events = MetaEventManager.Instance.VisibleData.Where( x => x.isOpen && !x.WinsMaxed() && !x.EntriesMaxed() ).ToList();
 
         var currentMonth = FizMain.User.GetCurrentYearMonths();
-        recipes.Sort( ( MetaEvent x, MetaEvent y ) => ( x.closeMonth - currentMonth ).CompareTo( y.closeMonth - currentMonth ) );
+        events.Sort( ( MetaEvent x, MetaEvent y ) => ( x.closeMonth - currentMonth ).CompareTo( y.closeMonth - currentMonth ) );
 
-        var recipesToSortLast = MetaEventManager.Instance.VisibleData.Where( x => !x.isOpen && !x.WinsMaxed() && !x.EntriesMaxed() ).ToList();
-        recipesToSortLast.Sort( ( MetaEvent x, MetaEvent y ) => ( x.closeMonth - currentMonth ).CompareTo( y.closeMonth - currentMonth ) );
+        var eventsToSortLast = MetaEventManager.Instance.VisibleData.Where( x => !x.isOpen && !x.WinsMaxed() && !x.EntriesMaxed() ).ToList();
+        eventsToSortLast.Sort( ( MetaEvent x, MetaEvent y ) => ( x.closeMonth - currentMonth ).CompareTo( y.closeMonth - currentMonth ) );
 
-        recipes.AddRange( recipesToSortLast );
+        events.AddRange( eventsToSortLast );
 
-        recipesToSortLast = MetaEventManager.Instance.VisibleData.Where( x => x.WinsMaxed() || x.EntriesMaxed() ).ToList();
-        recipesToSortLast.Sort( ( MetaEvent x, MetaEvent y ) => x.GetLastEntryMonths().CompareTo( y.GetLastEntryMonths() ) );
-        recipes.AddRange( recipesToSortLast );
+        eventsToSortLast = MetaEventManager.Instance.VisibleData.Where( x => x.WinsMaxed() || x.EntriesMaxed() ).ToList();
+        eventsToSortLast.Sort( ( MetaEvent x, MetaEvent y ) => x.GetLastEntryMonths().CompareTo( y.GetLastEntryMonths() ) );
+        events.AddRange( eventsToSortLast );
 
-        _centerLabel.text = recipes.Any() ? string.Empty : "No available or upcoming events at this time.";
+        _centerLabel.text = events.Any() ? string.Empty : "No available or upcoming events at this time.";
 
-        foreach( var item in recipes ) {
+        foreach( var item in events ) {
             if( !item.visibleBeforeOpen && !item.isOpen && item.numTimesOpened == 0 ) {
                 continue;
             }

@@ -497,8 +497,8 @@ public class FizMain : MonoBehaviour
 		List<int> seenList = new List<int>();
 		foreach (int id in player.staffIds)
 		{
-			MetaEmployee newId = MetaEmployeeManager.Instance.Get(id);
-			MetaEmployee emp = MetaEmployeeManager.Instance.Get(newId.copiedFromId);
+			MetaEmployee staffMember = MetaEmployeeManager.Instance.Get(id);
+			MetaEmployee emp = MetaEmployeeManager.Instance.Get(staffMember.copiedFromId);
 			emp.hireable = true;
 
 			if (seenList.Contains(emp.id))

@@ -171,14 +171,14 @@ public class MarketplaceMenu : MenuBaseSingleton<MarketplaceMenu>
 
 	public void HighlightSellButton()
 	{
-		var MarketplaceListItem = _marketplaceListItemPool.GetItem(x => !x.Available);
-		if (MarketplaceListItem == null)
+		var listItem = _marketplaceListItemPool.GetItem(x => !x.Available);
+		if (listItem == null)
 		{
 			Utils.CallLater(HighlightSellButton);
 			return;
 		}
 
-		Spotlight.Instance.Highlight(MarketplaceListItem.ButtonGo, true, true);
+		Spotlight.Instance.Highlight(listItem.ButtonGo, true, true);
 	}
 
 
@@ -292,18 +292,18 @@ public class MarketplaceMenu : MenuBaseSingleton<MarketplaceMenu>
 
 		if (SelectedItem != null && SelectedItem.Marketplace.pendingResearchLevel != 0)
 		{
-			string minutesStr = string.Empty;
+			string weekStr = string.Empty;
 			float month = SelectedItem.Marketplace.pendingResearchCompletionMonths % 12 + 1;
 			float monthDecimals = month - Mathf.Floor(month);
 			if (monthDecimals < 0.25f)
-				minutesStr = "W1";
+				weekStr = "W1";
 			else if (monthDecimals < 0.5f)
-				minutesStr = "W2";
+				weekStr = "W2";
 			else if (monthDecimals < 0.75f)
-				minutesStr = "W3";
+				weekStr = "W3";
 			else
-				minutesStr = "W4";
-			_researchButtonLabel.text = string.Format("Researching Until M{0} {1}", Mathf.FloorToInt(month), minutesStr);
+				weekStr = "W4";
+			_researchButtonLabel.text = string.Format("Researching Until M{0} {1}", Mathf.FloorToInt(month), weekStr);
 			_researchButtonLabel.color = Color.gray;
 			_researchButton.collider.enabled = false;
 			_researchButtonSprite.color = Color.gray;

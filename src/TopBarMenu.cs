@@ -285,17 +285,17 @@ public class TopBarMenu : MenuBaseSingleton<TopBarMenu>
     public void UpdateStatusTimeAndMoney()
     {
         MetaPlayer player = FizMain.User;
-        float years = player.GetMonths();
-        float asPartOfYear = years - Mathf.Floor(years);
+        float months = player.GetMonths();
+        float asPartOfMonth = months - Mathf.Floor(months);
 
-        _dot1.fillAmount = asPartOfYear * 4;
-        _dot2.fillAmount = asPartOfYear * 4 - 1;
-        _dot3.fillAmount = asPartOfYear * 4 - 2;
-        _dot4.fillAmount = asPartOfYear * 4 - 3;
+        _dot1.fillAmount = asPartOfMonth * 4;
+        _dot2.fillAmount = asPartOfMonth * 4 - 1;
+        _dot3.fillAmount = asPartOfMonth * 4 - 2;
+        _dot4.fillAmount = asPartOfMonth * 4 - 3;
 
         StatusText = string.Format("{0}{1} `{2}", 
             FizMain.Instance.GameClockEnabled ? string.Empty : "(Paused)  ",
-            Utils.GetPrettyDateString(years), 
+            Utils.GetPrettyDateString(months), 
             _coinsShown);
     }
 
