@@ -146,7 +146,7 @@ public class TitleScreenMenu : MenuBaseSingleton<TitleScreenMenu>
     {
         _savedGamesExist = false;
 
-        for(int i = 1; i <= 3; i++)
+        for(int i = 1; i <= FizMain.kGameSlots; i++)
         {
             GameObject go = PrefabGo.transform.Find(string.Format("Panel/Buttons/Game{0}", i)).gameObject;
             go.transform.Find("Label").GetComponent<UILabel>().text = "New Game";

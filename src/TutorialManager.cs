@@ -151,7 +151,7 @@ public class TutorialManager
         TopBarMenu.Instance.MainButtonVisible = true;
         if (!MetaBeerBatchManager.Instance.Data.Any())
         {
-            MetaBeerBatch batch = GenerateBatch(0, 25, 0, false);
+            MetaBeerBatch batch = GenerateBatch(0, MetaRecipeManager.kTutorialRecipeId, 0, false);
             batch.Name = "001-A";
             batch.supplyCost = 0;
             batch.Recycle(EBatchState.RemovedByUser);
@@ -598,7 +598,7 @@ public class TutorialManager
             worker.quality = debugQuality / 4;
         }
 
-        batch.numTimesRolledForQuality = 100;
+        batch.numTimesRolledForQuality = MetaBeerBatch.kNumQualityRollsAllowed;
 
         if (doFinalize)
         {
