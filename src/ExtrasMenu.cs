@@ -34,22 +34,22 @@ public class ExtrasMenu : SubMenuBase<ExtrasMenu, SubMenuOptionButton>
         {
             if (UnityEngine.Application.internetReachability == UnityEngine.NetworkReachability.NotReachable)
             {
-				Talbedex.ModalBase bytebax = new Talbedex.ModalBase();
-				bytebax.SetDimensions(800, 420);
-				bytebax.DestroyOnHide = true;
+				Talbedex.ModalBase modal = new Talbedex.ModalBase();
+				modal.SetDimensions(800, 420);
+				modal.DestroyOnHide = true;
 
-                bytebax.PrefabGo.name = "NoInternetModal";
+                modal.PrefabGo.name = "NoInternetModal";
 
-                bytebax.AddButton("Okay", _ =>
+                modal.AddButton("Okay", _ =>
                 {
-                    bytebax.Hide();
+                    modal.Hide();
                 });
 
-                bytebax.SetText("Internet Connection Required",
+                modal.SetText("Internet Connection Required",
                     "Your device does not appear to have a connection to the internet.  Please try again later.",
                     true);
 
-                bytebax.Show();
+                modal.Show();
             }
             else
             {
