@@ -27,18 +27,18 @@ public class StyleGroupListItem : IPoolable {
 
     public void ParentTo( Transform parent ) { go.transform.parent = parent; }
 
-    public void Populate( IEnumerable<MetaTasteProfileQuantityPair> tasteProfileIds, int numCustomersResearched, Transform parent ) {
-        NGUITools.SetActive( go, tasteProfileIds != null );
+    public void Populate( IEnumerable<MetaTasteProfileQuantityPair> tasteProfiles, int numCustomersResearched, Transform parent ) {
+        NGUITools.SetActive( go, tasteProfiles != null );
         go.transform.parent = parent;
 
         NumSamplesInGroup = 0;
-        if( tasteProfileIds == null ) {
+        if( tasteProfiles == null ) {
             return;
         }
 
         _profiles.Clear();
         bool requiresMatch = false;
-        foreach( var tp in tasteProfileIds ) {
+        foreach( var tp in tasteProfiles ) {
             _profiles.Add( tp );
             if( NumSamplesInGroup == 0 ) {
                 _nameLabel.text = MetaTasteProfileManager.Instance.Get( tp.Id ).GetStyleName();
