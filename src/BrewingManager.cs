@@ -176,23 +176,23 @@ public class BrewingManager
 		BatchWorkerHelper.InitWorker(batch.GetFermenter(), reviewBatch.GetFermenter().metaEmployeeId);
 		BatchWorkerHelper.InitWorker(batch.GetPackager(), reviewBatch.GetPackager().metaEmployeeId);
 
-        //numInARow stays true only if every employee is left at his last job
-        bool numInARow = true;
+        //sameJobsAsLastBatch stays true only if every employee is left at his last job
+        bool sameJobsAsLastBatch = true;
         MetaEmployee employee = null;
         employee = MetaEmployeeManager.Instance.Get(reviewBatch.GetCleaner().metaEmployeeId);
-        if (employee.lastJob != EBatchState.Cleaning) { numInARow = false; }
+        if (employee.lastJob != EBatchState.Cleaning) { sameJobsAsLastBatch = false; }
         employee.lastJob = EBatchState.Cleaning;
 
         employee = MetaEmployeeManager.Instance.Get(reviewBatch.GetMasherBoiler().metaEmployeeId);
-        if (employee.lastJob != EBatchState.MashingBoiling) { numInARow = false; }
+        if (employee.lastJob != EBatchState.MashingBoiling) { sameJobsAsLastBatch = false; }
         employee.lastJob = EBatchState.MashingBoiling;
 
         employee = MetaEmployeeManager.Instance.Get(reviewBatch.GetFermenter().metaEmployeeId);
-        if (employee.lastJob != EBatchState.Fermenting) { numInARow = false; }
+        if (employee.lastJob != EBatchState.Fermenting) { sameJobsAsLastBatch = false; }
         employee.lastJob = EBatchState.Fermenting;
 
         employee = MetaEmployeeManager.Instance.Get(reviewBatch.GetPackager().metaEmployeeId);
-        if (employee.lastJob != EBatchState.Packaging) { numInARow = false; }
+        if (employee.lastJob != EBatchState.Packaging) { sameJobsAsLastBatch = false; }
         employee.lastJob = EBatchState.Packaging;
 
 		batch.state = EBatchState.WaitingToBegin;
@@ -208,10 +208,10 @@ public class BrewingManager
 		MetaBeerBatchManager.Instance.Dirty = true;
         MetaItemManager.Instance.Dirty = true;
 		
-        MetaEvent sissyFussAlertEvent = MetaEventManager.Instance.Get(31);
+        MetaEvent sissyFussAlertEvent = MetaEventManager.Instance.Get(MetaEventManager.kSissyFussEventId);
         //enable event 31, if it hasn't been enabled yet, and the user wants to see it (sissyFussEventEnabled)
         //if the same staff are brewing consecutively
-        if (sissyFussAlertEvent != null && !sissyFussAlertEvent.Visible && FizMain.User.sissyFussEventEnabled && numInARow)
+        if (sissyFussAlertEvent != null && !sissyFussAlertEvent.Visible && FizMain.User.sissyFussEventEnabled && sameJobsAsLastBatch)
         {
              _numTimesSameJobsAssignedThisSession++;
 
@@ -337,7 +337,7 @@ public class BrewingManager
 		else if (currentBatch.state == EBatchState.Packaging)
 		{
 			currentBatch.state = EBatchState.PromptForAction;
-            currentBatch.storageSlot = 0;
+            currentBatch.storageSlot = MetaBeerBatch.kStorageSlotHolding;
 		}	
         else
         {
