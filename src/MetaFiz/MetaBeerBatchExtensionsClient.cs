@@ -13,7 +13,7 @@ namespace MetaFiz
 		public static bool CanBeSold(this MetaBeerBatch b)
 		{
 			// temporary "fix" for fiz appearing in inventory
-			return (b.state == EBatchState.PromptForAction || b.state == EBatchState.InStorage) && (b.metaRecipeId != 96);
+			return (b.state == EBatchState.PromptForAction || b.state == EBatchState.InStorage) && (b.metaRecipeId != MetaRecipeManager.kFizRecipeId);
 		}
 
 		public static bool CanBeUsedInEvent(this MetaBeerBatch b, MetaEvent ev)
@@ -255,7 +255,7 @@ namespace MetaFiz
 			if (b.quality > Mathf.RoundToInt(maxQuality))
 			{
 				b.quality = Mathf.RoundToInt(maxQuality);
-				if (b.GetRecipe().id != 25)
+				if (b.GetRecipe().id != MetaRecipeManager.kTutorialRecipeId)
 				{
 					Utils.CallLater(() => MetaTipManager.Instance.ShowTip("qualityCap"), 2f);
 				}
@@ -267,7 +267,7 @@ namespace MetaFiz
 			b.unitsRemaining = b.units;
 
 			// Special handling for Fiz
-			if  (b.metaRecipeId == 96)
+			if  (b.metaRecipeId == MetaRecipeManager.kFizRecipeId)
 			{
 				b.quality = 108;
 				b.unitsRemaining = b.units = b.unitsYield = 1;
@@ -325,7 +325,7 @@ namespace MetaFiz
 
 		public static void Recycle(this MetaBeerBatch b, EBatchState newState)
         {
-            if (b.metaRecipeId == 96)
+            if (b.metaRecipeId == MetaRecipeManager.kFizRecipeId)
             {
                 Log.Error("Attempting to recycle Fiz!");
                 return;

@@ -154,7 +154,7 @@ namespace MetaFiz {
         }
 
         public static bool StockBatch(this MetaMarketplace m, MetaBeerBatch batch, int price, int amount, int pid, bool skipMultiBatchWarning, bool skipShelfLifeWarning, Action onStock) {
-            if (batch.metaRecipeId == 96) { //fiz shouldn't be able to be stocked at markets.
+            if (batch.metaRecipeId == MetaRecipeManager.kFizRecipeId) { //fiz shouldn't be able to be stocked at markets.
                 var modal = new ModalBase();
                 modal.DisableGameClockOnShow = true;
                 modal.DestroyOnHide = true;

@@ -427,7 +427,7 @@ namespace MetaFiz
                 MetaPlayerManager.Instance.Dirty = true;
                 MetaChallengeManager.Instance.EvaluateChallenges<MetaChallengeCurrency>(new object[] { p });
 
-                if (!skipLowFundsWarning && num < 0 && p.softCash <= MetaRecipeManager.Instance.Get(1).GetEstimatedCost())
+                if (!skipLowFundsWarning && num < 0 && p.softCash <= MetaRecipeManager.Instance.Get(MetaRecipeManager.kLowestCostRecipeId).GetEstimatedCost())
                 {
                     MetaPlayerManager.ShowLowFundsModal();
                 }

@@ -55,7 +55,7 @@ namespace MetaFiz
                     UIManager.Instance.ChangeMenu(MenuBaseSingleton<BrewMenu>.Instance);
                     Utils.CallLater(delegate
                     {
-                        MenuBaseSingleton<BrewMenu>.Instance.ForceViewAndFillOfRecipe(MetaRecipeManager.Instance.Get(1));
+                        MenuBaseSingleton<BrewMenu>.Instance.ForceViewAndFillOfRecipe(MetaRecipeManager.Instance.Get(MetaRecipeManager.kLowestCostRecipeId));
                     });
                 });
             }
@@ -72,10 +72,10 @@ namespace MetaFiz
 
                 if (MenuBaseSingleton<BrewMenu>.Instance.Visible)
                 {
-                    MenuBaseSingleton<BrewMenu>.Instance.ForceViewAndFillOfRecipe(MetaRecipeManager.Instance.Get(1));
+                    MenuBaseSingleton<BrewMenu>.Instance.ForceViewAndFillOfRecipe(MetaRecipeManager.Instance.Get(MetaRecipeManager.kLowestCostRecipeId));
                 }
             });
-            var recipe = MetaRecipeManager.Instance.Get(1);
+            var recipe = MetaRecipeManager.Instance.Get(MetaRecipeManager.kLowestCostRecipeId);
             mb.SetText("Low On Funds!", string.Format("You currently don't have enough coins to buy the ingredients for a full Batch!\n\nShuffling around the store room, you manage to find the ingredients necessary to brew [{0}]{1}.[-]\n\nYou should make that and sell it at [{0}]Eddy's Bodega[-] in order to build your bankroll up.  He may even waive the Stock Fee for you.",
                 "e79e00", recipe.Name));
             mb.Show();
@@ -88,7 +88,7 @@ namespace MetaFiz
             rwd.id = -5;
             rwd.Name = "LowFundsIngredientsReward";
             List<int> ids = new List<int>();
-            var r = MetaRecipeManager.Instance.Get(1);
+            var r = MetaRecipeManager.Instance.Get(MetaRecipeManager.kLowestCostRecipeId);
             foreach (var i in r.requiredIngredients)
             {
                 var ingr = MetaItemManager.Instance.Get(i);
