@@ -93,7 +93,7 @@ namespace MetaFiz
 			
 			//Revenue
 			float revenue = b.salePrice * (float)quantity;
-			if (b.metaMarketplaceId == 22) revenue = 0;
+			if (b.metaMarketplaceId == MetaMarketplaceManager.kTwelveBellsId) revenue = 0;
 			b.salesRevenue += revenue;
 
 			//comission

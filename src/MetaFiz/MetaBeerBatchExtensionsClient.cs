@@ -637,7 +637,7 @@ namespace MetaFiz
 				return;
 			}
 
-			if (b.originalMetaMarketplaceId == 22)
+			if (b.originalMetaMarketplaceId == MetaMarketplaceManager.kTwelveBellsId)
 			{
 				var gossip = MetaGossipManager.Instance.Get(gossipId);
 				if (gossip.positive) 

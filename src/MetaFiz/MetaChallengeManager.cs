@@ -335,7 +335,7 @@ namespace MetaFiz
 			
 			foreach(MetaMarketplace mi in MetaMarketplaceManager.Instance.Data)
 			{
-				if(!mi.Locked && mi.id != 35 && mi.parentMarketplaceId == -1)
+				if(!mi.Locked && mi.id != MetaMarketplaceManager.kBackersBarId && mi.parentMarketplaceId == -1)
 					m++;
 			}
 			

@@ -64,7 +64,7 @@ namespace MetaFiz {
         public static void SpawnCompetitors(this MetaMarketplace m) {
             List<MarketplaceCompetitorBatch> competitorBatches = new List<MarketplaceCompetitorBatch>();
 
-            if (m.id == 22) {
+            if (m.id == MetaMarketplaceManager.kTwelveBellsId) {
                 //spawn all the styles.
                 List<MetaStyle> competitorStyles = MetaStyleManager.Instance.Data.Where(x => {
                     if (x.id == MetaStyleManager.NoneStyleId) {
@@ -183,7 +183,7 @@ namespace MetaFiz {
             }
 
             if (FizMain.User.softCash < m.stockFee) {
-                if (m.id == 26) {
+                if (m.id == MetaMarketplaceManager.kEddysBodegaId) {
                     //no cash required.
                     MenuBaseSingleton<TermsOfSaleMenu>.Instance.showStockFeeWaivedModalAfterStocking = true;
                 } else {

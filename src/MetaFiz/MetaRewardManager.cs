@@ -314,7 +314,7 @@ namespace MetaFiz
                     meta.Locked = false;
                     meta.Visible = true;
 
-                    if (id == 11 && !MetaEventManager.Instance.Get(15).Visible && player.reducedYieldEnabled)
+                    if (id == MetaMarketplaceManager.kDiveBarId && !MetaEventManager.Instance.Get(15).Visible && player.reducedYieldEnabled)
                     {
                         MetaEvent metaEvent = new MetaEvent();
                         metaEvent.Name = "Seeking a Ship";
