@@ -25,7 +25,7 @@ namespace MetaFiz
 
 			if (b.unitsRemaining >= ev.unitsRequired)
 			{
-				if (ev.id == 78 || ev.id == 74) // fridge or standard event
+				if (ev.id == MetaEventManager.kBlauForBlauEventId || ev.id == MetaEventManager.kEdmundsYouthEventId) // fridge or standard event
 				{
 					return b.state == EBatchState.PromptForAction || b.state == EBatchState.InStorage;
 				}

@@ -309,7 +309,7 @@ namespace MetaFiz
 				foreach(MetaEmployee employee in MetaEmployeeManager.Instance.Data
 					.Where(x => x.Visible && x.copiedFromId == -1))
 				{
-					if(employee.id == 8 || employee.id == 46)
+					if(employee.id == MetaEmployeeManager.kDrBootsId || employee.id == MetaEmployeeManager.kTapperId)
 						continue; // these employees are not counted
 					else
 						count++;
@@ -363,7 +363,7 @@ namespace MetaFiz
 			if(player == null)
 				return false;
 			
-			MetaReward rewardWithEdmundsEquipment = MetaRewardManager.Instance.Get(328);
+			MetaReward rewardWithEdmundsEquipment = MetaRewardManager.Instance.Get(MetaRewardManager.kEdmundsLifeRewardId);
 			
 			if( c.numEquipmentUnlockedGreaterThanOrEqualTo != -1 &&
 			   MetaEquipmentManager.Instance.Data
@@ -388,7 +388,7 @@ namespace MetaFiz
 			{
 				// reduced yield must be enabled and the final event's wins maxed
 				if( !player.reducedYieldEnabled ||
-				   !MetaEventManager.Instance.Get(79).WinsMaxed() )
+				   !MetaEventManager.Instance.Get(MetaEventManager.kAllGrownUprumEventId).WinsMaxed() )
 					return false;
 			}
 			

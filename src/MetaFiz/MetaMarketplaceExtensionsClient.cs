@@ -330,7 +330,7 @@ namespace MetaFiz
 			if (newState == EBatchState.Expired || newState == EBatchState.SoldOut || newState == EBatchState.RemovedByUser)
 			{
 				// This is a secret easter egg that we don't want to mess with when we're still playing chapter 1.
-				if (m.id == MetaMarketplaceManager.kTwelveBellsId && MetaChallengeManager.Instance.Get(72).Locked && MetaBeerBatchManager.Instance.Data.Any(x => x.originalMetaMarketplaceId == m.id && x.id != batch.id))
+				if (m.id == MetaMarketplaceManager.kTwelveBellsId && MetaChallengeManager.Instance.Get(MetaChallengeManager.kGhostlyTearsId).Locked && MetaBeerBatchManager.Instance.Data.Any(x => x.originalMetaMarketplaceId == m.id && x.id != batch.id))
 				{
 					Utils.CallLater(delegate
 						{
@@ -341,7 +341,7 @@ namespace MetaFiz
 
 							mb.AddButton("Yes", delegate(UnityEngine.GameObject GameObject)
 								{
-									MetaChallenge ghostlyTearsChallenge = MetaChallengeManager.Instance.Get(71);
+									MetaChallenge ghostlyTearsChallenge = MetaChallengeManager.Instance.Get(MetaChallengeManager.kGhostHunterId);
 									mb.Hide();
 									if (ghostlyTearsChallenge != null) // it should never /not/ be null, but just in case
 									{

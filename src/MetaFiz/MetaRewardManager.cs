@@ -314,7 +314,7 @@ namespace MetaFiz
                     meta.Locked = false;
                     meta.Visible = true;
 
-                    if (id == MetaMarketplaceManager.kDiveBarId && !MetaEventManager.Instance.Get(15).Visible && player.reducedYieldEnabled)
+                    if (id == MetaMarketplaceManager.kDiveBarId && !MetaEventManager.Instance.Get(MetaEventManager.kGreatWhiteAleId).Visible && player.reducedYieldEnabled)
                     {
                         MetaEvent metaEvent = new MetaEvent();
                         metaEvent.Name = "Seeking a Ship";
@@ -521,7 +521,7 @@ namespace MetaFiz
             }
             else if (reward.special == ESpecialRewardType.SetMonthsIsGreaterThanForBlauMovingUp)
             {
-                var challenge = MetaChallengeManager.Instance.Get(77) as MetaChallengeMisc;
+                var challenge = MetaChallengeManager.Instance.Get(MetaChallengeManager.kBlauMovingUpMonthsGreaterThanId) as MetaChallengeMisc;
                 challenge.monthsIsGreaterThan = FizMain.User.GetMonths() + Utils.RandomRange(MetaPlayer.CursedCuddlesTimeMonthsMin, MetaPlayer.CursedCuddlesTimeMonthsMax);
                 MetaChallengeManager.Instance.Dirty = true;
             }
