@@ -158,7 +158,7 @@ namespace MetaFiz
 		public static void InitializeBatch(this MetaBeerBatch b)
 		{
 			// base value in real months
-			b.totalMonths = 2;
+			b.totalMonths = MetaBeerBatchManager.kDefaultBrewTimeMonths;
 			b.totalMonths *= b.GetCraftSpeedMultiplier();
 
 			// initialize equipmentUsed
@@ -201,7 +201,7 @@ namespace MetaFiz
 
 		public static void FinalizeBatch(this MetaBeerBatch b)
 		{	
-			while (b.numTimesRolledForQuality < 100)
+			while (b.numTimesRolledForQuality < MetaBeerBatch.kNumQualityRollsAllowed)
 			{
 				b.RollForQuality();
 			}
@@ -275,7 +275,7 @@ namespace MetaFiz
 
 			// Remove decimal
 			b.xp = Mathf.RoundToInt(b.xp);
-			b.storageSlot = 0;
+			b.storageSlot = MetaBeerBatch.kStorageSlotHolding;
 
 			ChallengeAlert.Instance.Enabled = false;
 
@@ -344,7 +344,7 @@ namespace MetaFiz
 				BrewingManager.Instance.ProcessBrewQueue();
 			}
 
-			b.storageSlot = -1;			
+			b.storageSlot = MetaBeerBatch.kStorageSlotNotInStorage;			
 
 			if (b.metaMarketplaceId != -1)
 			{
@@ -553,7 +553,7 @@ namespace MetaFiz
 					qualityAddInterval = 0.06f; // 100 / 25 * 0.04 (0.04 being about a 5 hour work day)
 				}
 
-				while (b.qualityTimeAccumulation >= qualityAddInterval && b.numTimesRolledForQuality <= 100)
+				while (b.qualityTimeAccumulation >= qualityAddInterval && b.numTimesRolledForQuality <= MetaBeerBatch.kNumQualityRollsAllowed)
 				{
 					b.qualityTimeAccumulation -= qualityAddInterval;
 					b.RollForQuality();

@@ -163,7 +163,7 @@ namespace MetaFiz
 
 			batch.unitsRemaining = 0;
 			batch.state = EBatchState.EnteredInEvent;
-			batch.storageSlot = -1;
+			batch.storageSlot = MetaBeerBatch.kStorageSlotNotInStorage;
 
 			Analytics.TrackEvent("Gameplay", "Event Enter", e.Name);
 

@@ -242,7 +242,7 @@ namespace MetaFiz {
             batch.originalMetaMarketplaceId = m.id;
             batch.salePrice = price;
             batch.stockFeeCost = m.stockFee;
-            batch.storageSlot = -1;
+            batch.storageSlot = MetaBeerBatch.kStorageSlotNotInStorage;
             batch.monthsAtSaleStart = FizMain.User.GetMonths();
             m.stockSizeAvailable -= amount;
             MetaBeerBatchManager.Instance.Dirty = true;
