@@ -279,7 +279,7 @@ namespace MetaFiz
             FizMain.MonthChangedThisFrame = p.GetMonthsAsInt() != before;
             if (MetaItemShopSetManager.Instance.IsEnabled() && p.GetMonths() > p.nextItemShopAppearanceMonths)
             {
-                p.nextItemShopAppearanceMonths = p.GetMonths() + Utils.RandomRange(12f, 16f);
+                p.nextItemShopAppearanceMonths = p.GetMonths() + Utils.RandomRange(MetaPlayer.ItemShopLoopTimeMonthsMin, MetaPlayer.ItemShopLoopTimeMonthsMax);
                 MetaPlayerManager.Instance.Dirty = true;
                 SaveManager.Instance.SaveWhenAppropriate();
                 if (ItemShopModal.Instance.Populate())

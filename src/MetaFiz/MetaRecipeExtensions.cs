@@ -55,7 +55,7 @@ namespace MetaFiz
                 return true;
             }
 
-            return r.requiredIngredients.Length == 9;
+            return r.requiredIngredients.Length == GameConstants.numAllowedIngredients;
         }
 
         public static MetaStyle GetStyle(this MetaRecipe r)
@@ -76,7 +76,7 @@ namespace MetaFiz
 
             foreach (var ingredientId in r.requiredIngredients)
             {
-                if (ingredientId == 0)
+                if (ingredientId == MetaItemManager.kWildcardId)
                     continue;
 
                 var metaItem = MetaItemManager.Instance.Get(ingredientId);
@@ -90,7 +90,7 @@ namespace MetaFiz
 
         public static bool SlotIsGlobalWildcard(this MetaRecipe r, int index)
         {
-            return r.requiredIngredients[index] == 0;
+            return r.requiredIngredients[index] == MetaItemManager.kWildcardId;
         }
 
         public static EItemType GetSlotWildcardType(this MetaRecipe r, int index)

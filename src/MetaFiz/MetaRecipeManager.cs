@@ -224,15 +224,15 @@ namespace MetaFiz
 
         private bool HasAtLeastOneBlankIngredientInLastThird(MetaRecipe recipe)
         {
-			if (recipe.requiredIngredients[5] == 0)
+			if (recipe.requiredIngredients[5] == MetaItemManager.kWildcardId)
 			{
 				return true;
 			}
-			else if (recipe.requiredIngredients[7] == 0)
+			else if (recipe.requiredIngredients[7] == MetaItemManager.kWildcardId)
 			{
 				return true;
 			}
-			else if (recipe.requiredIngredients[8] == 0)
+			else if (recipe.requiredIngredients[8] == MetaItemManager.kWildcardId)
 			{
 				return true;
 			}
