@@ -359,7 +359,7 @@ namespace MetaFiz
 			return comp;
 		}
 
-        const float kStyleMatchPenalty = 0.65f;
+        const float kStyleMismatchPenalty = 0.65f;
         
 		private float GetMarkupPenalty(MetaMarketplace market, float quality, ref float markup)
 		{
@@ -383,7 +383,7 @@ namespace MetaFiz
 			{
 				return 0;
 			}
-            return market.GetBonusCoefficient () * kStyleMatchPenalty;
+            return market.GetBonusCoefficient () * kStyleMismatchPenalty;
 		}
 
 		public float GetStyleMatchBonus(MetaMarketplace market)

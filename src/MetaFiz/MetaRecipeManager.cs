@@ -109,9 +109,9 @@ namespace MetaFiz
 
 			if (potentialRecipes != null && potentialRecipes.Count > 0)
 			{
-				var kvpHighestMatched = potentialRecipes.Max(x => x.Value);
+				var highestMatched = potentialRecipes.Max(x => x.Value);
 
-				return potentialRecipes.FirstOrDefault(x => x.Value == kvpHighestMatched).Key;
+				return potentialRecipes.FirstOrDefault(x => x.Value == highestMatched).Key;
 			}
 
 			return null;
