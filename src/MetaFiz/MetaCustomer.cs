@@ -245,8 +245,7 @@ namespace MetaFiz
 			{
 				float quality = Utils.RandomRange(competitionBatch.qualityRangeMin, competitionBatch.qualityRangeMax);
 
-				float compRawScore = quality;
-				rawScore = compRawScore;
+				rawScore = quality;
 
 				if (rawScore > scoreToBeat)
 				{
@@ -373,8 +372,7 @@ namespace MetaFiz
 				FizMain.Instance.batchSaleFormulae.markupMax + market.markupBonusPivotAddition
             );
             var markupDelta = (markup - FizMain.Instance.batchSaleFormulae.markupPenaltyPivot + market.markupBonusPivotAddition);
-			var value = market.GetBonusCoefficient() * markupDelta * FizMain.Instance.batchSaleFormulae.markupPenaltyFactor * priceSensitivity;
-			return value;
+			return market.GetBonusCoefficient() * markupDelta * FizMain.Instance.batchSaleFormulae.markupPenaltyFactor * priceSensitivity;
 		}
 
 		public float GetStyleMismatchPenalty(MetaMarketplace market)

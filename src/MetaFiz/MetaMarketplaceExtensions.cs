@@ -140,8 +140,7 @@ namespace MetaFiz {
             customer.budget = Utils.RandomRange(m.customerBudgetMin, m.customerBudgetMax);
             customer.thirst = Utils.RandomRange(m.customerThirstMin, m.customerThirstMax);
             customer.priceSensitivity = Utils.RandomRange(m.customerPriceSensitivityMin, m.customerPriceSensitivityMax);
-            MetaTasteProfile tasteProfile = Utils.SelectWeightedItem(m.weightedCustomerTasteProfiles);
-            customer.tasteProfile = tasteProfile;
+            customer.tasteProfile = Utils.SelectWeightedItem(m.weightedCustomerTasteProfiles);
 
             if (customer.tasteProfile == null) {
                 Log.Warning("TasteProfile is null for customer at market " + m.Name);

@@ -27,9 +27,7 @@ namespace MetaFiz
                 path = path.Substring(0, extensionIndex);
 
             // Load the file from the Resources folder.
-            var textAsset = Resources.Load(path, typeof(TextAsset)) as TextAsset;
-            
-            return textAsset;
+            return Resources.Load(path, typeof(TextAsset)) as TextAsset;
         }
 
         public static string GetPlatformSpecificPrefix()
