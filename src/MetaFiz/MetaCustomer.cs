@@ -412,7 +412,7 @@ namespace MetaFiz
 			{
 				counter += 1;
 				unitCount -= 1;
-                budget -= (int)metaBatch.salePrice;
+                budget -= metaBatch.salePrice;
                 thirst -= kThirstQuenchedPerUnit;
 			}
 			metaBatch.Purchase(counter);

@@ -76,7 +76,7 @@ namespace MetaFiz
 
 		public static int GetSalary(int basePay, int level)
 		{
-			float c = (float)basePay;
+			float c = basePay;
 			for (int i = 1; i < level; i++)
 			{
 				c *= 1.07f;
