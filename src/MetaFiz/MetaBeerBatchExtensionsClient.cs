@@ -13,7 +13,7 @@ namespace MetaFiz
 		public static bool CanBeSold(this MetaBeerBatch b)
 		{
 			// temporary "fix" for fiz appearing in inventory
-			return (b.state == EBatchState.PromptForAction || b.state == EBatchState.InStorage) && (b.metaRecipeId != 96);
+			return (b.state == EBatchState.PromptForAction || b.state == EBatchState.InStorage) && (b.metaRecipeId != MetaRecipeManager.kFizRecipeId);
 		}
 
 		public static bool CanBeUsedInEvent(this MetaBeerBatch b, MetaEvent ev)
@@ -25,7 +25,7 @@ namespace MetaFiz
 
 			if (b.unitsRemaining >= ev.unitsRequired)
 			{
-				if (ev.id == 78 || ev.id == 74) // fridge or standard event
+				if (ev.id == MetaEventManager.kBlauForBlauEventId || ev.id == MetaEventManager.kEdmundsYouthEventId) // fridge or standard event
 				{
 					return b.state == EBatchState.PromptForAction || b.state == EBatchState.InStorage;
 				}
@@ -158,7 +158,7 @@ namespace MetaFiz
 		public static void InitializeBatch(this MetaBeerBatch b)
 		{
 			// base value in real months
-			b.totalMonths = 2;
+			b.totalMonths = MetaBeerBatchManager.kDefaultBrewTimeMonths;
 			b.totalMonths *= b.GetCraftSpeedMultiplier();
 
 			// initialize equipmentUsed
@@ -201,7 +201,7 @@ namespace MetaFiz
 
 		public static void FinalizeBatch(this MetaBeerBatch b)
 		{	
-			while (b.numTimesRolledForQuality < 100)
+			while (b.numTimesRolledForQuality < MetaBeerBatch.kNumQualityRollsAllowed)
 			{
 				b.RollForQuality();
 			}
@@ -255,7 +255,7 @@ namespace MetaFiz
 			if (b.quality > Mathf.RoundToInt(maxQuality))
 			{
 				b.quality = Mathf.RoundToInt(maxQuality);
-				if (b.GetRecipe().id != 25)
+				if (b.GetRecipe().id != MetaRecipeManager.kTutorialRecipeId)
 				{
 					Utils.CallLater(() => MetaTipManager.Instance.ShowTip("qualityCap"), 2f);
 				}
@@ -267,7 +267,7 @@ namespace MetaFiz
 			b.unitsRemaining = b.units;
 
 			// Special handling for Fiz
-			if  (b.metaRecipeId == 96)
+			if  (b.metaRecipeId == MetaRecipeManager.kFizRecipeId)
 			{
 				b.quality = 108;
 				b.unitsRemaining = b.units = b.unitsYield = 1;
@@ -275,7 +275,7 @@ namespace MetaFiz
 
 			// Remove decimal
 			b.xp = Mathf.RoundToInt(b.xp);
-			b.storageSlot = 0;
+			b.storageSlot = MetaBeerBatch.kStorageSlotHolding;
 
 			ChallengeAlert.Instance.Enabled = false;
 
@@ -325,7 +325,7 @@ namespace MetaFiz
 
 		public static void Recycle(this MetaBeerBatch b, EBatchState newState)
         {
-            if (b.metaRecipeId == 96)
+            if (b.metaRecipeId == MetaRecipeManager.kFizRecipeId)
             {
                 Log.Error("Attempting to recycle Fiz!");
                 return;
@@ -344,7 +344,7 @@ namespace MetaFiz
 				BrewingManager.Instance.ProcessBrewQueue();
 			}
 
-			b.storageSlot = -1;			
+			b.storageSlot = MetaBeerBatch.kStorageSlotNotInStorage;			
 
 			if (b.metaMarketplaceId != -1)
 			{
@@ -553,7 +553,7 @@ namespace MetaFiz
 					qualityAddInterval = 0.06f; // 100 / 25 * 0.04 (0.04 being about a 5 hour work day)
 				}
 
-				while (b.qualityTimeAccumulation >= qualityAddInterval && b.numTimesRolledForQuality <= 100)
+				while (b.qualityTimeAccumulation >= qualityAddInterval && b.numTimesRolledForQuality <= MetaBeerBatch.kNumQualityRollsAllowed)
 				{
 					b.qualityTimeAccumulation -= qualityAddInterval;
 					b.RollForQuality();
@@ -637,7 +637,7 @@ namespace MetaFiz
 				return;
 			}
 
-			if (b.originalMetaMarketplaceId == 22)
+			if (b.originalMetaMarketplaceId == MetaMarketplaceManager.kTwelveBellsId)
 			{
 				var gossip = MetaGossipManager.Instance.Get(gossipId);
 				if (gossip.positive) 

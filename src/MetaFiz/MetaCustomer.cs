@@ -245,8 +245,7 @@ namespace MetaFiz
 			{
 				float quality = Utils.RandomRange(competitionBatch.qualityRangeMin, competitionBatch.qualityRangeMax);
 
-				float compRawScore = quality;
-				rawScore = compRawScore;
+				rawScore = quality;
 
 				if (rawScore > scoreToBeat)
 				{
@@ -359,7 +358,7 @@ namespace MetaFiz
 			return comp;
 		}
 
-        const float kStyleMatchPenalty = 0.65f;
+        const float kStyleMismatchPenalty = 0.65f;
         
 		private float GetMarkupPenalty(MetaMarketplace market, float quality, ref float markup)
 		{
@@ -373,8 +372,7 @@ namespace MetaFiz
 				FizMain.Instance.batchSaleFormulae.markupMax + market.markupBonusPivotAddition
             );
             var markupDelta = (markup - FizMain.Instance.batchSaleFormulae.markupPenaltyPivot + market.markupBonusPivotAddition);
-			var value = market.GetBonusCoefficient() * markupDelta * FizMain.Instance.batchSaleFormulae.markupPenaltyFactor * priceSensitivity;
-			return value;
+			return market.GetBonusCoefficient() * markupDelta * FizMain.Instance.batchSaleFormulae.markupPenaltyFactor * priceSensitivity;
 		}
 
 		public float GetStyleMismatchPenalty(MetaMarketplace market)
@@ -383,7 +381,7 @@ namespace MetaFiz
 			{
 				return 0;
 			}
-            return market.GetBonusCoefficient () * kStyleMatchPenalty;
+            return market.GetBonusCoefficient () * kStyleMismatchPenalty;
 		}
 
 		public float GetStyleMatchBonus(MetaMarketplace market)
@@ -414,7 +412,7 @@ namespace MetaFiz
 			{
 				counter += 1;
 				unitCount -= 1;
-                budget -= (int)metaBatch.salePrice;
+                budget -= metaBatch.salePrice;
                 thirst -= kThirstQuenchedPerUnit;
 			}
 			metaBatch.Purchase(counter);

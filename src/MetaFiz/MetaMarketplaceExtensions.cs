@@ -64,7 +64,7 @@ namespace MetaFiz {
         public static void SpawnCompetitors(this MetaMarketplace m) {
             List<MarketplaceCompetitorBatch> competitorBatches = new List<MarketplaceCompetitorBatch>();
 
-            if (m.id == 22) {
+            if (m.id == MetaMarketplaceManager.kTwelveBellsId) {
                 //spawn all the styles.
                 List<MetaStyle> competitorStyles = MetaStyleManager.Instance.Data.Where(x => {
                     if (x.id == MetaStyleManager.NoneStyleId) {
@@ -140,8 +140,7 @@ namespace MetaFiz {
             customer.budget = Utils.RandomRange(m.customerBudgetMin, m.customerBudgetMax);
             customer.thirst = Utils.RandomRange(m.customerThirstMin, m.customerThirstMax);
             customer.priceSensitivity = Utils.RandomRange(m.customerPriceSensitivityMin, m.customerPriceSensitivityMax);
-            MetaTasteProfile tasteProfile = Utils.SelectWeightedItem(m.weightedCustomerTasteProfiles);
-            customer.tasteProfile = tasteProfile;
+            customer.tasteProfile = Utils.SelectWeightedItem(m.weightedCustomerTasteProfiles);
 
             if (customer.tasteProfile == null) {
                 Log.Warning("TasteProfile is null for customer at market " + m.Name);
@@ -154,7 +153,7 @@ namespace MetaFiz {
         }
 
         public static bool StockBatch(this MetaMarketplace m, MetaBeerBatch batch, int price, int amount, int pid, bool skipMultiBatchWarning, bool skipShelfLifeWarning, Action onStock) {
-            if (batch.metaRecipeId == 96) { //fiz shouldn't be able to be stocked at markets.
+            if (batch.metaRecipeId == MetaRecipeManager.kFizRecipeId) { //fiz shouldn't be able to be stocked at markets.
                 var modal = new ModalBase();
                 modal.DisableGameClockOnShow = true;
                 modal.DestroyOnHide = true;
@@ -183,7 +182,7 @@ namespace MetaFiz {
             }
 
             if (FizMain.User.softCash < m.stockFee) {
-                if (m.id == 26) {
+                if (m.id == MetaMarketplaceManager.kEddysBodegaId) {
                     //no cash required.
                     MenuBaseSingleton<TermsOfSaleMenu>.Instance.showStockFeeWaivedModalAfterStocking = true;
                 } else {
@@ -242,7 +241,7 @@ namespace MetaFiz {
             batch.originalMetaMarketplaceId = m.id;
             batch.salePrice = price;
             batch.stockFeeCost = m.stockFee;
-            batch.storageSlot = -1;
+            batch.storageSlot = MetaBeerBatch.kStorageSlotNotInStorage;
             batch.monthsAtSaleStart = FizMain.User.GetMonths();
             m.stockSizeAvailable -= amount;
             MetaBeerBatchManager.Instance.Dirty = true;

@@ -279,7 +279,7 @@ namespace MetaFiz
             FizMain.MonthChangedThisFrame = p.GetMonthsAsInt() != before;
             if (MetaItemShopSetManager.Instance.IsEnabled() && p.GetMonths() > p.nextItemShopAppearanceMonths)
             {
-                p.nextItemShopAppearanceMonths = p.GetMonths() + Utils.RandomRange(12f, 16f);
+                p.nextItemShopAppearanceMonths = p.GetMonths() + Utils.RandomRange(MetaPlayer.ItemShopLoopTimeMonthsMin, MetaPlayer.ItemShopLoopTimeMonthsMax);
                 MetaPlayerManager.Instance.Dirty = true;
                 SaveManager.Instance.SaveWhenAppropriate();
                 if (ItemShopModal.Instance.Populate())
@@ -427,7 +427,7 @@ namespace MetaFiz
                 MetaPlayerManager.Instance.Dirty = true;
                 MetaChallengeManager.Instance.EvaluateChallenges<MetaChallengeCurrency>(new object[] { p });
 
-                if (!skipLowFundsWarning && num < 0 && p.softCash <= MetaRecipeManager.Instance.Get(1).GetEstimatedCost())
+                if (!skipLowFundsWarning && num < 0 && p.softCash <= MetaRecipeManager.Instance.Get(MetaRecipeManager.kLowestCostRecipeId).GetEstimatedCost())
                 {
                     MetaPlayerManager.ShowLowFundsModal();
                 }
