@@ -212,7 +212,7 @@ namespace MetaFiz
 				// 11/26/2017, fix for existing prefabs that have events without judges
 				if (e.judgesTasteProfileIds == null || e.judgesTasteProfileIds.Length == 0)
 				{
-					e.judgesTasteProfileIds = new int[] { MetaTasteProfileManager.kWildcardStyleId };
+					e.judgesTasteProfileIds = new int[] { 39 };
 				}
 
 				// Average or Max all judges
